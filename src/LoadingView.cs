@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoadingView : View
+{
+    public UILabel WarmingText;
+    public GameObject LoadingFlag;
+}

@@ -1,0 +1,9 @@
+/*
+ * Defines NumChangeArgs, which carries one changed integer, Num.
+ */
+using UnityEngine;
+
+public class NumChangeArgs : NotifyArgs
+{
+	public int Num;
+}

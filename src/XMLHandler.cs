@@ -1,0 +1,1125 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.IO;
+using UnityEngine;
+//------------------------------------------------------------------------------------------
+//功能：1.保存地形，读取地形
+//------------------------------------------------------------------------------------------
+public class XMLHandler
+{
+    private const string DataRoot = "rootData";
+    private const string PhysicalItemDataRoot = "PhysicalItemRootData";
+    #region "道具"
+    private const string ItemDataRoot = "ItemRootData";
+    private const string ItemData = "Item";
+    //------------------------------------------
+    #region "1.变身道具"
+    //------------------------------------------
+    private const string ItemDataTransfigurationItemDataRoot = "TransfigurationItemRoot";
+        private const string ItemDataTransfigurationItemData = "TransfigurationItem";
+        private const string ItemAttributeID = "ItemID";
+        private const string ItemAttributeOdd = "ItemOdd";
+        private const string ItemAttributeX = "ItemX";
+        private const string ItemAttributeY = "ItemY";
+        private const string ItemAttributeGroupNum = "ItemGroupNum";
+        private const string ItemAttributeGroupInnerID = "ItemGroupInnerID";
+        private const string ItemDataTransfigurationItemID = "TransfigurationItemID";
+        private const string ItemDataTransfigurationItemOddSuperMushRoom = "TransfigurationItemOddSuperMushRoom";
+        private const string ItemDataTransfigurationItemOddLeopardCat = "TransfigurationItemOddLeopardCat";
+        private const string ItemDataTransfigurationItemOddLeaf = "TransfigurationItemOddLeaf";
+        private const string ItemDataTransfigurationItemOddBanana = "TransfigurationItemOddBanana";
+        private const string ItemDataTransfigurationItemOddDragonFlay = "TransfigurationItemOddDragonFlay";
+    //------------------------------------------
+    #endregion
+    //------------------------------------------
+    //------------------------------------------
+    #region "2.非变身类个体道具"
+    //------------------------------------------
+    private const string ItemDataNonTransfigurationItemDataRoot = "NonTransfigurationItemRoot";
+        private const string ItemDataCoinGroupItemDataRoot = "CoinGroupItemRoot";
+        private const string ItemDataGuideItemDataRoot = "GuideItemRoot";
+        private const string ItemDataNonTransfigurationItemData = "NonTransfigurationItem";
+        private const string ItemDataCoinGroupItemData = "CoinGroupItem";
+        private const string ItemDataGuideItemData = "GuideItem";
+        private const string ItemDataNonTransfigurationItemID = "NonTransfigurationItemID";
+        private const string ItemDataCoinGroupItemID = "CoinGroupItemID";
+        private const string ItemDataGuideItemID = "GuideItemID";
+        private const string ItemDataNonTransfigurationItemOddShield = "NonTransfigurationItemOddShield";
+        private const string ItemDataNonTransfigurationItemOddShoes = "NonTransfigurationItemOddShoes";
+        private const string ItemDataNonTransfigurationItemOddMagnet = "NonTransfigurationItemOddMagnet";
+        private const string ItemDataNonTransfigurationItemOddAntiMagnet = "NonTransfigurationItemOddAntiMagnet";
+        private const string ItemDataNonTransfigurationItemOddSteelBall = "NonTransfigurationItemOddSteelBall";
+        private const string ItemDataNonTransfigurationItemOddRocket = "NonTransfigurationItemOddRocket";
+        private const string ItemDataNonTransfigurationItemOddParachute = "NonTransfigurationItemOddParachute";
+        private const string ItemDataNonTransfigurationItemOddAgingSuperMushroom = "NonTransfigurationItemOddAgingSuperMushroom";
+        private const string ItemDataNonTransfigurationItemOddLimitationCivetCats = "NonTransfigurationItemOddLimitationCivetCats";
+        private const string ItemDataNonTransfigurationItemOddAgingBananas = "NonTransfigurationItemOddAgingBananas";
+        private const string ItemDataNonTransfigurationItemOddAgingLeaves = "NonTransfigurationItemOddAgingLeaves"; 
+        private const string ItemDataNonTransfigurationItemOddAgingHelicopters = "NonTransfigurationItemOddAgingHelicopters";
+    //------------------------------------------
+    #endregion
+    //------------------------------------------
+    //------------------------------------------
+    #region "3.字母道具"
+    private const string ItemDataLetterItemDataRoot = "LetterItemRoot";
+        private const string ItemDataLetterItemData = "LetterItem";
+        private const string ItemDataLetterItemID = "LetterItemID";
+        private const string ItemDataLetterItemOddB = "LetterItemOddB";
+        private const string ItemDataLetterItemOddO = "LetterItemOddO";
+        private const string ItemDataLetterItemOddN = "LetterItemOddN";
+        private const string ItemDataLetterItemOddU = "LetterItemOddU";
+        private const string ItemDataLetterItemOddS = "LetterItemOddS";
+        private const string ItemDataLetterItemOddBonus = "LetterItemOddBonus";
+    //------------------------------------------
+    #endregion
+    //------------------------------------------
+    //------------------------------------------
+    #region "4.金币，积分，经验"
+    //------------------------------------------
+    private const string ItemDataGainItemDataRoot = "GainItemRoot";
+        private const string ItemDataGainItemData = "GainItem";
+        private const string ItemDataGainItemID = "GainItemID";
+        private const string ItemDataGainItemOddScore = "GainItemOddScore";
+        private const string ItemDataGainItemOddCoin = "GainItemOddCoin";
+        private const string ItemDataGainItemOddExp = "GainItemOddExp";
+        private const string ItemDataGainScoreItemOdd5 = "GainScoreItemOdd5";
+        private const string ItemDataGainScoreItemOdd10 = "GainScoreItemOdd10";
+        private const string ItemDataGainScoreItemOdd25 = "GainScoreItemOdd25";
+        private const string ItemDataGainScoreItemOdd35 = "GainScoreItemOdd35";
+        private const string ItemDataGainScoreItemOdd50 = "GainScoreItemOdd50";
+        private const string ItemDataGainScoreItemOdd100 = "GainScoreItemOdd100";
+
+        private const string ItemDataGainCoinItemOdd5 = "GainCoinItemOdd5";
+        private const string ItemDataGainCoinItemOdd10 = "GainCoinItemOdd10";
+        private const string ItemDataGainCoinItemOdd25 = "GainCoinItemOdd25";
+        private const string ItemDataGainCoinItemOdd35 = "GainCoinItemOdd35";
+        private const string ItemDataGainCoinItemOdd50 = "GainCoinItemOdd50";
+        private const string ItemDataGainCoinItemOdd100 = "GainCoinItemOdd100";
+
+        private const string ItemDataGainExpItemOdd5 = "GainExpItemOdd5";
+        private const string ItemDataGainExpItemOdd10 = "GainExpItemOdd10";
+        private const string ItemDataGainExpItemOdd25 = "GainExpItemOdd25";
+        private const string ItemDataGainExpItemOdd35 = "GainExpItemOdd35";
+        private const string ItemDataGainExpItemOdd50 = "GainExpItemOdd50";
+        private const string ItemDataGainExpItemOdd100 = "GainExpItemOdd100";
+    //------------------------------------------
+    #endregion
+    //------------------------------------------
+    //1.1.物理道具
+    private const string PhysicalItemData = "PhysicalItem";
+    private const string PhysicalItemAttributeID = "PhysicalItemID";
+    private const string PhysicalItemAttributeX = "PhysicalItemX";
+    private const string PhysicalItemAttributeY = "PhysicalItemY";
+    private const string PhysicalItemAttributeGroupNum = "PhysicalItemGroupNum";
+    private const string PhysicalItemAttributeGroupInnerID = "PhysicalItemGroupInnerID";
+    #endregion
+    //------------------
+    #region "配置"
+    //------------------
+    private const string ConfigRoot = "root";
+    private const string ConfigFileName = "Config";
+    private const string ConfigSceneFileRoot = "SceneFileDataRoot";
+    private const string ConfigSceneFileData = "FileData";
+    private const string ConfigSceneFileDataAttributeFileName = "FileName";
+    private const string ConfigSceneFileDataAttributeLevelDifficulty = "Difficulty";
+    private const string ConfigSceneFileDataAttributeDetail = "FileDetail";
+
+    private const string ConfigBonusTimeFileRoot = "BonusTimeFileDataRoot";
+    private const string ConfigBonusTimeFileData = "FileData";
+    private const string ConfigBonusTimeFileDataAttributeFileName = "FileName";
+
+    private const string ConfigLevelID = "LevelID";
+    #endregion
+    //------------------
+    #region "基础变量"
+    //------------------
+    //私有基础参数
+    string Path = Application.dataPath.Substring(0, Application.dataPath.Length - 1 - System.IO.Path.GetFileName(Application.dataPath).Length) + "/地图配置文件/";
+    //全局参数
+    public string MyFileName = string.Empty;//当前文件名
+    public int MyDifficulty = 1;//当前地图难度(默认为简单)
+    #endregion
+    //------------------
+    #region "公开函数"
+    //------------------
+    public XMLHandler(bool isConfigFile, bool isNewGameLevel = false, string fileName = "", int Difficulty = 1)
+    {
+        if (!File.Exists(Path))
+            Directory.CreateDirectory(Path);
+        if (isConfigFile)
+        {
+            if (ReadXml(ConfigFileName))
+            {
+                for (int i = 0; i < AllGameLevelFiles.Count; i++)
+                {
+                }
+            }
+            else if (CreateConfigXMLFile(ConfigFileName))
+            {
+            }
+        }
+        else
+        {
+            MyFileName = fileName;
+            MyDifficulty = Difficulty;
+            if (isNewGameLevel)
+            {
+                if (CreateGameLevelXMLFile(fileName))
+                {
+                }
+            }
+            else if (ReadXml(fileName))
+            {
+            }
+        }
+    }
+    //获得XML数据
+    public XmlDocument XMLDoc
+    {
+        get { return m_XMLDoc; }
+    }
+    //获得根的信息
+    public XmlNode DataRootNode
+    {
+        get
+        {
+            if (m_dataRootNode == null)
+                m_dataRootNode = m_XMLDoc.SelectSingleNode(DataRoot);
+            return m_dataRootNode;
+        }
+    }
+    private bool CreateGameLevelXMLFile(string fileName)
+    {
+        try
+        {
+            m_XMLDoc = new XmlDocument();
+            XmlDeclaration xmldecl;
+            xmldecl = m_XMLDoc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
+            m_XMLDoc.InsertBefore(xmldecl, m_XMLDoc.DocumentElement);
+            XmlElement DataRootNode = m_XMLDoc.CreateElement(DataRoot);
+            XmlElement landDataRootNode = m_XMLDoc.CreateElement(PhysicalItemDataRoot);
+            DataRootNode.AppendChild(landDataRootNode);
+            XmlElement itemDataRootNode = m_XMLDoc.CreateElement(ItemDataRoot);
+            XmlElement transfigurationItemDataRootNode = m_XMLDoc.CreateElement(ItemDataTransfigurationItemDataRoot);
+            XmlElement nonTransfigurationitemDataRootNode = m_XMLDoc.CreateElement(ItemDataNonTransfigurationItemDataRoot);
+            XmlElement letterItemDataRootNode = m_XMLDoc.CreateElement(ItemDataLetterItemDataRoot);
+            XmlElement gainItemDataRootNode = m_XMLDoc.CreateElement(ItemDataGainItemDataRoot);
+            XmlElement coinGroupItemDataRootNode = m_XMLDoc.CreateElement(ItemDataCoinGroupItemDataRoot);
+            XmlElement guideItemDataRootNode = m_XMLDoc.CreateElement(ItemDataGuideItemDataRoot);
+            DataRootNode.AppendChild(itemDataRootNode);
+            itemDataRootNode.AppendChild(transfigurationItemDataRootNode);
+            itemDataRootNode.AppendChild(nonTransfigurationitemDataRootNode);
+            itemDataRootNode.AppendChild(letterItemDataRootNode);
+            itemDataRootNode.AppendChild(gainItemDataRootNode);
+            itemDataRootNode.AppendChild(coinGroupItemDataRootNode);
+            itemDataRootNode.AppendChild(guideItemDataRootNode);
+            m_XMLDoc.AppendChild(DataRootNode);
+            m_XMLDoc.Save(Path + fileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    private bool CreateBonusTimeXMLFile(string fileName)
+    {
+        try
+        {
+            m_XMLDoc = new XmlDocument();
+            XmlDeclaration xmldecl;
+            xmldecl = m_XMLDoc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
+            m_XMLDoc.InsertBefore(xmldecl, m_XMLDoc.DocumentElement);
+            XmlElement dataRoot = m_XMLDoc.CreateElement(DataRoot);
+            XmlElement PhysicalItemDataRoot = m_XMLDoc.CreateElement(XMLHandler.PhysicalItemDataRoot);
+            dataRoot.AppendChild(PhysicalItemDataRoot);
+            XmlElement ItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataRoot);
+            XmlElement TransfigurationItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataTransfigurationItemDataRoot);
+            XmlElement NonTransfigurationItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataNonTransfigurationItemDataRoot);
+            XmlElement LetterItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataLetterItemDataRoot);
+            XmlElement GainItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataGainItemDataRoot);
+            XmlElement CoinGroupItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataCoinGroupItemDataRoot);
+            XmlElement GuideItemRoot = m_XMLDoc.CreateElement(XMLHandler.ItemDataGuideItemDataRoot);
+            dataRoot.AppendChild(ItemRoot);
+            ItemRoot.AppendChild(TransfigurationItemRoot);
+            ItemRoot.AppendChild(NonTransfigurationItemRoot);
+            ItemRoot.AppendChild(LetterItemRoot);
+            ItemRoot.AppendChild(GainItemRoot);
+            ItemRoot.AppendChild(CoinGroupItemRoot);
+            ItemRoot.AppendChild(GuideItemRoot);
+            m_XMLDoc.AppendChild(dataRoot);
+            m_XMLDoc.Save(Path + fileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    public bool ReadXml(string fileName)
+    {
+        try
+        {
+            m_XMLDoc = new XmlDocument();
+            m_XMLDoc.XmlResolver = null;
+            m_XMLDoc.Load(Path + fileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    public List<MyXMLConfigFileData> AllBonusTimeFiles
+    {
+        get
+        {
+            if (m_allBonusTimeFiles == null)
+            {
+                if (GetFiles() == true)
+                {
+                    return m_allBonusTimeFiles;
+                }
+                else
+                    return null;
+            }
+            else
+                return m_allBonusTimeFiles;
+        }
+    }
+    public void SetLevelDifficulty(int i, LevelDifficulty levelDifficulty)
+    {
+        if (levelDifficulty != m_allSceneFiles[i].LevelDifficulty)
+        {
+            m_allSceneFiles[i].LevelDifficulty = levelDifficulty;
+            MyDifficulty = (int)levelDifficulty;
+            //保存关卡难度信息
+            SaveConfigMsg();
+        }
+    }
+    /// <summary>
+    /// 获得所有游戏关卡文件名称
+    /// </summary>
+    public List<MyXMLConfigFileData> AllGameLevelFiles
+    {
+        get
+        {
+            if (m_allSceneFiles == null)
+            {
+                if (GetFiles() == true)
+                {
+                    return m_allSceneFiles;
+                }
+                else
+                    return null;
+            }
+            else
+                return m_allSceneFiles;
+        }
+    }
+    public XmlNode SceneRootNode
+    {
+        get
+        {
+            if (m_sceneRoot == null)
+                m_sceneRoot = ConfigRootNode.SelectSingleNode(ConfigSceneFileRoot);
+            return m_sceneRoot;
+        }
+    }
+    public XmlNode BonusTimeRootNode
+    {
+        get
+        {
+            if (m_bonusTimeRoot == null)
+                m_bonusTimeRoot = ConfigRootNode.SelectSingleNode(ConfigBonusTimeFileRoot);
+            return m_bonusTimeRoot;
+        }
+    }
+    public XmlNode ConfigRootNode
+    {
+        get
+        {
+            if (m_configRoot == null)
+                m_configRoot = XMLDoc.SelectSingleNode(ConfigRoot);
+            return m_configRoot;
+        }
+    }
+    private bool CreateConfigXMLFile(string fileName)
+    {
+        try
+        {
+            m_XMLDoc = new XmlDocument();
+            XmlDeclaration xmldecl;
+            xmldecl = m_XMLDoc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
+            m_XMLDoc.InsertBefore(xmldecl, m_XMLDoc.DocumentElement);
+            XmlElement config = m_XMLDoc.CreateElement(ConfigRoot);
+            XmlElement sceneFileDataRoot = m_XMLDoc.CreateElement(ConfigSceneFileRoot);
+            XmlElement bonusTimeFileDataRoot = m_XMLDoc.CreateElement(ConfigBonusTimeFileRoot);
+            config.AppendChild(sceneFileDataRoot);
+            config.AppendChild(bonusTimeFileDataRoot);
+            m_XMLDoc.AppendChild(config);
+            m_XMLDoc.Save(Path + fileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    public bool GetFiles()
+    {
+        try
+        {
+            //bonusTime文件
+            m_allBonusTimeFiles = new List<MyXMLConfigFileData>();
+            //scene
+            m_allSceneFiles = new List<MyXMLConfigFileData>();
+            m_allSceneFiles.Clear();
+            for (int i = 0; i < SceneRootNode.ChildNodes.Count; i++)
+            {
+                XmlElement node = (XmlElement)SceneRootNode.ChildNodes[i];
+                MyXMLConfigFileData myXMLFileData = new MyXMLConfigFileData();
+                myXMLFileData.FileName = node.GetAttribute(ConfigSceneFileDataAttributeFileName);
+                myXMLFileData.FileDetail = node.GetAttribute(ConfigSceneFileDataAttributeDetail);
+                myXMLFileData.LevelDifficulty = (LevelDifficulty)(int.Parse(node.GetAttribute(ConfigSceneFileDataAttributeLevelDifficulty)));
+                m_allSceneFiles.Add(myXMLFileData);
+            }
+            m_allBonusTimeFiles.Clear();
+            for (int i = 0; i < BonusTimeRootNode.ChildNodes.Count; i++)
+            {
+                XmlElement node = (XmlElement)BonusTimeRootNode.ChildNodes[i];
+                MyXMLConfigFileData myXMLFileData = new MyXMLConfigFileData();
+                myXMLFileData.FileName = node.GetAttribute(ConfigSceneFileDataAttributeFileName);
+                myXMLFileData.FileDetail = node.GetAttribute(ConfigSceneFileDataAttributeDetail);
+                myXMLFileData.LevelDifficulty = LevelDifficulty.D1;
+                m_allBonusTimeFiles.Add(myXMLFileData);
+            }
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    //保存配置信息
+    public bool SaveConfigMsg()
+    {
+        try
+        {
+            //保存各个文件名
+            SceneRootNode.RemoveAll();
+            for (int i = 0; i < m_allSceneFiles.Count; i++)
+            {
+                XmlElement node = m_XMLDoc.CreateElement(ConfigSceneFileData);
+                node.SetAttribute(ConfigSceneFileDataAttributeFileName, m_allSceneFiles[i].FileName);
+                node.SetAttribute(ConfigSceneFileDataAttributeDetail, m_allSceneFiles[i].FileDetail);
+                node.SetAttribute(ConfigSceneFileDataAttributeLevelDifficulty, (((int)m_allSceneFiles[i].LevelDifficulty).ToString()));
+                SceneRootNode.AppendChild(node);
+
+            }
+            BonusTimeRootNode.RemoveAll();
+            for (int i = 0; i < m_allBonusTimeFiles.Count; i++)
+            {
+                XmlElement node = m_XMLDoc.CreateElement(ConfigSceneFileData);
+                node.SetAttribute(ConfigSceneFileDataAttributeFileName, m_allBonusTimeFiles[i].FileName);
+                node.SetAttribute(ConfigSceneFileDataAttributeDetail, m_allBonusTimeFiles[i].FileDetail);
+                node.SetAttribute(ConfigSceneFileDataAttributeLevelDifficulty, (((int)m_allBonusTimeFiles[i].LevelDifficulty).ToString()));
+                BonusTimeRootNode.AppendChild(node);
+
+            }
+            m_XMLDoc.Save(Path + "Config.xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    //------------------
+    #endregion
+    //------------------
+    #region "物理道具位置信息"
+    //用于存储的临时地形点数据
+    List<PhysicalItemData> m_physicalItemData = null;
+    //获得地形点列表, 如果不存在则从xml文件中读取
+    public List<PhysicalItemData> PhysicalItemsData
+    {
+        get
+        {
+            if (m_physicalItemData == null)
+            {
+                if (GetLandDatas() == true)
+                    return m_physicalItemData;
+                else
+                    return null;
+            }
+            else
+                return m_physicalItemData;
+        }
+        set { m_physicalItemData = value; }
+    }
+    //数据根节点
+    XmlNode m_landDataRootNode = null;
+    public XmlNode LandDataRootNode
+    {
+        get
+        {
+            if (m_landDataRootNode == null)
+                m_landDataRootNode = DataRootNode.SelectSingleNode(PhysicalItemDataRoot);
+            return m_landDataRootNode;
+        }
+    }
+    //保存地形数据到XML文件
+    public bool SaveLandDatas(List<PhysicalItemData> landDatas)
+    {
+        try
+        {
+            LandDataRootNode.RemoveAll();
+            PhysicalItemData[] landDatasArray = new PhysicalItemData[PhysicalItemsData.Count];
+            PhysicalItemsData.CopyTo(landDatasArray);
+            for (int i = 0; i < landDatasArray.Length; i++)
+            {
+                XmlElement landData = XMLDoc.CreateElement(XMLHandler.PhysicalItemData);
+                landData.SetAttribute(PhysicalItemAttributeID, landDatasArray[i].ID.ToString());
+                landData.SetAttribute(PhysicalItemAttributeX, landDatasArray[i].Object.transform.position.x.ToString());
+                landData.SetAttribute(PhysicalItemAttributeY, landDatasArray[i].Object.transform.position.y.ToString());
+                landData.SetAttribute(PhysicalItemAttributeGroupNum, landDatasArray[i].GroupNum.ToString());
+                landData.SetAttribute(PhysicalItemAttributeGroupInnerID, landDatasArray[i].GroupInnerID.ToString());
+                LandDataRootNode.AppendChild(landData);
+            }
+            XMLDoc.Save(Path + MyFileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    //从文档中获得地形数据
+    public bool GetLandDatas()
+    {
+        try
+        {
+            m_physicalItemData = new List<PhysicalItemData>();
+            PhysicalItemData temp;
+            List<PhysicalItemData> physicalItemsData = new List<PhysicalItemData>();
+            for (int i = 0; i < LandDataRootNode.ChildNodes.Count; i++)
+            {
+                temp = new PhysicalItemData();
+                XmlElement landData = (XmlElement)LandDataRootNode.ChildNodes[i];
+                temp.ID = int.Parse(landData.GetAttribute(PhysicalItemAttributeID));
+                temp.PosX = float.Parse(landData.GetAttribute(PhysicalItemAttributeX));
+                temp.PosY = float.Parse(landData.GetAttribute(PhysicalItemAttributeY));
+                temp.GroupNum = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupNum));
+                temp.GroupInnerID = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupInnerID));
+                physicalItemsData.Add(temp);
+            }
+            PhysicalItemsData = physicalItemsData;
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    #endregion
+    //------------------
+    #region "道具位置信息"
+    //------------------
+    private List<ItemData> m_baseItemData = new List<ItemData>();
+    public List<ItemData> BaseItemDatas
+    {
+        get
+        {
+            for (int i = 0; i < TransfigurationItemsDatas.Count; i++) 
+            {
+                m_baseItemData.Add(TransfigurationItemsDatas[i]);
+            }
+            for (int i = 0; i < NonTransfigurationItemsDatas.Count; i++) 
+            {
+                m_baseItemData.Add(NonTransfigurationItemsDatas[i]);
+            }
+            for (int i = 0; i < GainItemHoleDatas.Count; i++) 
+            {
+                m_baseItemData.Add(GainItemHoleDatas[i]);
+            }
+            for (int i = 0; i < LetterItemHoleDatas.Count; i++)
+            {
+                m_baseItemData.Add(LetterItemHoleDatas[i]);
+            }
+            return m_baseItemData;
+        }
+    }
+    private List<TransfigurationItemHoleData> m_transfigurationItemsData = null;
+    public List<TransfigurationItemHoleData> TransfigurationItemsDatas
+    {
+        get
+        {
+            if (m_transfigurationItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_transfigurationItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_transfigurationItemsData;
+        }
+        set 
+        { 
+            m_transfigurationItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    //非变身道具
+    private List<NonTransfigurationItemHoleData> m_nonTransfigurationItemsData = null;
+    public List<NonTransfigurationItemHoleData> NonTransfigurationItemsDatas
+    {
+        get
+        {
+            if (m_nonTransfigurationItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_nonTransfigurationItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_nonTransfigurationItemsData;
+        }
+        set
+        {
+            m_nonTransfigurationItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    private List<LetterItemHoleData> m_letterItemsData = null;
+    public List<LetterItemHoleData> LetterItemHoleDatas
+    {
+        get
+        {
+            if (m_letterItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_letterItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_letterItemsData;
+        }
+        set
+        {
+            m_letterItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    //offerItem
+    private List<GainItemHoleData> m_gainItemsData = null;
+    public List<GainItemHoleData> GainItemHoleDatas
+    {
+        get
+        {
+            if (m_gainItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_gainItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_gainItemsData;
+        }
+        set
+        {
+            m_gainItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    //金币光环
+    private List<ItemGroupData> m_coinGroupItemsData = null;
+    public List<ItemGroupData> CoinGroupItemHoleDatas
+    {
+        get
+        {
+            if (m_coinGroupItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_coinGroupItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_coinGroupItemsData;
+        }
+        set
+        {
+            m_coinGroupItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    //引导标志
+    private List<ItemGuideData> m_guideItemsData = null;
+    public List<ItemGuideData> GuideItemHoleDatas
+    {
+        get
+        {
+            if (m_guideItemsData == null)
+            {
+                if (NewGetItemDatas() == true)
+                    return m_guideItemsData;
+                else
+                    return null;
+            }
+            else
+                return m_guideItemsData;
+        }
+        set
+        {
+            m_guideItemsData = value;
+            if (NewSaveItemDatas())
+            {
+                Debug.Log("good!SaveItemDatas");
+            }
+            else
+            {
+                Debug.Log("hell!SaveItemDatas");
+            }
+        }
+    }
+    private XmlNode m_coinGroupItemDataRootNode = null;//金币集合节点
+    public XmlNode CoinGroupItemDataRootNode
+    {
+        get
+        {
+            if (m_coinGroupItemDataRootNode == null)
+                m_coinGroupItemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataCoinGroupItemDataRoot);
+            return m_coinGroupItemDataRootNode;
+        }
+    }
+    private XmlNode m_guideItemDataRootNode = null;//引导节点
+    public XmlNode GuideItemDataRootNode
+    {
+        get
+        {
+            if (m_guideItemDataRootNode == null)
+                m_guideItemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataGuideItemDataRoot);
+            if (m_guideItemDataRootNode == null)
+            {
+                XmlElement guideItemDataRootNode = m_XMLDoc.CreateElement(ItemDataGuideItemDataRoot);
+                ItemDataRootNode.AppendChild(guideItemDataRootNode);
+                m_guideItemDataRootNode = guideItemDataRootNode;
+            }
+            return m_guideItemDataRootNode;
+        }
+    }
+    private XmlNode m_transfigurationItemDataRootNode = null;//变身道具节点
+    public XmlNode TransfigurationItemDataRootNode
+    {
+        get
+        {
+            if (m_transfigurationItemDataRootNode == null)
+                m_transfigurationItemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataTransfigurationItemDataRoot);
+            return m_transfigurationItemDataRootNode;
+        }
+    }
+    private XmlNode m_nonTransfigurationitemDataRootNode = null;//非变身道具节点
+    public XmlNode NonTransfigurationItemDataRootNode
+    {
+        get
+        {
+            if (m_nonTransfigurationitemDataRootNode == null)
+                m_nonTransfigurationitemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataNonTransfigurationItemDataRoot);
+            return m_nonTransfigurationitemDataRootNode;
+        }
+    }
+    private XmlNode m_letterItemDataRootNode = null;//字母节点
+    public XmlNode LetterItemDataRootNode
+    {
+        get
+        {
+            if (m_letterItemDataRootNode == null)
+                m_letterItemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataLetterItemDataRoot);
+            return m_letterItemDataRootNode;
+        }
+    }
+    private XmlNode m_gainItemDataRootNode = null;//金币积分经验节点
+    public XmlNode GainItemDataRootNode
+    {
+        get
+        {
+            if (m_gainItemDataRootNode == null)
+                m_gainItemDataRootNode = ItemDataRootNode.SelectSingleNode(ItemDataGainItemDataRoot);
+            return m_gainItemDataRootNode;
+        }
+    }
+    private XmlNode m_itemDataRootNode = null;//道具节点
+    public XmlNode ItemDataRootNode
+    {
+        get
+        {
+            if (m_itemDataRootNode == null)
+                m_itemDataRootNode = DataRootNode.SelectSingleNode(ItemDataRoot);
+            return m_itemDataRootNode;
+        }
+    }
+    //保存道具信息
+    public bool NewSaveItemDatas()
+    {
+        try
+        {
+            //获得部分
+            XmlElement UniversalData = (XmlElement)XMLDoc.SelectSingleNode(XMLHandler.DataRoot);
+            //私有部分
+            if (m_coinGroupItemDataRootNode == null)
+            {
+                XmlElement coinGroupItemDataRootNode = m_XMLDoc.CreateElement(ItemDataCoinGroupItemDataRoot);
+                ItemDataRootNode.AppendChild(coinGroupItemDataRootNode);
+            }
+            //关卡难度信息
+            UniversalData.SetAttribute(ConfigSceneFileDataAttributeLevelDifficulty, MyDifficulty.ToString());
+            //变身数据存储
+            TransfigurationItemDataRootNode.RemoveAll();
+            TransfigurationItemHoleData[] TransfigurationItemHoleDatas = new TransfigurationItemHoleData[TransfigurationItemsDatas.Count];
+            TransfigurationItemsDatas.CopyTo(TransfigurationItemHoleDatas);
+            for (int i = 0; i < TransfigurationItemHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataTransfigurationItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, TransfigurationItemHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, TransfigurationItemHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, TransfigurationItemHoleDatas[i].Object.transform.position.y.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, TransfigurationItemHoleDatas[i].GroupNum.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, TransfigurationItemHoleDatas[i].GroupInnerID.ToString());
+                TransfigurationItemData.SetAttribute(ItemDataTransfigurationItemOddSuperMushRoom, TransfigurationItemHoleDatas[i].SuperMushRoomOdd);
+                TransfigurationItemData.SetAttribute(ItemDataTransfigurationItemOddLeopardCat, TransfigurationItemHoleDatas[i].LeopardCatOdd);
+                TransfigurationItemData.SetAttribute(ItemDataTransfigurationItemOddBanana, TransfigurationItemHoleDatas[i].BananaOdd);
+                TransfigurationItemData.SetAttribute(ItemDataTransfigurationItemOddDragonFlay, TransfigurationItemHoleDatas[i].DragonFlayOdd);
+                TransfigurationItemData.SetAttribute(ItemDataTransfigurationItemOddLeaf, TransfigurationItemHoleDatas[i].LeafOdd);
+                TransfigurationItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            //非变身数据存储
+            NonTransfigurationItemDataRootNode.RemoveAll();
+            NonTransfigurationItemHoleData[] NonTransfigurationItemHoleDatas = new NonTransfigurationItemHoleData[NonTransfigurationItemsDatas.Count];
+            NonTransfigurationItemsDatas.CopyTo(NonTransfigurationItemHoleDatas);
+            for (int i = 0; i < NonTransfigurationItemHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataNonTransfigurationItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, NonTransfigurationItemHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, NonTransfigurationItemHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, NonTransfigurationItemHoleDatas[i].Object.transform.position.y.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, NonTransfigurationItemHoleDatas[i].GroupNum.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, NonTransfigurationItemHoleDatas[i].GroupInnerID.ToString());
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShield, NonTransfigurationItemHoleDatas[i].ShieldOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShoes, NonTransfigurationItemHoleDatas[i].ShoesOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddRocket, NonTransfigurationItemHoleDatas[i].RocketOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddSteelBall, NonTransfigurationItemHoleDatas[i].SteelBallOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddParachute, NonTransfigurationItemHoleDatas[i].ParachuteOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddMagnet, NonTransfigurationItemHoleDatas[i].MagnetOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats, NonTransfigurationItemHoleDatas[i].LimitationCivetCatsOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet, NonTransfigurationItemHoleDatas[i].AntiMagnetOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom, NonTransfigurationItemHoleDatas[i].AgingSuperMushroomOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves, NonTransfigurationItemHoleDatas[i].AgingLeavesOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters, NonTransfigurationItemHoleDatas[i].AgingHelicoptersOdd);
+                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingBananas, NonTransfigurationItemHoleDatas[i].AgingBananasOdd);
+                NonTransfigurationItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            LetterItemDataRootNode.RemoveAll();
+            LetterItemHoleData[] letterItemHoleDatas = new LetterItemHoleData[LetterItemHoleDatas.Count];
+            LetterItemHoleDatas.CopyTo(letterItemHoleDatas);
+            for (int i = 0; i < letterItemHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataLetterItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, letterItemHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, letterItemHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, letterItemHoleDatas[i].Object.transform.position.y.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, letterItemHoleDatas[i].GroupNum.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, letterItemHoleDatas[i].GroupInnerID.ToString());
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddB, letterItemHoleDatas[i].BOdd);
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddO, letterItemHoleDatas[i].OOdd);
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddN, letterItemHoleDatas[i].NOdd);
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddU, letterItemHoleDatas[i].UOdd);
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddS, letterItemHoleDatas[i].SOdd);
+                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddBonus, letterItemHoleDatas[i].BonusOdd);
+                LetterItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            GainItemDataRootNode.RemoveAll();
+            GainItemHoleData[] gainItemHoleDatas = new GainItemHoleData[GainItemHoleDatas.Count];
+            GainItemHoleDatas.CopyTo(gainItemHoleDatas);
+            for (int i = 0; i < gainItemHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataGainItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, gainItemHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, gainItemHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, gainItemHoleDatas[i].Object.transform.position.y.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, gainItemHoleDatas[i].GroupNum.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, gainItemHoleDatas[i].GroupInnerID.ToString());
+                TransfigurationItemData.SetAttribute(ItemDataGainItemOddScore, gainItemHoleDatas[i].ScoreOdd);
+                TransfigurationItemData.SetAttribute(ItemDataGainItemOddCoin, gainItemHoleDatas[i].CoinOdd);
+                TransfigurationItemData.SetAttribute(ItemDataGainItemOddExp, gainItemHoleDatas[i].ExpOdd);
+
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd5, gainItemHoleDatas[i].ScoreOdds.OddScore5);
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd10, gainItemHoleDatas[i].ScoreOdds.OddScore10);
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd25, gainItemHoleDatas[i].ScoreOdds.OddScore25);
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd35, gainItemHoleDatas[i].ScoreOdds.OddScore35);
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd50, gainItemHoleDatas[i].ScoreOdds.OddScore50);
+                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd100, gainItemHoleDatas[i].ScoreOdds.OddScore100);
+
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd5, gainItemHoleDatas[i].CoinOdds.OddCoin5);
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd10, gainItemHoleDatas[i].CoinOdds.OddCoin10);
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd25, gainItemHoleDatas[i].CoinOdds.OddCoin25);
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd35, gainItemHoleDatas[i].CoinOdds.OddCoin35);
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd50, gainItemHoleDatas[i].CoinOdds.OddCoin50);
+                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd100, gainItemHoleDatas[i].CoinOdds.OddCoin100);
+
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd5, gainItemHoleDatas[i].ExpOdds.OddExp5);
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd10, gainItemHoleDatas[i].ExpOdds.OddExp10);
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd25, gainItemHoleDatas[i].ExpOdds.OddExp25);
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd35, gainItemHoleDatas[i].ExpOdds.OddExp35);
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd50, gainItemHoleDatas[i].ExpOdds.OddExp50);
+                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd100, gainItemHoleDatas[i].ExpOdds.OddExp100);
+                GainItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            /////金币集合
+            CoinGroupItemDataRootNode.RemoveAll();
+            ItemGroupData[] itemGroupHoleDatas = new ItemGroupData[CoinGroupItemHoleDatas.Count];
+            CoinGroupItemHoleDatas.CopyTo(itemGroupHoleDatas);
+            for (int i = 0; i < itemGroupHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataCoinGroupItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, itemGroupHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, itemGroupHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, itemGroupHoleDatas[i].Object.transform.position.y.ToString());
+                CoinGroupItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            //引导标志
+            GuideItemDataRootNode.RemoveAll();
+            ItemGuideData[] itemGuideHoleDatas = new ItemGuideData[GuideItemHoleDatas.Count];
+            GuideItemHoleDatas.CopyTo(itemGuideHoleDatas);
+            for (int i = 0; i < itemGuideHoleDatas.Length; i++)
+            {
+                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataGuideItemData);
+                TransfigurationItemData.SetAttribute(ItemAttributeID, itemGuideHoleDatas[i].ID.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeX, itemGuideHoleDatas[i].Object.transform.position.x.ToString());
+                TransfigurationItemData.SetAttribute(ItemAttributeY, itemGuideHoleDatas[i].Object.transform.position.y.ToString());
+                GuideItemDataRootNode.AppendChild(TransfigurationItemData);
+            }
+            XMLDoc.Save(Path + MyFileName + ".xml");
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    public bool NewGetItemDatas()
+    {
+        try
+        {
+            //变身道具
+            TransfigurationItemHoleData temp1;
+            List<TransfigurationItemHoleData> TransfigurationItemsData = new List<TransfigurationItemHoleData>();
+            for (int i = 0; i < TransfigurationItemDataRootNode.ChildNodes.Count; i++)
+            {
+                temp1 = new TransfigurationItemHoleData();
+                XmlElement TransfigurationItemData = (XmlElement)TransfigurationItemDataRootNode.ChildNodes[i];
+                temp1.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
+                temp1.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
+                temp1.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                temp1.GroupNum = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
+                temp1.GroupInnerID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
+                temp1.SuperMushRoomOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddSuperMushRoom);
+                temp1.LeopardCatOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeopardCat);
+                temp1.BananaOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddBanana);
+                temp1.LeafOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeaf);
+                temp1.DragonFlayOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddDragonFlay);
+                TransfigurationItemsData.Add(temp1);
+            }
+            m_transfigurationItemsData = TransfigurationItemsData;
+            //非变身部分
+            NonTransfigurationItemHoleData temp2;
+            List<NonTransfigurationItemHoleData> NonTransfigurationItemsData = new List<NonTransfigurationItemHoleData>();
+            for (int i = 0; i < NonTransfigurationItemDataRootNode.ChildNodes.Count; i++)
+            {
+                temp2 = new NonTransfigurationItemHoleData();
+                XmlElement NonTransfigurationItemData = (XmlElement)NonTransfigurationItemDataRootNode.ChildNodes[i];
+                temp2.ID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeID));
+                temp2.PosX = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeX));
+                temp2.PosY = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeY));
+                temp2.GroupNum = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
+                temp2.GroupInnerID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
+                temp2.ShieldOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShield);
+                temp2.ShoesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShoes);
+                temp2.RocketOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddRocket);
+                temp2.SteelBallOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddSteelBall);
+                temp2.ParachuteOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddParachute);
+                temp2.MagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddMagnet);
+                temp2.LimitationCivetCatsOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats);
+                temp2.AntiMagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet);
+                temp2.AgingSuperMushroomOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom);
+                temp2.AgingLeavesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves);
+                temp2.AgingHelicoptersOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters);
+                temp2.AgingBananasOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingBananas);
+                NonTransfigurationItemsData.Add(temp2);
+            }
+            m_nonTransfigurationItemsData = NonTransfigurationItemsData;
+            //letter
+            LetterItemHoleData temp3;
+            List<LetterItemHoleData> LetterItemDatas = new List<LetterItemHoleData>();
+            for (int i = 0; i < LetterItemDataRootNode.ChildNodes.Count; i++)
+            {
+                temp3 = new LetterItemHoleData();
+                XmlElement LetterItemData = (XmlElement)LetterItemDataRootNode.ChildNodes[i];
+                temp3.ID = int.Parse(LetterItemData.GetAttribute(ItemAttributeID));
+                temp3.PosX = float.Parse(LetterItemData.GetAttribute(ItemAttributeX));
+                temp3.PosY = float.Parse(LetterItemData.GetAttribute(ItemAttributeY));
+                temp3.GroupNum = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupNum));
+                temp3.GroupInnerID = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupInnerID));
+                temp3.BOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddB);
+                temp3.OOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddO);
+                temp3.NOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddN);
+                temp3.UOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddU);
+                temp3.SOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddS);
+                temp3.BonusOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddBonus);
+                LetterItemDatas.Add(temp3);
+            }
+            m_letterItemsData = LetterItemDatas;
+            //offerItem
+            GainItemHoleData temp4;
+            List<GainItemHoleData> GainItemDatas = new List<GainItemHoleData>();
+            for (int i = 0; i < GainItemDataRootNode.ChildNodes.Count; i++)
+            {
+                temp4 = new GainItemHoleData();
+                temp4.CoinOdds = new CoinOddData();
+                temp4.ExpOdds = new ExpOddData();
+                temp4.ScoreOdds = new ScoreOddData();
+                XmlElement GainItemData = (XmlElement)GainItemDataRootNode.ChildNodes[i];
+                temp4.ID = int.Parse(GainItemData.GetAttribute(ItemAttributeID));
+                temp4.PosX = float.Parse(GainItemData.GetAttribute(ItemAttributeX));
+                temp4.PosY = float.Parse(GainItemData.GetAttribute(ItemAttributeY));
+                temp4.GroupNum = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupNum));
+                temp4.GroupInnerID = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupInnerID));
+                temp4.ScoreOdd = GainItemData.GetAttribute(ItemDataGainItemOddScore);
+                temp4.CoinOdd = GainItemData.GetAttribute(ItemDataGainItemOddCoin);
+                temp4.ExpOdd = GainItemData.GetAttribute(ItemDataGainItemOddExp);
+
+                temp4.ScoreOdds.OddScore5 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd5);
+                temp4.ScoreOdds.OddScore10 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd10);
+                temp4.ScoreOdds.OddScore25 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd25);
+                temp4.ScoreOdds.OddScore35 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd35);
+                temp4.ScoreOdds.OddScore50 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd50);
+                temp4.ScoreOdds.OddScore100 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd100);
+
+                temp4.CoinOdds.OddCoin5 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd5);
+                temp4.CoinOdds.OddCoin10 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd10);
+                temp4.CoinOdds.OddCoin25 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd25);
+                temp4.CoinOdds.OddCoin35 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd35);
+                temp4.CoinOdds.OddCoin50 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd50);
+                temp4.CoinOdds.OddCoin100 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd100);
+
+                temp4.ExpOdds.OddExp5 = GainItemData.GetAttribute(ItemDataGainExpItemOdd5);
+                temp4.ExpOdds.OddExp10 = GainItemData.GetAttribute(ItemDataGainExpItemOdd10);
+                temp4.ExpOdds.OddExp25 = GainItemData.GetAttribute(ItemDataGainExpItemOdd25);
+                temp4.ExpOdds.OddExp35 = GainItemData.GetAttribute(ItemDataGainExpItemOdd35);
+                temp4.ExpOdds.OddExp50 = GainItemData.GetAttribute(ItemDataGainExpItemOdd50);
+                temp4.ExpOdds.OddExp100 = GainItemData.GetAttribute(ItemDataGainExpItemOdd100);
+                GainItemDatas.Add(temp4);
+            }
+            m_gainItemsData = GainItemDatas;
+            //金币集合
+            ItemGroupData tempGoup;
+            List<ItemGroupData> CoinGroupItemData = new List<ItemGroupData>();
+            if (CoinGroupItemDataRootNode != null)
+            {
+                for (int i = 0; i < CoinGroupItemDataRootNode.ChildNodes.Count; i++)
+                {
+                    tempGoup = new ItemGroupData();
+                    XmlElement TransfigurationItemData = (XmlElement)CoinGroupItemDataRootNode.ChildNodes[i];
+                    tempGoup.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
+                    tempGoup.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
+                    tempGoup.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                    CoinGroupItemData.Add(tempGoup);
+                }
+            }
+            m_coinGroupItemsData = CoinGroupItemData;
+            //引导标志
+            ItemGuideData tempGuide;
+            List<ItemGuideData> GuideItemData = new List<ItemGuideData>();
+            if (GuideItemDataRootNode != null)
+            {
+                for (int i = 0; i < GuideItemDataRootNode.ChildNodes.Count; i++)
+                {
+                    tempGuide = new ItemGuideData();
+                    XmlElement TransfigurationItemData = (XmlElement)GuideItemDataRootNode.ChildNodes[i];
+                    tempGuide.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
+                    tempGuide.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
+                    tempGuide.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                    GuideItemData.Add(tempGuide);
+                }
+            }
+            m_guideItemsData = GuideItemData;
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+            return false;
+        }
+    }
+    #endregion
+    //------------------
+    #region "变量"
+    //------------------
+    XmlDocument m_XMLDoc = null;//XMLDoc;
+    XmlNode m_dataRootNode = null;
+    List<MyXMLConfigFileData> m_allSceneFiles = null;//存储所有场景文件的名称
+    List<MyXMLConfigFileData> m_allBonusTimeFiles = null;//存储所有bonustime场景的名称
+    XmlNode m_configRoot;//配置文件头
+    XmlNode m_sceneRoot;//子关卡文件头
+    XmlNode m_bonusTimeRoot;
+    #endregion
+}
