@@ -70,7 +70,7 @@ public class AchiService : Service
     /// <param name="responeHashtable"></param>
     private void DelTaskRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
         }
     }
@@ -81,7 +81,7 @@ public class AchiService : Service
     /// <param name="responeHashtable"></param>
     private void RecieveAchiGiftRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             CollectAchiCommand collect = new CollectAchiCommand();
             collect.Execute(ItemID);
@@ -97,7 +97,7 @@ public class AchiService : Service
     /// <param name="responeHashtable"></param>
     private void FinishTaskRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -116,7 +116,7 @@ public class AchiService : Service
     /// <param name="responeHashtable"></param>
     private void CompleteAchiRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             AchiData achiInfo = ObjectManager.MyAchiModel.AchiList.SingleOrDefault(delegate(AchiData item) { return item.AchiID.ToString() == ItemID; });
             achiInfo.IsAchieve = true;

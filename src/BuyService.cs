@@ -32,7 +32,7 @@ public class BuyService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)BuyAvatarrRespone, string.Empty);
+        AddToResponeInvoker((ResponeHandle)BuyAvatarrRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "buyAvatar", request, out responeHashtable);
     }
@@ -134,7 +134,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void ChargeStarRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs getMsgResult = new ReturnRetErrorEventArgs();
             getMsgResult.RetType = theType;
@@ -148,7 +148,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void ExchangeAvatarRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs getMsgResult = new ReturnRetErrorEventArgs();
             getMsgResult.RetType = theType;
@@ -162,7 +162,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyLifeRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             DiamondShopItemData data = PackageFactory.GetDiamondShopItemData(int.Parse(ItemID));
             ObjectManager.MyPkgModel.AddEnergy(data.GoodsBuyNum);
@@ -179,7 +179,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyItemRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             if (ItemID.Substring(0, 1) == "4")
             {
@@ -197,7 +197,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyCoinRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             switch (ItemID)
             {
@@ -238,7 +238,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyDiamondRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             DiamondShopItemData data = PackageFactory.GetDiamondShopItemData(int.Parse(ItemID));
             int diamond = data.GoodsBuyNum;
@@ -260,7 +260,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyAvatarrRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             AvatarData avatar = ObjectManager.MyPkgModel.AvatarList.SingleOrDefault(delegate(AvatarData item) { return item.AvatarID == int.Parse(ItemID); });
             ObjectManager.MyPkgModel.BuyAvatar(avatar);
@@ -276,7 +276,7 @@ public class BuyService : Service
     /// <param name="responeHashtable"></param>
     private void BuyAndUseItemRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             if (ItemID.Substring(0, 1) == "5")
             {

@@ -81,7 +81,6 @@ public class ChallengeTaskView : View
 	void GetChallengeTaskPrize(NotifyArgs e)
 	{
 		RaiseEvent(NotifyEventTypes.ActionGetChallengeTask.ToString(),null);
-		setData();
 	}
 	
 	void GetChallengeTask(NotifyArgs e)

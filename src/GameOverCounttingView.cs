@@ -137,7 +137,7 @@ public class GameOverCounttingView : View
             string str = string.Empty;
             if (BeastPercent.ToString().Length > 2)
             {
-                str = BeastPercent.ToString().Substring(0, 2) + "%";
+                str = ((int)BeastPercent).ToString() + "%";
             }
             else
             {

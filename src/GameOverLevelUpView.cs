@@ -280,7 +280,7 @@ public class GameOverLevelUpView : MonoBehaviour
     IEnumerator ShowShare()
     {
         yield return new WaitForSeconds(0.1f);
-        SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.Countting),
+        SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.LevelUp),
             string.Empty);
     }
 

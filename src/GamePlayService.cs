@@ -126,7 +126,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void GetMapRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ObjectManager.MyPlanetModel.NetLevelIDs.Clear();
             CommonTools.ApplyAllItem(ObjectConvertor<object>.Object2ListString(responeHashtable["info"]), delegate(string item)
@@ -143,7 +143,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void UpgradePropertyRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs getMsgResult = new ReturnRetErrorEventArgs();
             getMsgResult.RetType = theType;
@@ -157,7 +157,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void GetServerTimeRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs getMsgResult = new ReturnRetErrorEventArgs();
             getMsgResult.RetType = theType;
@@ -173,7 +173,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void UsePetRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -193,7 +193,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void GameOverRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             new SettleCommand().Execute(ObjectManager.MyLucasModel.Score, ObjectManager.MyLucasModel.Coin, ObjectManager.MyLucasModel.PosLevel,
                 float.Parse( responeHashtable["exp"].ToString()) / 100.0f,   //宠物经验系数
@@ -220,7 +220,7 @@ public class GamePlayService : Service
     /// <param name="responeHashtable"></param>
     private void GamePrepareRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             ObjectManager.MyPkgModel.DelCoin(int.Parse(responeHashtable["coin"].ToString()));
         }

@@ -77,7 +77,7 @@ public class InitService : Service
     /// <param name="responeHashtable"></param>
     private void LoginRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -119,7 +119,7 @@ public class InitService : Service
     /// <param name="responeHashtable"></param>
     private void getNoticeInfoRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -138,7 +138,7 @@ public class InitService : Service
     /// <param name="responeHashtable"></param>
     private void CheckVersionRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -171,7 +171,7 @@ public class InitService : Service
     private void LogInGateServerEvent(NotifyArgs e)
     {
         ReturnRetErrorEventArgs args = e as ReturnRetErrorEventArgs;
-        if (args.RetType == RET_TYPE.SUCCESS)
+        if (args.RetType == RET_TYPE.SUCESS)
         {
             new LoginGameServerCommand().Excute();
         }

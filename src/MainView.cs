@@ -94,7 +94,7 @@ public class MainView : View
 	private void SetEnergySprite()
 	{
 		//剧情需求 截断体力大于5的显示
-		if (ObjectManager.MyPkgModel.Energy > 5) {
+		if (m_viewEnergy > 5) {
 						EnergyNumSprite.spriteName = "2_5";
 						EnergyNumSprite.MakePixelPerfect ();
 						EnergyNumSprite.transform.localScale *= 0.5f;
@@ -505,6 +505,7 @@ public class MainView : View
 						if (CreamAddView.gameObject.activeInHierarchy)
 								CreamAddView.ChangeCount (ObjectManager.MyPkgModel.Cream, songxian.Num);
 				}
+		CreamNumLable.text = ObjectManager.MyPkgModel.Cream.ToString ();
 	}
 
 	void GameStartEvent(NotifyArgs e)
@@ -512,7 +513,7 @@ public class MainView : View
 
 		ReturnRetErrorEventArgs errorArgs = e as ReturnRetErrorEventArgs;
 
-		if(errorArgs.RetType == RET_TYPE.SUCCESS)
+		if(errorArgs.RetType == RET_TYPE.SUCESS)
 		{
 			Break.SetActive(true);
 			StartCoroutine(PlayEnerfyEffect(e));
@@ -658,7 +659,7 @@ public class MainView : View
 	void RegistEventHandle()
 	{	
 		BindModel(ObjectManager.MyPkgModel,"Energy", EnergyChangeHandle);
-		BindModel(ObjectManager.MyPkgModel,"Experience", ExpChangeHandle);
+		BindModel(ObjectManager.MyPkgModel,"Exp", ExpChangeHandle);
 		BindModel(ObjectManager.MyPkgModel,"Coin", CoinChangeHandle);
 		BindModel(ObjectManager.MyPkgModel,"Diamond", DiamondChangeHandle);
 		BindModel(ObjectManager.MyPkgModel,"Cream", CreamChangeHandle);
@@ -668,7 +669,7 @@ public class MainView : View
 		AddEventHandler(NotifyEventTypes.ActionCompleteAchievement.ToString(),AchiCompleteConfirmEvent);
 		AddEventHandler(NotifyEventTypes.ActionGameReady.ToString(),GameStartEvent);
 		AddEventHandler(NotifyEventTypes.ActionBuyLife.ToString(),RefreshEnergyEvent);
-		AddEventHandler(NotifyEventTypes.ActionUpdateMailCount.ToString(),UpdateMailCountHandle);
+		AddEventHandler(NotifyEventTypes.ActionDeleteMail.ToString(),UpdateMailCountHandle);
 		AddEventHandler(NotifyEventTypes.ActionRecieveAchievementGift.ToString(),AchiCountEvent);
 		AddEventHandler(NotifyEventTypes.UIMainChange.ToString(),SetData);
 	}

@@ -244,7 +244,12 @@ public class PackageModel : Model
         {
             return m_energy;
         }
-        set { m_energy = value; }
+        set
+        {
+            m_numChangeArgs.Num = value - m_energy;
+            m_energy = value;
+            Refresh("Energy", m_numChangeArgs);
+        }
     }
 
     public bool CheckEnergy(int energy)
@@ -256,8 +261,6 @@ public class PackageModel : Model
     {
         AudioManager.Instance.Play(UIAudioTypes.AddEnergy);
         Energy += energy;
-        m_numChangeArgs.Num = energy;
-        Refresh("Energy", m_numChangeArgs);
     }
 
     public void DelEnergy(int energy)
@@ -266,8 +269,6 @@ public class PackageModel : Model
         {
             AudioManager.Instance.Play(UIAudioTypes.Energy);
             Energy -= energy;
-            m_numChangeArgs.Num = -energy;
-            Refresh("Energy", m_numChangeArgs);
         }
     }
 

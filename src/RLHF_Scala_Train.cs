@@ -383,7 +383,7 @@ public class RequestExceptionCommand : Command
     {
         switch (type)
         {
-            case RET_TYPE.SUCCESS:
+            case RET_TYPE.SUCESS:
                 {
                     break;
                 }

@@ -94,7 +94,7 @@ public class SNSService:Service
 
     private void SubmitScoreRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCESS_GATE_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
             ADeletePlayerEvent.RetType = theType;
@@ -104,7 +104,7 @@ public class SNSService:Service
 
     private void GetWordRankPlayerListRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCESS_GATE_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             UnityEngine.Debug.Log("获取排行榜资料网络回调函数");
             ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
@@ -115,7 +115,7 @@ public class SNSService:Service
 
     private void GetFriendListRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCESS_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -134,7 +134,7 @@ public class SNSService:Service
     {
        
       
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 Hashtable UserHashtable = ObjectConvertor<object>.Object2Hashtable(ServiceTool.GetHashtavleObject(responeHashtable, "user"));
                 Service.Uid = UserHashtable["sns_uid"].ToString();
@@ -164,12 +164,12 @@ public class SNSService:Service
     private void RqtNearByPlayerRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
     {
         SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-        SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.NearBy, UIGameOverSubStatus.Countting);
-        if (theType==RET_TYPE.SUCESS_RET)
+        if (theType==RET_TYPE.SUCESS)
         {
             UpdateNearByFrdListCommand theUpdateFrdListCommand = new UpdateNearByFrdListCommand();
             theUpdateFrdListCommand.Execute(responeHashtable);
         }
+        SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.NearBy, UIGameOverSubStatus.Countting);
     }
 
     protected override void RegisterEventHandler()

@@ -6,46 +6,6 @@ using System.Threading;
 using UnityEngine;
 
 
-// 协议返回值
-public enum RET_TYPE
-{
-    SUSPEND = int.MinValue,
-    SUCESS = 0,
-    SUCESS_GATE_RET = -1,
-    /// <summary>
-    /// Token 验证失败
-    /// </summary>
-    ERROR_TOKEN = -10001,
-    /// <summary>
-    /// 参数不匹配
-    /// </summary>
-    ERROR_PARAM = -10002,
-    /// <summary>
-    /// Service action错误
-    /// </summary>
-    ERROR_SERVICE = -10003,
-    /// <summary>
-    ///无可用version
-    /// </summary>
-    ERROR_GET_VERSION = -100,
-    ERROR_DELETE_VERSION = -101,
-    ERROR_ADD_VERSION = -102,
-    ERROR_FAVOURITE = -103,
-    ERROR_COLLECT = -104, //收藏版本失败
-    ERROR_REPORT = -105, //举报版本失败
-    ERROR_DOWNLOAD = -120,
-    ERROR_COMMENT = -200,
-    ERROR_TEST_FAIL = -300,
-    ERROR_ACCESS = -20,  //权限验证错误
-    ERROR_UPLOAD_FAIL = -30,  //上传失败
-    ERROR_TOO_FAST = -40,  //操作过于频繁
-    ERROR_SHIELD = -50,  //屏蔽验证错误，被屏蔽提示语 "您的账号及ip已被系统禁用，如有疑问请联系游戏客服。"
-    ERROR_NO_DATA = -60,  //没有数据
-    ERROR_LOW_VERSION = -70,  //客户端版本低，需要强制更新
-    ERROR_EXCEPTION,
-    ERROR_NO_RET, //协议中不含有ret字段
-    ERROR_UNKNOW
-}
 
 // 各个协议处理的接口类
 
@@ -138,7 +98,7 @@ public abstract class Service : Notifier
         }
         wwwRequest.Request(form, responseHandel, itemId, header);
     }
-    protected void AddToResponeInvoker(ResponeHandle commondResponseHandle, string ItemID)
+    protected static void AddToResponeInvoker(ResponeHandle commondResponseHandle, string ItemID)
     {
         responseHandel = commondResponseHandle;
         itemId = ItemID;

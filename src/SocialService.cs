@@ -144,7 +144,7 @@ public class SocialService:Service
 
         private void GetIHaveRecievePlayerListRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -181,7 +181,7 @@ public class SocialService:Service
         /// <param name="responeHashtable"></param>
         private void GetIHaveSendPlayerListRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -200,7 +200,7 @@ public class SocialService:Service
 
         private void SendLifeRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType== RET_TYPE.SUCESS_RET)
+            if (theType== RET_TYPE.SUCESS)
             {
                 FriendData currentFrd = ObjectManager.MyFrdModel.FrdList.SingleOrDefault(item => item.FriendID == ItemID);
                 currentFrd.IHaveSendLifeToHim = true;
@@ -219,7 +219,7 @@ public class SocialService:Service
 
         private void SendLifeByAskRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 RaiseEvent(NotifyEventTypes.ActionSendLifeByAsk.ToString(), null);
             }
@@ -231,7 +231,7 @@ public class SocialService:Service
 
         private void ReceiveMailAccessoryRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 new ReceiveMailCommand().Excute(responeHashtable);
                 RaiseEvent(NotifyEventTypes.ActionDeleteMail.ToString(), new EventMailCountArgs() { mailCount = int.Parse(ItemID) });
@@ -245,7 +245,7 @@ public class SocialService:Service
 
         private void RecieveMsgRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 object theOK = HashHelper.GetHashtableObject(responeHashtable, "msgs");
                 object[] theTask = ObjectConvertor<object>.Object2ListObject(theOK);
@@ -269,7 +269,7 @@ public class SocialService:Service
 
         private void RecieveLifeRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 FriendData currentFrd = ObjectManager.MyFrdModel.FrdList.SingleOrDefault(item => item.SNSID == ItemID);
                 currentFrd.HasSendLifeToMe = false;
@@ -283,7 +283,7 @@ public class SocialService:Service
 
         private void SendMsgRespone(string ItemID,Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 NetWorkInvoker.Instance.Works.Add(new NetRETWorks() { Service = SERVNAME, Action = "sendMsg", ItemID = string.Empty, RequestTable = responeHashtable });
                 ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
@@ -294,7 +294,7 @@ public class SocialService:Service
 
         private void ClearMsgRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 NetWorkInvoker.Instance.Works.Add(new NetRETWorks() { Service = SERVNAME, Action = "clearMsg", ItemID = string.Empty, RequestTable = responeHashtable });
                 ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();

@@ -19,6 +19,10 @@ public class TwoButtonConfirmView : MonoBehaviour
     }
     private void MyCancelButton()
     {
+        if (_UINoticePopOutArgs.MyCancelButton != null)
+        {
+            _UINoticePopOutArgs.MyCancelButton();
+        }
         SceneManager.UINotice(UINoticeStatus.Close);
     }
 }

@@ -21,7 +21,7 @@ public class UserService : Service
 
         private void GetLifeInfoRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         { 
-            if (theType==RET_TYPE.SUCESS_RET)
+            if (theType==RET_TYPE.SUCESS)
             {
                 Hashtable userInfoOK = ObjectConvertor<object>.Object2Hashtable(HashHelper.GetHashtableObject(responeHashtable, "user"));
                 ObjectManager.MyPkgModel.Energy = Convert.ToInt32(userInfoOK["life"]);
@@ -31,7 +31,7 @@ public class UserService : Service
 
         private void CheckOrderRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
 
                 ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
@@ -42,7 +42,7 @@ public class UserService : Service
 
         private void UseAvatarRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType==RET_TYPE.SUCESS_RET)
+            if (theType==RET_TYPE.SUCESS)
             {
                 SceneManager.ShowToast(string.Empty, CommonTools.LanguageEnumToContentString(LanguageType.UseAvatarSucess));
 
@@ -57,7 +57,7 @@ public class UserService : Service
 
         private void UpgradeSkillRespone(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType==RET_TYPE.SUCESS_RET)
+            if (theType==RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -74,7 +74,7 @@ public class UserService : Service
         private void GetMessageInfoRespone(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
             SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -91,7 +91,7 @@ public class UserService : Service
 
         private void GetSingleEneryResponse(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -108,7 +108,7 @@ public class UserService : Service
         private void GetRequestListResponse(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
             SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -126,7 +126,7 @@ public class UserService : Service
         private void AskEneryResponse(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
             SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -142,7 +142,7 @@ public class UserService : Service
         private void GetLoginPrizeResponse(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
             SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Rank, UIGameOverSubStatus.Countting);
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -158,8 +158,7 @@ public class UserService : Service
         private void GetEnergyNumResponse(string ItemId, Hashtable respHashtable, RET_TYPE type)
         {
             SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-            SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.EnergyShop, UIGameOverSubStatus.Countting);
-            if (type == RET_TYPE.SUCESS_RET)
+            if (type == RET_TYPE.SUCESS)
             {
                 try
                 {
@@ -172,11 +171,12 @@ public class UserService : Service
                     CommonTrace.Log(ex);
                 }
             }
+            SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.EnergyShop, UIGameOverSubStatus.Countting);
         }
 
         private void GetChallengeTaskResponse(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 new UpdateChallengeTaskCommand().Excute(responeHashtable);
                 RaiseEvent(NotifyEventTypes.ActionGetChallengeTask.ToString(), null);
@@ -185,7 +185,7 @@ public class UserService : Service
 
         private void GetChallengeTaskPrizeResponse(string ItemID, Hashtable responeHashtable,RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
                 ObjectManager.MyPkgModel.AddDiamond(ObjectManager.MyPkgModel.ChallengeTaskData.prize);
                 new UpdateChallengeTaskCommand().Excute(responeHashtable);
@@ -195,7 +195,7 @@ public class UserService : Service
 
         private void PetLevelUpResponse(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
         {
-            if (theType == RET_TYPE.SUCESS_RET)
+            if (theType == RET_TYPE.SUCESS)
             {
 
                 RaiseEvent(NotifyEventTypes.ActionPetLevelUp.ToString(), null);
@@ -204,7 +204,7 @@ public class UserService : Service
 
         private void BuyCreamResponse(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
         {
-            if (theType==RET_TYPE.SUCESS_RET)
+            if (theType==RET_TYPE.SUCESS)
             {
                 int totalNum = int.Parse(responeHashtable["cream"].ToString());
                 var theShopItemList = ObjectManager.MyPkgModel.CreamItemList.Where(q => q.ItemID == int.Parse(ItemID));

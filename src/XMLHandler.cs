@@ -482,8 +482,8 @@ public class XMLHandler
         try
         {
             LandDataRootNode.RemoveAll();
-            PhysicalItemData[] landDatasArray = new PhysicalItemData[PhysicalItemsData.Count];
-            PhysicalItemsData.CopyTo(landDatasArray);
+            PhysicalItemData[] landDatasArray = new PhysicalItemData[landDatas.Count];
+            landDatas.CopyTo(landDatasArray);
             for (int i = 0; i < landDatasArray.Length; i++)
             {
                 XmlElement landData = XMLDoc.CreateElement(XMLHandler.PhysicalItemData);
@@ -540,6 +540,7 @@ public class XMLHandler
     {
         get
         {
+            m_baseItemData.Clear();
             for (int i = 0; i < TransfigurationItemsDatas.Count; i++) 
             {
                 m_baseItemData.Add(TransfigurationItemsDatas[i]);

@@ -1,0 +1,6 @@
+/*
+ * A line that breaks.
+ */
+public class BreakableLineModel : PhyItemModel
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * A coin item (1 to 9 coins).
+ */
+public class CoinModel : ItemModel
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * An experience item.
+ */
+public class ExperienceModel : ItemModel
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * A fan.
+ */
+public class FanModel : PhyItemModel
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * A tutorial guide item.
+ */
+public class GuideModel : ItemModel
+{
+}

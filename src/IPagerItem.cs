@@ -1,0 +1,6 @@
+/*
+ * An item of a paged list, handed to PageItemSelectedHandler.
+ */
+public interface IPagerItem
+{
+}

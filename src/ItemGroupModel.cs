@@ -1,0 +1,6 @@
+/*
+ * A group of items placed together (IDs 2007xxx).
+ */
+public class ItemGroupModel : ItemModel
+{
+}

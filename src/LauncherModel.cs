@@ -1,0 +1,6 @@
+/*
+ * A launcher.
+ */
+public class LauncherModel : PhyItemModel
+{
+}

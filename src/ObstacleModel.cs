@@ -1,0 +1,6 @@
+/*
+ * An obstacle.
+ */
+public class ObstacleModel : PhyItemModel
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * View of a physical level item (platform, spring, ...); PhyItemArgs carries it as its target.
+ */
+public class PhyItemView : View
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * A platform.
+ */
+public class PlatformModel : PhyItemModel
+{
+}

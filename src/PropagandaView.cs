@@ -1,0 +1,6 @@
+/*
+ * Promotion page of the main screen; the holder SubView only keeps a reference to it.
+ */
+public class PropagandaView : View
+{
+}

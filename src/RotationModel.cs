@@ -1,0 +1,6 @@
+/*
+ * A rotating platform.
+ */
+public class RotationModel : PhyItemModel
+{
+}

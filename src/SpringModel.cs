@@ -1,0 +1,6 @@
+/*
+ * A spring (normal or super).
+ */
+public class SpringModel : PhyItemModel
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * One recycled row of a LoopScrollView.
+ */
+using UnityEngine;
+
+public class UIItem : MonoBehaviour
+{
+}
