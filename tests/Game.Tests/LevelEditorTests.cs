@@ -14,7 +14,7 @@ public class LevelEditorTests
     [Fact]
     public void LevelFilesKeepPhysicalItemsAndTheSixItemCategories()
     {
-        string levels = Prepare();
+        string levels = Levels(Prepare());
         XMLHandler level = new XMLHandler(false, true, "7", 5);
         Assert.True(level.SaveLandDatas(new List<PhysicalItemData> { new PhysicalItemData { ID = 1001002, GroupNum = 2, GroupInnerID = 3, Object = At(1.5f, -2f) } }));
         Assert.Empty(level.BaseItemDatas);
@@ -114,7 +114,7 @@ public class LevelEditorTests
     public void OpeningALevelTakesItsRecordsIntoTheEditorAndAMissingFileKeepsThePicker()
     {
         string root = Prepare();
-        string levels = Path.Combine(root, "地图配置文件") + "/";
+        string levels = Levels(root);
         File.WriteAllText(levels + "Config.xml", "<root><SceneFileDataRoot><FileData FileName=\"12\" FileDetail=\"岩洞\" Difficulty=\"3\" />"
             + "<FileData FileName=\"3\" FileDetail=\"\" Difficulty=\"1\" /></SceneFileDataRoot><BonusTimeFileDataRoot /></root>");
         XMLHandler level = new XMLHandler(false, true, "12", 3);
@@ -155,7 +155,7 @@ public class LevelEditorTests
         Engine.Reset();
         string root = Path.Combine(Path.GetTempPath(), "leveleditor-" + Guid.NewGuid().ToString("N"));
         Engine.DataPath = Path.Combine(root, "Game_Data");
-        Directory.CreateDirectory(Path.Combine(root, "地图配置文件"));
+        Directory.CreateDirectory(Levels(root));
         return root;
     }
 
@@ -169,6 +169,11 @@ public class LevelEditorTests
         Application.LoadLevel("LevelEditor");
         Engine.Step(0.1f);
         Engine.Step(0.1f);
+        return Levels(root);
+    }
+
+    private static string Levels(string root)
+    {
         return Path.Combine(root, "地图配置文件") + "/";
     }
 

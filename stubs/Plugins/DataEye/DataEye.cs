@@ -5,10 +5,7 @@
 using UnityEngine;
 
 /// <summary>How the SDK sends its reports; only the default is used.</summary>
-public enum DCReportMode
-{
-    DC_DEFAULT
-}
+public enum DCReportMode { DC_DEFAULT }
 
 /// <summary>The SDK's session calls.</summary>
 public class DCAgent

@@ -10,17 +10,7 @@ using UnityEngine;
 public class InvBaseItem
 {
     /// <summary>Where an item is worn.</summary>
-    public enum Slot
-    {
-        None,
-        Head,
-        Body,
-        Hands,
-        Feet,
-        Weapon,
-        Shield,
-        Trinket,
-    }
+    public enum Slot { None, Head, Body, Hands, Feet, Weapon, Shield, Trinket }
 
     /// <summary>The item's id within its database (the low 16 bits of a full item id).</summary>
     public int id16;
@@ -34,21 +24,7 @@ public class InvBaseItem
 public class InvGameItem
 {
     /// <summary>Twelve grades, lowest first.</summary>
-    public enum Quality
-    {
-        Broken,
-        Poor,
-        Common,
-        Good,
-        Fine,
-        Superior,
-        Rare,
-        Exceptional,
-        Heroic,
-        Epic,
-        Mythic,
-        Legendary,
-    }
+    public enum Quality { Broken, Poor, Common, Good, Fine, Superior, Rare, Exceptional, Heroic, Epic, Mythic, Legendary }
 
     private int m_id;
     private InvBaseItem m_baseItem;

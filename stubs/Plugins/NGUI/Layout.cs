@@ -7,11 +7,7 @@ using UnityEngine;
 /// <summary>Places the active children on a lattice of cellWidth by cellHeight.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
+    public enum Arrangement { Horizontal, Vertical }
 
     public Arrangement arrangement = Arrangement.Horizontal;
     /// <summary>Children per line (0 = all on one line).</summary>

@@ -55,7 +55,7 @@ public static class NGUITools
         foreach (Transform child in list)
         {
             float z = child.localPosition.z;
-            child.localPosition = horizontal ? new Vector3(w * along, -h * across, z) : new Vector3(w * across, -h * along, z);
+            child.localPosition = horizontal ? new Vector3(w * along, 0f - h * across, z) : new Vector3(w * across, 0f - h * along, z);
             if (++along >= perLine && perLine > 0)
             {
                 along = 0;

@@ -8,18 +8,7 @@ using UnityEngine;
 public abstract class UIWidget : MonoBehaviour
 {
     /// <summary>The point of the widget that sits at its position.</summary>
-    public enum Pivot
-    {
-        TopLeft,
-        Top,
-        TopRight,
-        Left,
-        Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
-    }
+    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
     private Pivot m_pivot = Pivot.Center;
     private int m_depth;
