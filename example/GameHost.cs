@@ -38,16 +38,62 @@ public static class GameHost
 
     private static void RegisterScenes()
     {
-        Engine.RegisterScene(Configs.SceneName_Loading, typeof(GameManager));
-        Engine.RegisterScene(Configs.SceneName_UI, typeof(RootPanelManager), typeof(SubView), typeof(NoticeView),
-            typeof(GameOverView), typeof(ClockManager), typeof(AppSetting), typeof(SDKManager),
-            typeof(AndroidCallBackManager), typeof(UnityInvokeRunScript), typeof(CoroutineManager),
-            typeof(CameraUIManager));
-        Engine.RegisterScene(Configs.SceneName_Game, typeof(RootPanelManager), typeof(GamingView),
+        Engine.RegisterScene(Configs.SceneName_Loading, GiveResidentPrefabs, typeof(GameManager));
+        Engine.RegisterScene(Configs.SceneName_UI, Arrange, typeof(RootPanelManager), typeof(SubView),
+            typeof(NoticeView), typeof(GameOverView), typeof(CameraUIManager));
+        Engine.RegisterScene(Configs.SceneName_Game, Arrange, typeof(RootPanelManager), typeof(GamingView),
             typeof(GamingViewItems), typeof(NoticeView), typeof(CameraMainManager), typeof(CameraBGManager),
-            typeof(CameraFeverManager), typeof(CameraShake), typeof(AppSetting), typeof(SDKManager),
-            typeof(AndroidCallBackManager));
+            typeof(CameraFeverManager), typeof(CameraShake));
         Engine.RegisterScene("LevelEditor", typeof(UILoadScene));
+    }
+
+    /// <summary>
+    /// GameManager's Prefabs: the objects that live through every scene (InitGameCommand keeps them).
+    /// </summary>
+    private static void GiveResidentPrefabs(GameObject[] roots)
+    {
+        Type[] resident = { typeof(AndroidCallBackManager), typeof(SDKManager), typeof(ClockManager),
+            typeof(AppSetting), typeof(UnityInvokeRunScript), typeof(CoroutineManager) };
+        foreach (Type type in resident)
+        {
+            Engine.RegisterPrefab("Resident/" + type.Name, type);
+        }
+        roots[0].GetComponent<GameManager>().Prefabs =
+            resident.Select(type => (GameObject)Resources.Load("Resident/" + type.Name)).ToArray();
+    }
+
+    /// <summary>
+    /// What the scene files hold beyond the scripts' fields: pages, popups and the game-over screen
+    /// start hidden until SceneManager shows them, the UI camera carries its Camera, and the rank
+    /// page has the two buttons it looks up by name.
+    /// </summary>
+    private static void Arrange(GameObject[] roots)
+    {
+        foreach (GameObject root in roots)
+        {
+            if (root.GetComponent<SubView>() != null || root.GetComponent<NoticeView>() != null || root.GetComponent<GameOverView>() != null)
+            {
+                foreach (Transform child in root.transform)
+                {
+                    child.gameObject.SetActive(false);
+                }
+            }
+            if (root.GetComponent<CameraMainManager>() != null)
+            {
+                root.name = "Main Camera";
+                root.AddComponent<Camera>();
+            }
+            if (root.GetComponent<CameraUIManager>() != null)
+            {
+                root.AddComponent<Camera>();
+            }
+            SubView subView = root.GetComponent<SubView>();
+            if (subView != null)
+            {
+                new GameObject("AddFriendButton").transform.parent = subView.RankView.transform;
+                new GameObject("NearByButton").transform.parent = subView.RankView.transform;
+            }
+        }
     }
 
     private static void RegisterPrefabs()
@@ -96,21 +142,23 @@ public static class GameHost
 
     /// <summary>
     /// A finger on a button: "View.Method" calls the named button method of the first active view
-    /// of that type; a plain name sends OnClick to that object, as NGUI does.
+    /// of that type, "object.Method" that of the named object (a list row); a plain name sends
+    /// OnClick to that object, as NGUI does.
     /// </summary>
     public static void Click(string target)
     {
         int dot = target.LastIndexOf('.');
         if (dot > 0)
         {
-            string type = target.Substring(0, dot);
+            string name = target.Substring(0, dot);
             MonoBehaviour view = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-                .FirstOrDefault(b => b.GetType().Name == type && b.gameObject.activeInHierarchy);
-            if (view == null)
+                .FirstOrDefault(b => b.GetType().Name == name && b.gameObject.activeInHierarchy);
+            GameObject receiver = view != null ? view.gameObject : GameObject.Find(name);
+            if (receiver == null)
             {
-                throw new InvalidOperationException("no active " + type);
+                throw new InvalidOperationException("no active " + name);
             }
-            view.SendMessage(target.Substring(dot + 1));
+            (view != null ? (Component)view : receiver.transform).SendMessage(target.Substring(dot + 1));
             return;
         }
         GameObject go = GameObject.Find(target);
@@ -122,19 +170,45 @@ public static class GameHost
     }
 
     /// <summary>
-    /// The texts of the labels on screen, each after its object's path.
+    /// The texts of the labels and the names of the sprites on screen, each after its object's path.
     /// </summary>
     public static string Labels()
     {
-        StringBuilder text = new StringBuilder();
-        foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+        StringBuilder text = new StringBuilder("screens: " + string.Join(", ", Screens()) + "\n");
+        foreach (UIWidget widget in UnityEngine.Object.FindObjectsOfType<UIWidget>())
         {
-            if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
+            UILabel label = widget as UILabel;
+            UISprite sprite = widget as UISprite;
+            string shown = label != null ? label.text : sprite != null && !string.IsNullOrEmpty(sprite.spriteName) ? "[" + sprite.spriteName + "]" : null;
+            if (widget.gameObject.activeInHierarchy && !string.IsNullOrEmpty(shown))
             {
-                text.AppendLine(PathOf(label.transform) + ": " + label.text);
+                text.AppendLine(PathOf(widget.transform) + ": " + shown);
             }
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// The pages, popups and game-over screens shown: the active children of SubView, NoticeView
+    /// and GameOverView.
+    /// </summary>
+    public static List<string> Screens()
+    {
+        List<string> names = new List<string>();
+        foreach (MonoBehaviour holder in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            if ((holder is SubView || holder is NoticeView || holder is GameOverView) && holder.gameObject.activeInHierarchy)
+            {
+                foreach (Transform child in holder.transform)
+                {
+                    if (child.gameObject.activeSelf)
+                    {
+                        names.Add(child.name);
+                    }
+                }
+            }
+        }
+        return names;
     }
 
     /// <summary>The first active label whose path ends with the given name.</summary>

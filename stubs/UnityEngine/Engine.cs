@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<Object> s_destroyQueue = new List<Object>();
         static readonly List<KeyValuePair<string, Type[]>> s_scenes = new List<KeyValuePair<string, Type[]>>();
+        static readonly Dictionary<string, Action<GameObject[]>> s_arrange = new Dictionary<string, Action<GameObject[]>>();
         static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
         static int s_pendingLevel = -1;
@@ -75,6 +76,7 @@ namespace UnityEngine
             GUI.Reset();
             AndroidJavaObject.Reset();
             s_scenes.Clear();
+            s_arrange.Clear();
             s_prefabs.Clear();
             Resources.s_assets.Clear();
             s_pendingLevel = -1;
@@ -90,6 +92,16 @@ namespace UnityEngine
         public static void RegisterScene(string name, params Type[] rootComponentTypes)
         {
             s_scenes.Add(new KeyValuePair<string, Type[]>(name, rootComponentTypes));
+        }
+
+        /// <summary>
+        /// Registers a scene whose arrange step runs on the built roots before their Awake, as a scene file
+        /// sets up its objects (e.g. leaves popups inactive).
+        /// </summary>
+        public static void RegisterScene(string name, Action<GameObject[]> arrange, params Type[] rootComponentTypes)
+        {
+            RegisterScene(name, rootComponentTypes);
+            s_arrange[name] = arrange;
         }
 
         /// <summary>Registers the template that Resources.Load(path) returns: an object carrying these components.</summary>
@@ -325,6 +337,8 @@ namespace UnityEngine
                 foreach (Type t in s_scenes[index].Value) roots.Add(BuildRoot(t.Name, new[] { t }, null));
             }
             finally { DeferAwake = false; }
+            Action<GameObject[]> arrange;
+            if (s_arrange.TryGetValue(LoadedLevelName, out arrange)) arrange(roots.ToArray());
             foreach (GameObject root in roots) Activate(root);
             if (operation != null) operation.isDone = true;
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
@@ -334,7 +348,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A new object carrying the components, their serialized reference fields filled with child objects.</summary>
+        /// <summary>
+        /// A new object carrying the components, their serialized reference fields filled with child objects
+        /// named after the fields (recursively, up to depth 6; a type already on the path is not filled again);
+        /// serialized arrays and lists become empty ones; abstract types and interfaces stay as they are.
+        /// </summary>
         internal static GameObject BuildRoot(string name, Type[] componentTypes, GameObject parent)
         {
             bool saved = DeferAwake;
@@ -359,6 +377,16 @@ namespace UnityEngine
                 {
                     Type t = f.FieldType;
                     if (f.DeclaringType.Assembly == typeof(Engine).Assembly || f.GetValue(c) != null) continue;
+                    if (t.IsArray)
+                    {
+                        f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                        continue;
+                    }
+                    if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        f.SetValue(c, Activator.CreateInstance(t));
+                        continue;
+                    }
                     bool plain = t == typeof(GameObject) || t == typeof(Object);
                     bool component = typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
                     if (!plain && !component) continue;

@@ -21,7 +21,8 @@ public class UIButton : UIButtonColor
 /// <summary>On click, sends functionName to target (this object when target is null), with this object as argument.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-    public GameObject target;
+    /// <summary>Set by the view that makes the button (a property, so scene building leaves it empty).</summary>
+    public GameObject target { get; set; }
     public string functionName;
 
     void OnClick()
