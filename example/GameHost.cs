@@ -40,24 +40,26 @@ public static class GameHost
     {
         Engine.RegisterScene(Configs.SceneName_Loading, GiveResidentPrefabs, typeof(GameManager));
         Engine.RegisterScene(Configs.SceneName_UI, Arrange, typeof(RootPanelManager), typeof(SubView),
-            typeof(NoticeView), typeof(GameOverView), typeof(CameraUIManager));
+            typeof(GameOverView), typeof(CameraUIManager));
         Engine.RegisterScene(Configs.SceneName_Game, Arrange, typeof(RootPanelManager), typeof(GamingView),
-            typeof(GamingViewItems), typeof(NoticeView), typeof(CameraMainManager), typeof(CameraBGManager),
+            typeof(GamingViewItems), typeof(CameraMainManager), typeof(CameraBGManager),
             typeof(CameraFeverManager), typeof(CameraShake));
         Engine.RegisterScene("LevelEditor", typeof(UILoadScene));
     }
 
     /// <summary>
-    /// GameManager's Prefabs: the objects that live through every scene (InitGameCommand keeps them).
+    /// GameManager's Prefabs: the objects that live through every scene (InitGameCommand keeps them):
+    /// the popups and the SDK, clock and input managers.
     /// </summary>
     private static void GiveResidentPrefabs(GameObject[] roots)
     {
-        Type[] resident = { typeof(AndroidCallBackManager), typeof(SDKManager), typeof(ClockManager),
-            typeof(AppSetting), typeof(UnityInvokeRunScript), typeof(CoroutineManager) };
+        Type[] resident = { typeof(NoticeView), typeof(AndroidCallBackManager), typeof(SDKManager),
+            typeof(ClockManager), typeof(AppSetting), typeof(UnityInvokeRunScript), typeof(CoroutineManager) };
         foreach (Type type in resident)
         {
             Engine.RegisterPrefab("Resident/" + type.Name, type);
         }
+        Arrange(new[] { (GameObject)Resources.Load("Resident/NoticeView") });
         roots[0].GetComponent<GameManager>().Prefabs =
             resident.Select(type => (GameObject)Resources.Load("Resident/" + type.Name)).ToArray();
     }

@@ -14,6 +14,7 @@ namespace GameServer
     {
         #region ret codes (the client's ErrorType)
         private const int ERROR_SYSTEM = 100;
+        private const int ERROR_ACCOUNT_BLOCKED = 104;
         private const int ERROR_USER = 1000;
         private const int ERROR_GAME_LIVE = 1001;
         private const int ERROR_GAME_BUY_ITEM_FIELD = 1003;
@@ -183,6 +184,10 @@ namespace GameServer
 
         private JObject LoginGame(JObject p)
         {
+            if (m_p.Blocked)
+            {
+                return Fail(ERROR_ACCOUNT_BLOCKED);
+            }
             JObject user = new JObject
             {
                 ["diamond"] = m_p.Diamond, ["life"] = m_p.Energy, ["exp"] = m_p.Exp, ["score"] = m_p.Score,

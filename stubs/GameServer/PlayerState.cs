@@ -139,6 +139,8 @@ namespace GameServer
         public int CurPet;
         public int CurAvatar;
         public string NoticeInfo = string.Empty;
+        /// <summary>A blocked account: loginGame refuses it.</summary>
+        public bool Blocked;
         #endregion
 
         #region Owned things
