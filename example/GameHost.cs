@@ -40,7 +40,7 @@ public static class GameHost
     {
         Engine.RegisterScene(Configs.SceneName_Loading, GiveResidentPrefabs, typeof(GameManager));
         Engine.RegisterScene(Configs.SceneName_UI, Arrange, typeof(RootPanelManager), typeof(SubView),
-            typeof(GameOverView), typeof(CameraUIManager));
+            typeof(GameOverView), typeof(CameraUIManager), typeof(GuideOverView));
         Engine.RegisterScene(Configs.SceneName_Game, Arrange, typeof(RootPanelManager), typeof(GamingView),
             typeof(GamingViewItems), typeof(CameraMainManager), typeof(CameraBGManager),
             typeof(CameraFeverManager), typeof(CameraShake));
@@ -66,8 +66,12 @@ public static class GameHost
 
     /// <summary>
     /// What the scene files hold beyond the scripts' fields: pages, popups and the game-over screen
-    /// start hidden until SceneManager shows them, the UI camera carries its Camera, and the rank
-    /// page has the two buttons it looks up by name.
+    /// start hidden until SceneManager shows them, the UI camera carries its Camera, the rank
+    /// page has the two buttons it looks up by name, the achievement count sits on its badge, the
+    /// daily prize page has its seven days, the challenge button its label and sprite, and the
+    /// help pages' grid scrolls in the drag panel and centres on a page, and the avatar shop's
+    /// button, price, skill and score groups carry their labels. The game scene holds Lucas,
+    /// the HUD's BONUS letters and power-up icons, and the background's theme heights.
     /// </summary>
     private static void Arrange(GameObject[] roots)
     {
@@ -89,11 +93,64 @@ public static class GameHost
             {
                 root.AddComponent<Camera>();
             }
+            GamingView gaming = root.GetComponent<GamingView>();
+            if (gaming != null)
+            {
+                ObjectManager.MyLucasObj = new GameObject("Lucas");
+                gaming.BONUS = "BONUS".Select(c =>
+                {
+                    GameObject letter = new GameObject(c.ToString());
+                    letter.transform.parent = gaming.BonusImageGroup.transform;
+                    letter.AddComponent<TweenScale>();
+                    return letter.AddComponent<UISprite>();
+                }).ToArray();
+            }
+            GamingViewItems items = root.GetComponent<GamingViewItems>();
+            if (items != null)
+            {
+                foreach (string name in Enum.GetNames(typeof(ItemTypes)))
+                {
+                    GameObject icon = new GameObject(name);
+                    icon.transform.parent = items.ItemRoot.transform;
+                    items.Items.Add(icon);
+                }
+            }
+            CameraBGManager background = root.GetComponent<CameraBGManager>();
+            if (background != null)
+            {
+                background.ChangeLevels = new List<int> { 0, 10, 30 };
+            }
+            NoticeView notice = root.GetComponent<NoticeView>();
+            if (notice != null)
+            {
+                Transform button = notice.ChallengeTaskView.ComButton.transform;
+                new GameObject("Label").AddComponent<UILabel>().transform.parent = button;
+                new GameObject("Background").AddComponent<UISprite>().transform.parent = button;
+            }
             SubView subView = root.GetComponent<SubView>();
             if (subView != null)
             {
                 new GameObject("AddFriendButton").transform.parent = subView.RankView.transform;
                 new GameObject("NearByButton").transform.parent = subView.RankView.transform;
+                MainView main = subView.MainView;
+                main.NoticeAchiGetNumLable.transform.parent = main.NoticeAchiGetNumItem.transform;
+                DaylyFeverView dayly = subView.DaylyFeverView;
+                dayly.m_daylyItemList = new DaylyItemView[7];
+                for (int i = 0; i < 7; i++)
+                {
+                    GameObject row = NGUITools.AddChild(dayly.gameObject, (GameObject)Resources.Load("DaylyItem"));
+                    row.name = "Day" + (i + 1);
+                    dayly.m_daylyItemList[i] = row.GetComponent<DaylyItemView>();
+                }
+                HelpView help = subView.HelpView;
+                help.DragPanel.gameObject.AddComponent<UIDraggablePanel>();
+                help.m_grid.transform.parent = help.DragPanel.transform;
+                help.m_centerChild = help.m_grid.gameObject.AddComponent<UICenterOnChild>();
+                AvatarmodelView avatar = subView.ShopView.AvatarView;
+                foreach (GameObject group in new[] { avatar.SelectGroup, avatar.PriceGroup, avatar.Skill1, avatar.skill2, avatar.ScoreAdd })
+                {
+                    new GameObject("lable").AddComponent<UILabel>().transform.parent = group.transform;
+                }
             }
         }
     }
@@ -107,6 +164,7 @@ public static class GameHost
         Engine.RegisterPrefab(buttons + "GetEnergyFromFrdItem", typeof(GetEnergyFromFrdItemView));
         Engine.RegisterPrefab(buttons + "ShopViewGrowingItem", typeof(ShopViewGrowingItem));
         Engine.RegisterPrefab(buttons + "HelpItem", typeof(HelpItemView));
+        Engine.RegisterPrefab("DaylyItem", typeof(DaylyItemView));
         Engine.RegisterPrefab(buttons + "BackgroundPoint", typeof(UISprite));
         Engine.RegisterPrefab(buttons + "RankViewRankItem", typeof(RankViewRankItem));
         Engine.RegisterPrefab(buttons + "PetIconItem", typeof(UISprite), typeof(UIButtonMessage));

@@ -114,7 +114,7 @@ public enum ShopItemTypes
     Diamond = 2,
     Money = 3,
     Cream = 4,
-    Energy_Unlimit = 5,
+    Energy_Unlimit = 4,
 }
 
 /// <summary>

@@ -82,6 +82,7 @@ public class GameManager : MonoBehaviour
         }
         else if (state == GameState.MainGame)
         {
+            SceneManager.UINotice(UINoticeStatus.CloseLoadingWithPet);
             SceneManager.UIChangeTo(UIStatus.Gaming, UIMainSubStatus.None, UIGameOverSubStatus.Countting);
         }
     }

@@ -86,6 +86,15 @@ public class SDKManager : MonoBehaviour
 
     public void PostSnsMsg(NotifyArgs args)
     {
+        SNSArgs snsArgs = args as SNSArgs;
+        if (snsArgs.type == 1)
+        {
+            AndroidNet_ShareApi.Instance.ShareTencentWeibo(snsArgs.msg, "Screenshot.png");
+        }
+        else
+        {
+            AndroidNet_ShareApi.Instance.ShareSinaWeibo(snsArgs.msg, "Screenshot.png");
+        }
     }
 
     public void PostSnsMsgSucceeded()
@@ -222,7 +231,11 @@ public class AndroidNet_ShareApi
     private AndroidJavaObject m_AndroidJavaObject = null;
     private static AndroidNet_ShareApi _instance = null;
 
-    private AndroidNet_ShareApi() { }
+    private AndroidNet_ShareApi()
+    {
+        m_AndroidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        m_AndroidJavaObject = m_AndroidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+    }
 
     public static AndroidNet_ShareApi Instance
     {
@@ -238,6 +251,7 @@ public class AndroidNet_ShareApi
 
     public void Init(string listenerObjectName, string callBackFuntionName)
     {
+        m_AndroidJavaObject.Call("Init", listenerObjectName, callBackFuntionName);
     }
 
     /// <summary>
@@ -256,6 +270,7 @@ public class AndroidNet_ShareApi
     /// <param name="pictureName">图片名称</param>
     public void ShareTencentWeibo(string context, string pictureName)
     {
+        m_AndroidJavaObject.Call("ShareTencentWeibo", context, pictureName);
     }
 
     /// <summary>
@@ -274,6 +289,7 @@ public class AndroidNet_ShareApi
     /// <param name="pictureName">图片名称</param>
     public void ShareSinaWeibo(string context, string pictureName)
     {
+        m_AndroidJavaObject.Call("ShareSinaWeibo", context, pictureName);
     }
 
     /// <summary>

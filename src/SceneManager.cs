@@ -191,7 +191,7 @@ public static class SceneManager
     private static void FindViews()
     {
         bool fresh = Find(ref m_subView) | Find(ref m_gameOverView) | Find(ref m_gamingView);
-        if (Find(ref m_noticeView))
+        if (Find(ref m_noticeView) || fresh)
         {
             foreach (UINoticeStatus status in System.Enum.GetValues(typeof(UINoticeStatus)))
             {
@@ -240,6 +240,10 @@ public static class SceneManager
             Show(s.HelpView, page == UIMainSubStatus.Help);
             Show(s.PropagandaView, page == UIMainSubStatus.Propaganda);
             Show(s.DaylyFeverView, page == UIMainSubStatus.DaylyFever);
+            if (s.DaylyFeverView != null && page == UIMainSubStatus.DaylyFever)
+            {
+                s.DaylyFeverView.SetData(PlayerSetting.LoginTimes);
+            }
             Show(s.NearByView, page == UIMainSubStatus.NearBy);
             if (s.InvitationView != null && page == UIMainSubStatus.Friends)
             {

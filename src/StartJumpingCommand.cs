@@ -1,5 +1,6 @@
 /*
- * Starts a run: keeps the chosen boosts and goes to the MainGame scene.
+ * Starts a run: keeps the chosen boosts, clears the last run's score (PlanetModel.Init), chooses the
+ * run's daily task and goes to the MainGame scene.
  */
 public class StartJumpingCommand : Command
 {
@@ -11,6 +12,8 @@ public class StartJumpingCommand : Command
     public void Execute(ChooseData data)
     {
         CurrentChoose = data;
+        ObjectManager.MyPlanetModel.Init();
+        new ChooseTaskCommand().Execute();
         GameManager.Instance.GotoState(GameManager.GameState.MainGame);
     }
 }

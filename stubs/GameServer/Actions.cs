@@ -17,6 +17,7 @@ namespace GameServer
         private const int ERROR_ACCOUNT_BLOCKED = 104;
         private const int ERROR_USER = 1000;
         private const int ERROR_GAME_LIVE = 1001;
+        private const int ERROR_GAME_PLAY_GAME_FIELD = 1002;
         private const int ERROR_GAME_BUY_ITEM_FIELD = 1003;
         private const int ERROR_GAME_UPGRADE_PROPERTY_LEVEL = 1004;
         private const int ERROR_GAME_UPGRADE_PROPERTY_COIN = 1005;
@@ -40,6 +41,8 @@ namespace GameServer
         private readonly PlayerState m_p;
         private readonly Dictionary<string, Func<JObject, JObject>> m_handlers;
         private long m_now;
+        /// <summary>A run begun by playGame that no gameOver has ended yet.</summary>
+        private bool m_inRun;
 
         public Actions(PlayerState player)
         {
@@ -248,17 +251,24 @@ namespace GameServer
             }
             m_p.SpendEnergy(1, m_now);
             m_p.Coin -= coins;
+            m_inRun = true;
             return Ok("coin", coins);
         }
 
         private JObject GameOver(JObject p)
         {
+            if (!m_inRun)
+            {
+                return Fail(ERROR_GAME_PLAY_GAME_FIELD);
+            }
+            m_inRun = false;
             int score = IntArg(p, 0);
             int coins = IntArg(p, 1);
             Item pet = CurPet();
-            int rate = 100 + 10 * ((pet != null ? pet.Level : 1) - 1);
-            m_p.Coin += coins * rate / 100;
-            m_p.Exp += score / 100 * rate / 100;
+            // the extra ×100 the client adds on top (it shows any non-zero extra as "+100%"): a pet above level 1 doubles
+            int rate = pet != null && pet.Level > 1 ? 100 : 0;
+            m_p.Coin += coins * (100 + rate) / 100;
+            m_p.Exp += score / 100 * (100 + rate) / 100;
             m_p.Score = Math.Max(m_p.Score, score);
             m_p.MaxLevel = Math.Max(m_p.MaxLevel, IntArg(p, 2));
             m_p.GetCoins += coins;
@@ -331,12 +341,12 @@ namespace GameServer
             Goods price = m_p.SkillShop.Find(g => g.Id == id);
             int refuse = skill == null || price == null ? ERROR_GAME_ITEM_NOT_EXIST :
                 skill.Level >= price.Level ? ERROR_GAME_UPGRADE_PROPERTY_LEVEL :
-                m_p.Coin < price.Price ? ERROR_GAME_UPGRADE_PROPERTY_COIN : 0;
+                m_p.Coin < price.Price * (skill.Level + 1) ? ERROR_GAME_UPGRADE_PROPERTY_COIN : 0;
             if (refuse != 0)
             {
                 return Fail(refuse);
             }
-            m_p.Coin -= price.Price;
+            m_p.Coin -= price.Price * (skill.Level + 1);
             skill.Level++;
             return Ok("level", skill.Level);
         }

@@ -2,7 +2,8 @@
  * Stand-in for Unity's AndroidJavaObject and AndroidJavaClass. The Java side of the app (the social
  * SDK, payment and share) is not rebuilt: each call src/ makes is answered as that side would answer
  * it, from android.json, by a message to the callback object (its UnitySendMessage), delivered when
- * the next frame runs. Payment always answers unpaid (the failure callback).
+ * the next frame runs. Payment always answers unpaid (the failure callback). A share succeeds: its
+ * answer goes to the listener that the share API's Init named.
  */
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace UnityEngine
     {
         private static JsonNode s_answers;
         private static readonly Queue<string[]> s_messages = new Queue<string[]>();
+        private static string[] s_shareListener = new string[2];
 
         private readonly string m_className;
 
@@ -61,6 +63,13 @@ namespace UnityEngine
                     break;
                 case "purchase":
                     Send((string)answers["sdkObject"], "PurchaseFailed", args.Length > 0 ? Convert.ToString(args[0]) : string.Empty);
+                    break;
+                case "Init":
+                    s_shareListener = new[] { Convert.ToString(args[0]), Convert.ToString(args[1]) };
+                    break;
+                case "ShareSinaWeibo":
+                case "ShareTencentWeibo":
+                    Send(s_shareListener[0], s_shareListener[1], (string)answers["shareAnswer"]);
                     break;
             }
         }

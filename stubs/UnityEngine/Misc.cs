@@ -121,7 +121,8 @@ namespace UnityEngine
         Material m_material;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return true; } }
+        /// <summary>No cameras cull here: a renderer is seen while it is enabled.</summary>
+        public bool isVisible { get { return enabled; } }
         public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
         public Material sharedMaterial { get { return material; } set { material = value; } }
     }

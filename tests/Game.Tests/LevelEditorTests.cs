@@ -9,7 +9,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class LevelEditorTests
+public class LevelEditorTests : GameTest
 {
     [Fact]
     public void LevelFilesKeepPhysicalItemsAndTheSixItemCategories()
@@ -40,7 +40,8 @@ public class LevelEditorTests
         Assert.Equal(new[] { "60", "30", "10", "70", "30", "100", "100" }, new[] { gain.ScoreOdd, gain.CoinOdd, gain.ExpOdd, gain.ScoreOdds.OddScore5, gain.ScoreOdds.OddScore100, gain.CoinOdds.OddCoin10, gain.ExpOdds.OddExp50 });
         Assert.Equal(new[] { 2007001f, 9f, 10f }, new[] { read.CoinGroupItemHoleDatas[0].ID, read.CoinGroupItemHoleDatas[0].PosX, read.CoinGroupItemHoleDatas[0].PosY });
         Assert.Equal(new[] { 2008001f, 11f, 12f }, new[] { read.GuideItemHoleDatas[0].ID, read.GuideItemHoleDatas[0].PosX, read.GuideItemHoleDatas[0].PosY });
-        Assert.Equal(4, read.BaseItemDatas.Count);
+        // Each read of the base items gives the four records once.
+        Assert.Equal(new[] { 4, 4 }, new[] { read.BaseItemDatas.Count, read.BaseItemDatas.Count });
     }
 
     [Fact]
@@ -50,60 +51,43 @@ public class LevelEditorTests
         XMLHandler config = XMLFileCommand.Instance.configXML;
         Assert.True(Drawn("没有选中平台"));
         // Difficulty 24 is refused and the typed texts stay; 5 is then accepted.
-        GUI.Type(0, "24");
-        GUI.Type(1, "高台");
-        GUI.Click("创建新的平台");
-        Engine.Step(0.1f);
+        Do("type 0 24");
+        Do("type 1 高台");
+        Do("button 创建新的平台");
         Assert.Empty(config.AllGameLevelFiles);
-        GUI.Type(0, "5");
-        GUI.Click("创建新的平台");
-        Engine.Step(0.1f);
+        Do("type 0 5");
+        Do("button 创建新的平台");
         MyXMLConfigFileData created = Assert.Single(config.AllGameLevelFiles);
         Assert.Equal(new object[] { "1", "高台", LevelDifficulty.D5 }, new object[] { created.FileName, created.FileDetail, created.LevelDifficulty });
         Assert.True(File.Exists(levels + "1.xml"));
         Assert.False(Drawn("1"));
-        GUI.Select(0, 4);
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("select 0 4");
         Assert.True(Drawn("1"));
         // The row's difficulty field sets the level's difficulty at once.
-        GUI.Type(0, "7");
-        Engine.Step(0.1f);
+        Do("type 0 7");
         Assert.Equal(LevelDifficulty.D7, created.LevelDifficulty);
         Assert.Contains("Difficulty=\"7\"", File.ReadAllText(levels + "Config.xml"));
-        GUI.Select(1, 1);
-        GUI.Click("创建新的平台");
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("select 1 1");
+        Do("button 创建新的平台");
         Assert.Equal("2", Assert.Single(config.AllBonusTimeFiles).FileName);
         Assert.True(Drawn("2") && File.Exists(levels + "2.xml"));
-        GUI.Select(0, 0);
-        Engine.Step(0.1f);
-        GUI.Select(0, 23);
-        Engine.Step(0.1f);
-        GUI.Click("选中该平台");
-        Engine.Step(0.1f);
+        Do("select 0 0");
+        Do("select 0 23");
+        Do("button 选中该平台");
         Assert.True(Drawn("平台序号:1"));
-        GUI.Type(3, "新描述");
-        GUI.Click("保存");
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("type 3 新描述");
+        Do("button 保存");
         Assert.True(Drawn("平台描述:新描述"));
         Assert.Contains("FileDetail=\"新描述\"", File.ReadAllText(levels + "Config.xml"));
-        GUI.Click("生成关卡统计数据");
-        Engine.Step(0.1f);
+        Do("button 生成关卡统计数据");
         string[] statistics = File.ReadAllLines(levels + "LevelStatistics.csv");
         Assert.Contains("1,Normal,7,0,0,0,0,0,0,0", statistics);
         Assert.Contains("2,FeverTime,1,0,0,0,0,0,0,0", statistics);
         Assert.Contains("7,1,0,0,0,0,0,0,0", statistics);
         Assert.Contains("FeverTime,1,0,0,0,0,0,0,0", statistics);
-        GUI.Click("删除该平台");
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("button 删除该平台");
         Assert.True(Drawn("确定删除"));
-        GUI.Click("确定删除");
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("button 确定删除");
         Assert.Empty(config.AllGameLevelFiles);
         Assert.False(File.Exists(levels + "1.xml"));
         Assert.DoesNotContain("FileName=\"1\"", File.ReadAllText(levels + "Config.xml"));
@@ -126,19 +110,13 @@ public class LevelEditorTests
         Assert.Equal(new[] { "3", "12" }, XMLFileCommand.Instance.configXML.AllGameLevelFiles.ConvertAll(f => f.FileName));
         Assert.True(Drawn("3") && !Drawn("12"));
         // Level 3 has no file: opening it fails and the picker stays.
-        GUI.Click("选中该平台");
-        Engine.Step(0.1f);
-        GUI.Click("编辑该平台");
-        Engine.Step(0.1f);
+        Do("button 选中该平台");
+        Do("button 编辑该平台");
         Assert.Equal(EditStatus.SelecttingGameLevel, MyInPut.MyEditorState);
-        GUI.Select(0, 2);
-        Engine.Step(0.1f);
-        GUI.Click("选中该平台");
-        Engine.Step(0.1f);
+        Do("select 0 2");
+        Do("button 选中该平台");
         Assert.True(Drawn("平台描述:岩洞"));
-        GUI.Click("编辑该平台");
-        Engine.Step(0.1f);
-        Engine.Step(0.1f);
+        Do("button 编辑该平台");
         Assert.Equal(EditStatus.NormalGameLevel, MyInPut.MyEditorState);
         Assert.Empty(GUI.Controls);
         PhysicalItemData land = Assert.Single(MyInPut.PhysicalItems);
@@ -160,14 +138,12 @@ public class LevelEditorTests
     }
 
     /// <summary>
-    /// Loads the editor's scene as the example does and draws its first pass; returns the level folder.
+    /// Starts the editor as the example's `-- editor` does, in its picker; returns the level folder.
     /// </summary>
     private static string StartEditor(string root)
     {
         MyInPut.MyEditorState = EditStatus.SelecttingGameLevel;
-        Engine.RegisterScene("LevelEditor", typeof(UILoadScene));
-        Application.LoadLevel("LevelEditor");
-        Engine.Step(0.1f);
+        GameHost.Start(editor: true);
         Engine.Step(0.1f);
         return Levels(root);
     }

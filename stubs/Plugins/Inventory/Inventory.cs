@@ -127,7 +127,19 @@ public class InvEquipment : MonoBehaviour
 /// <summary>A UI slot that shows an item and can swap it.</summary>
 public abstract class UIItemSlot : MonoBehaviour
 {
+    /// <summary>The item picked up by a click on a slot, carried until a click on a slot puts it there.</summary>
+    public static InvGameItem draggedItem;
+
     protected abstract InvGameItem observedItem { get; }
 
     protected abstract InvGameItem Replace(InvGameItem item);
+
+    /// <summary>Picks up the slot's item, or puts the carried one there and picks up what it held.</summary>
+    void OnClick()
+    {
+        if (draggedItem != null || observedItem != null)
+        {
+            draggedItem = Replace(draggedItem);
+        }
+    }
 }
