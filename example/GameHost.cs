@@ -7,6 +7,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 
@@ -30,10 +32,38 @@ public static class GameHost
         s_port = Server.Start(s_port);
         Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + s_port);
         Engine.Reset();
+        ResetGameStatics();
         RegisterScenes();
         RegisterPrefabs();
         Application.LoadLevel(editor ? "LevelEditor" : Configs.SceneName_Loading);
         Engine.Step(0.02f);
+    }
+
+    /// <summary>
+    /// Each start is a fresh game, as a new process would be (the tests start many in one process):
+    /// the game's static fields go back to their first values.
+    /// </summary>
+    private static void ResetGameStatics()
+    {
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+            }
+            if (type.TypeInitializer != null)
+            {
+                // reflection runs a type initializer only once; a call emitted to it runs it again
+                DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+                ILGenerator il = rerun.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                rerun.Invoke(null, null);
+            }
+        }
     }
 
     private static void RegisterScenes()
@@ -49,12 +79,12 @@ public static class GameHost
 
     /// <summary>
     /// GameManager's Prefabs: the objects that live through every scene (InitGameCommand keeps them):
-    /// the popups and the SDK, clock and input managers.
+    /// the popups and the SDK, clock and input managers and the network invokers.
     /// </summary>
     private static void GiveResidentPrefabs(GameObject[] roots)
     {
         Type[] resident = { typeof(NoticeView), typeof(AndroidCallBackManager), typeof(SDKManager),
-            typeof(ClockManager), typeof(AppSetting), typeof(UnityInvokeRunScript), typeof(CoroutineManager) };
+            typeof(ClockManager), typeof(AppSetting), typeof(UnityInvokeRunScript), typeof(UnityInvoker), typeof(CoroutineManager) };
         foreach (Type type in resident)
         {
             Engine.RegisterPrefab("Resident/" + type.Name, type);
@@ -132,6 +162,9 @@ public static class GameHost
             {
                 new GameObject("AddFriendButton").transform.parent = subView.RankView.transform;
                 new GameObject("NearByButton").transform.parent = subView.RankView.transform;
+                FriendsDrag drag = subView.InvitationView.FriendDragPanel.AddComponent<FriendsDrag>();
+                drag.mGird = new GameObject("mGird").AddComponent<UIGrid>();
+                drag.mGird.transform.parent = drag.transform;
                 MainView main = subView.MainView;
                 main.NoticeAchiGetNumLable.transform.parent = main.NoticeAchiGetNumItem.transform;
                 DaylyFeverView dayly = subView.DaylyFeverView;
@@ -162,6 +195,12 @@ public static class GameHost
         Engine.RegisterPrefab(buttons + "BuyEnegyItem", typeof(DiamondShopItemView));
         Engine.RegisterPrefab(buttons + "BuyDiamondItem", typeof(DiamondShopItemView));
         Engine.RegisterPrefab(buttons + "GetEnergyFromFrdItem", typeof(GetEnergyFromFrdItemView));
+        // the ask button sits on its background in the row's group, as the view's parent.parent.parent expects
+        GetEnergyFromFrdItemView ask = ((GameObject)Resources.Load(buttons + "GetEnergyFromFrdItem")).GetComponent<GetEnergyFromFrdItemView>();
+        ask.m_buttonBG.transform.parent = ask.HideGroup.transform;
+        ask.m_clickButton.transform.parent = ask.m_buttonBG.transform;
+        ask.m_clickButton.AddComponent<BoxCollider>();
+        ask.m_clickButton.AddComponent<UIButtonMessage>();
         Engine.RegisterPrefab(buttons + "ShopViewGrowingItem", typeof(ShopViewGrowingItem));
         Engine.RegisterPrefab(buttons + "HelpItem", typeof(HelpItemView));
         Engine.RegisterPrefab("DaylyItem", typeof(DaylyItemView));

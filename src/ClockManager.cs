@@ -99,8 +99,8 @@ public class ClockManager : View
         {
             CurrentRealTime += deltaSec;
             ClockTime -= deltaSec;
-            m_UIEnergyCountClickArgs.Time = ClockTime;
         }
+        m_UIEnergyCountClickArgs.Time = ClockTime;
         if (ClockTime <= 0)
         {
             // IsClocking is cleared before Energy rises, so when EnergyChangeHandle runs for this

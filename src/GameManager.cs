@@ -1,7 +1,8 @@
 /*
  * The LoadingScene's MonoBehaviour that runs the game from start to end (kept across scene loads):
  * it creates the models and services, logs in and, when the login data is in, goes to
- * OutsideScene. GotoState loads the scene of a state and then shows that state's screen.
+ * OutsideScene. GotoState loads the scene of a state and then shows that state's screen (on the
+ * main screen it also asks for the energy times, getInfo, which start the energy clock).
  */
 using System;
 using System.Collections;
@@ -79,6 +80,7 @@ public class GameManager : MonoBehaviour
         else if (state == GameState.OutsideScene)
         {
             SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Rank, UIGameOverSubStatus.Countting);
+            ServiceManager.Instance.Request(ServiceManager.Instance._UserService.GetLifeInfoAction);
         }
         else if (state == GameState.MainGame)
         {

@@ -99,7 +99,7 @@ public class MessageView : View
             return;
         }
         SetData();
-        RaiseEvent(NotifyEventTypes.ActionUpdateMailCount.ToString(), new EventMailCountArgs { mailCount = mails.Count });
+        RaiseEvent(NotifyEventTypes.ActionDeleteMail.ToString(), new EventMailCountArgs { mailCount = mails.Count });
     }
 
     private void PendingMailDoneHandle(NotifyArgs e)

@@ -1,5 +1,5 @@
 /*
- * The nearby players page: PackageModel.NearByPlayerList (sorted by distance), a row each, with
+ * The nearby players page: PackageModel.NearByPlayerList (sorted by score), a row each, with
  * the invite button of the row.
  */
 using System.Collections.Generic;

@@ -17,4 +17,6 @@ public class NoticeView : View
 	public GameDiamondShopView diamondShopView;
     public ToastView toastView;
 	public NoticeInfoView noticeInfoView;
+    public GetAPetNoticeView GetAPetNoticeView;
+    public PetLevelUpNoticeView PetLevelUpNoticeView;
 }

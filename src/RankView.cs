@@ -95,6 +95,7 @@ public class RankView : View
         {
             RegistEventHandler();
             hasRegist = true;
+            ObjectManager.MyPkgModel.RqtUpdateFrdList();
         }
         else
         {
@@ -144,7 +145,7 @@ public class RankView : View
         {
             if (DragPanel.transform.localPosition.y > -250 + 125 * GetPageItemNum(m_page) && TottlePage > 1)
             {
-                if (m_page < TottlePage)
+                if (m_page < TottlePage - 1)
                 {
                     int offset = (RankItems.Count - (m_page + 1) * 20);
                     if (offset >= 0 && offset < 8)
@@ -416,6 +417,7 @@ public class RankView : View
         SetPage(m_page);
         RankGrid.repositionNow = true;
         hasInitFriends = true;
+        ServiceManager.Instance.Request(ServiceManager.Instance._SocialService.LoadLifeReciverAction);
     }
 
     private void MyAddFriend()

@@ -151,7 +151,40 @@ public static class SceneManager
             SetPopupData(popup, status, ok, cancel, text, title);
             Show(m_noticeView, true);
         }
+        else if (status == UINoticeStatus.Close)
+        {
+            // the pet notices' close button
+            Show(m_noticeView.GetAPetNoticeView, false);
+            Show(m_noticeView.PetLevelUpNoticeView, false);
+        }
         Show(popup, open);
+    }
+
+    /// <summary>
+    /// A pet got (ActionGetAPet) or levelled up (ActionPetLevelUp with its PetData): shows that
+    /// pet's notice. It is shown without taking NoticeState, which AppSetting turns from GetAPet
+    /// into the shop on the next frame.
+    /// </summary>
+    private static void ShowPetNotice(NotifyArgs e)
+    {
+        GetAPetEventArgs got = e as GetAPetEventArgs;
+        PetLevelUpEventArgs levelUp = e as PetLevelUpEventArgs;
+        FindViews();
+        if (m_noticeView == null || (got == null && levelUp == null))
+        {
+            return;
+        }
+        Show(m_noticeView, true);
+        if (got != null)
+        {
+            Show(m_noticeView.GetAPetNoticeView, true);
+            m_noticeView.GetAPetNoticeView.SetData(got.ThePetData);
+        }
+        else
+        {
+            Show(m_noticeView.PetLevelUpNoticeView, true);
+            m_noticeView.PetLevelUpNoticeView.SetData(levelUp.ThePetData);
+        }
     }
 
     public static void ShowToast(string iconName, string text)
@@ -190,6 +223,15 @@ public static class SceneManager
     #region 内部
     private static void FindViews()
     {
+        if (m_noticeView == null)
+        {
+            // a new start: the pet events open the pet notices
+            foreach (NotifyEventTypes petEvent in new[] { NotifyEventTypes.ActionGetAPet, NotifyEventTypes.ActionPetLevelUp })
+            {
+                NotifyManager.RemoveEventHandler(petEvent.ToString(), ShowPetNotice);
+                NotifyManager.AddEventHandler(petEvent.ToString(), ShowPetNotice);
+            }
+        }
         bool fresh = Find(ref m_subView) | Find(ref m_gameOverView) | Find(ref m_gamingView);
         if (Find(ref m_noticeView) || fresh)
         {
@@ -306,6 +348,8 @@ public static class SceneManager
             case UINoticeStatus.ShowToast: return n.toastView;
             case UINoticeStatus.ShowNoticeInfo:
             case UINoticeStatus.CloseNoticeInfo: return n.noticeInfoView;
+            case UINoticeStatus.GetAPet: return n.GetAPetNoticeView;
+            case UINoticeStatus.PetLevelUp: return n.PetLevelUpNoticeView;
             default: return null;
         }
     }

@@ -15,6 +15,7 @@ namespace GameServer
         #region ret codes (the client's ErrorType)
         private const int ERROR_SYSTEM = 100;
         private const int ERROR_ACCOUNT_BLOCKED = 104;
+        private const int ERROR_USER_PARAMS_ERROR = 901;
         private const int ERROR_USER = 1000;
         private const int ERROR_GAME_LIVE = 1001;
         private const int ERROR_GAME_PLAY_GAME_FIELD = 1002;
@@ -55,11 +56,11 @@ namespace GameServer
                 { "SnsService/submitScore", SubmitScore },
                 { "SnsService/getNearByPerson", GetNearBy },
                 { "InitService/loginGame", LoginGame },
-                { "InitService/checkVersion", p => Ok() },
+                { "InitService/checkVersion", p => Arg(p, 0).Length == 0 ? Fail(ERROR_USER_PARAMS_ERROR) : Ok() },
                 { "InitService/getNoticeInfo", p => Ok("notice_info", m_p.NoticeInfo) },
                 { "InitService/serverTime", p => Ok("server_time", (int)m_now) },
                 { "UserService/getInfo", GetInfo },
-                { "UserService/keepLive", p => Ok() },
+                { "UserService/keepLive", p => { m_p.KeepLives++; return Ok(); } },
                 { "UserService/getMap", GetMap },
                 { "UserService/playGame", PlayGame },
                 { "UserService/gameOver", GameOver },

@@ -141,6 +141,8 @@ namespace GameServer
         public string NoticeInfo = string.Empty;
         /// <summary>A blocked account: loginGame refuses it.</summary>
         public bool Blocked;
+        /// <summary>keepLive calls received.</summary>
+        public int KeepLives;
         #endregion
 
         #region Owned things

@@ -14,14 +14,12 @@ public class GameOverTests : GameTest
         return (T)typeof(GameManager).Assembly.GetType("ObjectManager").GetProperty(property).GetValue(null);
     }
 
-    /// <summary>Starts the game with the server's player changed first, and loads the friend ranking.</summary>
+    /// <summary>Starts the game with the server's player changed first.</summary>
     private static void StartGame(System.Action<PlayerState> change)
     {
         GameHost.Start();
         change(Player);
         Engine.Run(3f);
-        Model<PackageModel>("MyPkgModel").RqtUpdateFrdList();
-        Engine.Run(1f);
     }
 
     /// <summary>Begins a run from the Ready page, lets it gather these (as the game code would) and exits it from the pause popup.</summary>
@@ -120,7 +118,8 @@ public class GameOverTests : GameTest
         StartGame(p => { });
         EndRun(22000, 0, 0, 9);
         Do("click GameOverCounttingView.RecieveReturnButton");
-        Assert.Equal("7000", Model<PackageModel>("MyPkgModel").Coin.ToString());
+        Assert.Equal(7000, Model<PackageModel>("MyPkgModel").Coin);
+        Assert.Equal(Player.Energy + 1, Model<PackageModel>("MyPkgModel").Energy);
         Do("click GameOverRankChangeView.OnShareButton");
         Assert.Equal("我成为了好友中的第一名！", Label("ShareView/DetailLable"));
         Do("click GameOverRankChangeView.MyCloseButton");
@@ -174,7 +173,7 @@ public class GameOverTests : GameTest
     }
 
     [Fact]
-    public void ShareTipsCloseOnEitherButton()
+    public void ShareTipsPopupClosesFromItsButton()
     {
         StartGame();
         SceneManager.UINotice(UINoticeStatus.ShareTips);

@@ -25,12 +25,13 @@ public class ProgressTests : GameTest
     }
 
     /// <summary>
-    /// Starts the game (login still to come) with the daily tasks and the challenge as a new process
-    /// has them: the game's models outlive GameHost.Start.
+    /// Starts the game (login still to come) with the daily tasks, the challenge and the boosts as a
+    /// new process has them: the game's models outlive GameHost.Start.
     /// </summary>
     private static void StartFresh()
     {
         GameHost.Start();
+        SceneManager.SelectedItem = new int[2];
         if (ObjectManager.MyTaskModel != null)
         {
             ObjectManager.MyTaskModel.Init();

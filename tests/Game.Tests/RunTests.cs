@@ -7,18 +7,19 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : GameTest
+public class RunTests : GameTest, System.IDisposable
 {
+    /// <summary>The boosts chosen stay chosen in the process: none for the next test.</summary>
+    public void Dispose()
+    {
+        SceneManager.SelectedItem = new int[2];
+    }
+
     /// <summary>Main screen, Ready page, Begin: the game scene with the HUD.</summary>
-    private static void StartRun(params string[] boosts)
+    private static void StartRun()
     {
         StartGame();
-        SceneManager.SelectedItem = new int[2];
         Do("click MainView.MyBeginButton");
-        foreach (string boost in boosts)
-        {
-            Do("click " + boost);
-        }
         Do("click MainView.MyBeginButton");
         Engine.Run(4f);
     }
@@ -28,15 +29,22 @@ public class RunTests : GameTest
         NotifyManager.RaiseEvent(type.ToString(), args);
     }
 
-    private static T Find<T>(string name = null) where T : Component
+    private static T Find<T>() where T : Component
     {
-        return Object.FindObjectsOfType<T>().First(c => name == null || c.name == name);
+        return Object.FindObjectOfType<T>();
     }
 
     [Fact]
     public void BeginPaysTheBoostAndStartsTheRun()
     {
-        StartRun("2001001");
+        StartGame();
+        Do("click MainView.MyBeginButton");
+        Do("click 2001001");
+        Do("click MainView.MyBeginButton");
+        Engine.Run(1f);
+        Assert.Contains("LoadingWithPetView", Screens);
+        Assert.Contains(Label("LoadingWithPetView/TipsWords"), ConfigManager.Instance.TipsDB._dataTable.Select(t => t.Content));
+        Engine.Run(3f);
         Assert.Equal(4500, Player.Coin);
         Assert.Equal(4, Player.Energy);
         Assert.Equal(new[] { 2001001 }, StartJumpingCommand.CurrentChoose.BoostIDs);
@@ -49,7 +57,6 @@ public class RunTests : GameTest
     public void ReadyPageTakesBoostsTheLevelAllows()
     {
         StartGame();
-        SceneManager.SelectedItem = new int[2];
         Do("click MainView.MyBeginButton");
         Do("click 2001001");
         Do("click 2001002");
@@ -81,7 +88,6 @@ public class RunTests : GameTest
     public void TooFewCoinsForTheBoostsStopsTheStart()
     {
         StartGame();
-        SceneManager.SelectedItem = new int[2];
         Do("click MainView.MyBeginButton");
         Do("click 2001002");
         Player.Coin = 600;
@@ -177,7 +183,8 @@ public class RunTests : GameTest
         Assert.Equal(Configs.SceneName_UI, Application.loadedLevelName);
         Assert.DoesNotContain("GamePause", Screens);
         Assert.Equal(1f, Time.timeScale);
-        SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready, UIGameOverSubStatus.Countting);
+        Do("click GameOverCounttingView.RecieveReturnButton");
+        Do("click MainView.MyBeginButton");
         Do("click MainView.MyBeginButton");
         Engine.Run(4f);
         Assert.Equal("0", Label("GamingView/ScoreLable"));
