@@ -131,22 +131,14 @@ public class PetAvatarTests : GameTest
     [Fact]
     public void OnlyPetIsPutToUseWhenThePetPageOpens()
     {
-        var log = new System.IO.StringWriter(); var old = Console.Out; Console.SetOut(log);
-        try {
         StartAs(p =>
         {
             p.Pets.RemoveAll(pet => pet.Id == 3001001);
             p.CurPet = 0;
         });
-        Console.WriteLine("DBG pets " + ObjectManager.MyPkgModel.PetList.Count + " using " + ObjectManager.MyPkgModel.PetList[0].IsUsing + " status " + SceneManager.MyShopStatus + " screens " + string.Join(",", Screens));
-        Do("click MainView.MyShopButton");
-        Console.WriteLine("DBG status " + SceneManager.MyShopStatus + " screens " + string.Join(",", Screens));
-        Do("click ShopView.MyPetShopButton");
-        var h = UnityEngine.Object.FindObjectOfType<PetViewHandler>();
-        Console.WriteLine("DBG status " + SceneManager.MyShopStatus + " screens " + string.Join(",", Screens) + " h " + (h != null));
+        OpenShop("Pet");
         Assert.Equal(3001002, Player.CurPet);
         Assert.True(ObjectManager.MyPkgModel.PetList[0].IsUsing);
-        } finally { Console.SetOut(old); System.IO.File.WriteAllText("/tmp/jc/dbg.txt", log.ToString()); }
     }
 
     [Fact]
