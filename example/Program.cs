@@ -16,7 +16,15 @@ public static class Program
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
-            string output = GameHost.Do(line);
+            string output;
+            try
+            {
+                output = GameHost.Do(line);
+            }
+            catch (Exception e)
+            {
+                output = e.Message;
+            }
             if (output.Length > 0)
             {
                 Console.WriteLine(output);
