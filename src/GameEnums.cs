@@ -113,7 +113,9 @@ public enum ShopItemTypes
     Energy = 1,
     Diamond = 2,
     Money = 3,
-    Cream = 4,
+    /// <summary>
+    /// 宠物精华：精华商店的商品（与BuyItemType.Cream同值）
+    /// </summary>
     Energy_Unlimit = 4,
 }
 
