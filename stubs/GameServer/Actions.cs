@@ -435,16 +435,28 @@ namespace GameServer
         #endregion
 
         #region Shops
+        /// <summary>
+        /// Takes the goods' price in diamonds; answers the refusal (notExist for no goods, too few diamonds), or 0 when paid.
+        /// </summary>
+        private int PayDiamonds(Goods goods, int notExist)
+        {
+            int refuse = goods == null ? notExist :
+                m_p.Diamond < goods.Price ? ERROR_GAME_BUY_LIFE_NOT_ENOUGHT_STAR : 0;
+            if (refuse == 0)
+            {
+                m_p.Diamond -= goods.Price;
+            }
+            return refuse;
+        }
+
         private JObject BuyLife(JObject p)
         {
             Goods goods = m_p.Shop.Energy.Find(g => g.Num == IntArg(p, 0));
-            int refuse = goods == null ? ERROR_GAME_ITEM_NOT_EXIST :
-                m_p.Diamond < goods.Price ? ERROR_GAME_BUY_LIFE_NOT_ENOUGHT_STAR : 0;
+            int refuse = PayDiamonds(goods, ERROR_GAME_ITEM_NOT_EXIST);
             if (refuse != 0)
             {
                 return Fail(refuse);
             }
-            m_p.Diamond -= goods.Price;
             m_p.Energy += goods.Num;
             return Ok();
         }
@@ -452,16 +464,12 @@ namespace GameServer
         private JObject BuyCoin(JObject p)
         {
             int index = IntArg(p, 0);
-            if (index < 0 || index >= m_p.Shop.Coin.Count)
+            Goods goods = index >= 0 && index < m_p.Shop.Coin.Count ? m_p.Shop.Coin[index] : null;
+            int refuse = PayDiamonds(goods, ERROR_GAME_BUY_COIN_NOT_EXIST);
+            if (refuse != 0)
             {
-                return Fail(ERROR_GAME_BUY_COIN_NOT_EXIST);
+                return Fail(refuse);
             }
-            Goods goods = m_p.Shop.Coin[index];
-            if (m_p.Diamond < goods.Price)
-            {
-                return Fail(ERROR_GAME_BUY_LIFE_NOT_ENOUGHT_STAR);
-            }
-            m_p.Diamond -= goods.Price;
             m_p.Coin += goods.Num;
             return Ok();
         }
@@ -480,13 +488,11 @@ namespace GameServer
         private JObject BuyCream(JObject p)
         {
             Goods goods = m_p.Shop.Cream.Find(g => g.Id == IntArg(p, 0));
-            int refuse = goods == null ? ERROR_GAME_ITEM_NOT_EXIST :
-                m_p.Diamond < goods.Price ? ERROR_GAME_BUY_LIFE_NOT_ENOUGHT_STAR : 0;
+            int refuse = PayDiamonds(goods, ERROR_GAME_ITEM_NOT_EXIST);
             if (refuse != 0)
             {
                 return Fail(refuse);
             }
-            m_p.Diamond -= goods.Price;
             m_p.Cream += goods.Num;
             return Ok("cream", goods.Num);
         }
