@@ -96,12 +96,14 @@ public static class GameHost
 
     /// <summary>
     /// What the scene files hold beyond the scripts' fields: pages, popups and the game-over screen
-    /// start hidden until SceneManager shows them, the UI camera carries its Camera, the rank
-    /// page has the two buttons it looks up by name, the achievement count sits on its badge, the
-    /// daily prize page has its seven days, the challenge button its label and sprite, and the
-    /// help pages' grid scrolls in the drag panel and centres on a page, and the avatar shop's
-    /// button, price, skill and score groups carry their labels. The game scene holds Lucas,
-    /// the HUD's BONUS letters and power-up icons, and the background's theme heights.
+    /// start hidden until SceneManager shows them, the rank-change and level-up screens have the
+    /// share and confirm buttons they look up by name, the UI camera carries its Camera, the rank
+    /// page has the two buttons it looks up by name, the achievement count sits on its badge,
+    /// the daily prize page has its seven days,
+    /// the challenge button its label and sprite, and the help pages' grid scrolls in the drag
+    /// panel and centres on a page, and the avatar shop's button, price, skill and score groups
+    /// carry their labels. The game scene holds Lucas, the HUD's BONUS letters and power-up
+    /// icons, and the background's theme heights.
     /// </summary>
     private static void Arrange(GameObject[] roots)
     {
@@ -112,6 +114,17 @@ public static class GameHost
                 foreach (Transform child in root.transform)
                 {
                     child.gameObject.SetActive(false);
+                }
+            }
+            GameOverView gameOver = root.GetComponent<GameOverView>();
+            if (gameOver != null)
+            {
+                GameObject anchor = new GameObject("BottomAnchor");
+                anchor.transform.parent = gameOver.GameOverRankChangeView.UpNormal.transform;
+                foreach (Transform group in new[] { anchor.transform, gameOver.GameOverLevelUpView.ButtonGroup.transform })
+                {
+                    new GameObject("ShareButton").transform.parent = group;
+                    new GameObject("ConfirmButton").transform.parent = group;
                 }
             }
             if (root.GetComponent<CameraMainManager>() != null)

@@ -89,6 +89,8 @@ public class GameOverTests : GameTest
         Engine.Run(1f);
         Assert.Equal("4", Label("GameOverLevelUpView/LevelLable"));
         Assert.Equal("分數加成2%", Label("GameOverLevelUpView/AddPercentLable"));
+        Assert.NotNull(GameObject.Find("GameOverLevelUpView/ButtonGroup/ConfirmButton"));
+        Assert.Null(GameObject.Find("GameOverLevelUpView/ButtonGroup/ShareButton"));
         Do("click GameOverLevelUpView.OnShareButton");
         Assert.Equal("我升到了4级，快来和我一起跳跃吧！", Label("ShareView/DetailLable"));
         Do("click ShareView.CancelButton");
@@ -108,6 +110,8 @@ public class GameOverTests : GameTest
         Assert.Equal("2", Label("GameOverRankChangeView/UpRankLable"));
         Assert.Equal("Mia", Label("GameOverRankChangeView/DownNameLable"));
         Assert.Equal("15,000", Label("GameOverRankChangeView/DownScoreLable"));
+        Assert.NotNull(GameObject.Find("GameOverRankChangeView/UpNormal/BottomAnchor/ConfirmButton"));
+        Assert.Null(GameObject.Find("GameOverRankChangeView/UpNormal/BottomAnchor/ShareButton"));
         Do("click GameOverRankChangeView.MyDontShare");
         Assert.Equal(new[] { "GameOverLevelUpView" }, Screens.ToArray());
     }
@@ -120,6 +124,8 @@ public class GameOverTests : GameTest
         Do("click GameOverCounttingView.RecieveReturnButton");
         Assert.Equal(7000, Model<PackageModel>("MyPkgModel").Coin);
         Assert.Equal(Player.Energy + 1, Model<PackageModel>("MyPkgModel").Energy);
+        Assert.NotNull(GameObject.Find("GameOverRankChangeView/ToBeNumber1"));
+        Assert.Null(GameObject.Find("GameOverRankChangeView/UpNormal"));
         Do("click GameOverRankChangeView.OnShareButton");
         Assert.Equal("我成为了好友中的第一名！", Label("ShareView/DetailLable"));
         Do("click GameOverRankChangeView.MyCloseButton");
