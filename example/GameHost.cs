@@ -98,8 +98,8 @@ public static class GameHost
     /// What the scene files hold beyond the scripts' fields: pages, popups and the game-over screen
     /// start hidden until SceneManager shows them, the rank-change and level-up screens have the
     /// share and confirm buttons they look up by name, the UI camera carries its Camera, the rank
-    /// page has the two buttons it looks up by name, the achievement count sits on its badge,
-    /// the daily prize page has its seven days,
+    /// page has the two buttons it looks up by name and the Ready page lies beside it, the
+    /// achievement count sits on its badge, the daily prize page has its seven days,
     /// the challenge button its label and sprite, and the help pages' grid scrolls in the drag
     /// panel and centres on a page, and the avatar shop's button, price, skill and score groups
     /// carry their labels. The game scene holds Lucas, the HUD's BONUS letters and power-up
@@ -180,6 +180,7 @@ public static class GameHost
                 drag.mGird.transform.parent = drag.transform;
                 MainView main = subView.MainView;
                 main.NoticeAchiGetNumLable.transform.parent = main.NoticeAchiGetNumItem.transform;
+                subView.rankAndReadyTouchView._ReadyView.transform.localPosition = new Vector3(640, 0, 0);
                 DaylyFeverView dayly = subView.DaylyFeverView;
                 dayly.m_daylyItemList = new DaylyItemView[7];
                 for (int i = 0; i < 7; i++)

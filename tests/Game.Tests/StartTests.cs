@@ -68,5 +68,14 @@ public class StartTests : GameTest
         Do("click BuyCoinView.MyReturnButton");
         Assert.Contains("RankView", Screens);
         Assert.DoesNotContain("BuyCoinView", Screens);
+        Do("click RankAndReadyTouchView.GameBeginButton");
+        Assert.True(SceneManager.isReady);
+        Assert.NotNull(GameObject.Find("MainView/CoinObject"));
+        Assert.Null(GameObject.Find("MainView/ExpObject"));
+        Assert.Null(GameObject.Find("MainView/MenuGroup"));
+        Do("click RankAndReadyTouchView.MyReturnButton");
+        Assert.Equal(UIMainSubStatus.Rank, SceneManager.SubState);
+        Assert.NotNull(GameObject.Find("MainView/ExpObject"));
+        Assert.NotNull(GameObject.Find("MainView/MenuGroup"));
     }
 }
