@@ -99,7 +99,7 @@ public static class GameHost
     /// start hidden until SceneManager shows them, the rank-change and level-up screens have the
     /// share and confirm buttons they look up by name, the UI camera carries its Camera, the rank
     /// page has the two buttons it looks up by name and the Ready page lies beside it, the
-    /// achievement count sits on its badge, the daily prize page has its seven days,
+    /// achievement and mail counts sit on their badges, the daily prize page has its seven days,
     /// the challenge button its label and sprite, and the help pages' grid scrolls in the drag
     /// panel and centres on a page, and the avatar shop's button, price, skill and score groups
     /// carry their labels. The game scene holds Lucas, the HUD's BONUS letters and power-up
@@ -180,6 +180,7 @@ public static class GameHost
                 drag.mGird.transform.parent = drag.transform;
                 MainView main = subView.MainView;
                 main.NoticeAchiGetNumLable.transform.parent = main.NoticeAchiGetNumItem.transform;
+                main.NoticeMessageNumLabel.transform.parent = main.MessageNumGroup.transform;
                 subView.rankAndReadyTouchView._ReadyView.transform.localPosition = new Vector3(640, 0, 0);
                 DaylyFeverView dayly = subView.DaylyFeverView;
                 dayly.m_daylyItemList = new DaylyItemView[7];

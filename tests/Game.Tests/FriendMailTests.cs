@@ -156,15 +156,18 @@ public class FriendMailTests : GameTest
         Assert.Contains("MessageView", Screens);
         Do("click 2");
         Assert.Equal("5500", Label("MainView/CoinNumLable"));
-        Assert.Equal("4", Label("MainView/NoticeMessageNumLabel"));
+        Assert.Equal("4", Label("MessageNumGroup/NoticeMessageNumLabel"));
         Do("click 0");
         Do("click 0");
         Assert.Equal(6, Player.Energy);
         Assert.True(Player.Friends.Single(f => f.Nickname == "Tom").SendEnd > 0);
         Do("click 1");
         Assert.Contains(ObjectManager.MyPkgModel.PetList, pet => pet.PetID == 3001003);
-        Assert.Equal("1", Label("MainView/NoticeMessageNumLabel"));
+        Assert.Equal("1", Label("MessageNumGroup/NoticeMessageNumLabel"));
         Assert.Equal(1, Player.Mails.Count);
+        Do("click 0");
+        Assert.Empty(Player.Mails);
+        Assert.Null(Label("NoticeMessageNumLabel"));
     }
 
     [Fact]
@@ -175,7 +178,7 @@ public class FriendMailTests : GameTest
         Player.Mails.Clear();
         Do("click 3");
         Assert.Equal("100", Label("MainView/DiamondLable"));
-        Assert.Equal("5", Label("MainView/NoticeMessageNumLabel"));
+        Assert.Equal("5", Label("MessageNumGroup/NoticeMessageNumLabel"));
         Assert.Contains("10 diamonds", Label("MailTable/3"));
     }
 

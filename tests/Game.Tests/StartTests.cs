@@ -15,7 +15,7 @@ public class StartTests : GameTest
         Assert.Equal("100", Label("MainView/DiamondLable"));
         Assert.Equal("200", Label("MainView/CreamNumLable"));
         Assert.Equal("2", Label("MainView/LVLable"));
-        Assert.Equal("5", Label("MainView/NoticeMessageNumLabel"));
+        Assert.Equal("5", Label("MessageNumGroup/NoticeMessageNumLabel"));
         Assert.Contains("EnergyNumSprite: [2_5]", GameHost.Labels());
         Assert.Contains("RankView", Screens);
     }
