@@ -205,7 +205,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Level derived from total exp, as the client does.
+        /// Level derived from total exp, counted from 1 as the client's PackageModel.Level is.
         /// </summary>
         public int Level
         {
@@ -218,7 +218,7 @@ namespace GameServer
                     exp -= LevelExp[Math.Min(level, LevelExp.Count - 1)];
                     level++;
                 }
-                return level;
+                return level + 1;
             }
         }
 

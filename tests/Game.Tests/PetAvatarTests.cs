@@ -27,18 +27,21 @@ public class PetAvatarTests : GameTest
     [Fact]
     public void AvatarIsBoughtAndPutOn()
     {
-        StartAs(p => p.Coin = 8000);
+        StartAs(p => { p.Coin = 8000; p.Exp = 800; });
         OpenShop("Avatar");
         Assert.Equal("开始游戏", Label("AvatarView/SelectGroup/lable"));
-        for (int i = 0; i < 3; i++)
-        {
-            Do("click AvatarmodelView.SelectRightItemButton");
-        }
+        Assert.Equal("3", Label("MainView/LVLable"));
+        Do("click AvatarmodelView.SelectRightItemButton");
+        Assert.Equal("宇航员", Label("AvatarView/AvatarName"));
+        Do("click AvatarmodelView.MyBuyButton");
+        Assert.Contains(4001002, Player.Avatars);
+        Do("click AvatarmodelView.SelectRightItemButton");
+        Do("click AvatarmodelView.SelectRightItemButton");
         Assert.Equal("飞行员", Label("AvatarView/AvatarName"));
         Assert.Equal("6000", Label("AvatarView/PriceGroup/lable"));
         Do("click AvatarmodelView.MyBuyButton");
         Assert.Contains(4001004, Player.Avatars);
-        Assert.Equal("2000", Label("MainView/CoinNumLable"));
+        Assert.Equal("0", Label("MainView/CoinNumLable"));
         Assert.Equal("选择", Label("AvatarView/SelectGroup/lable"));
         Do("click AvatarmodelView.MyBuyButton");
         Assert.Equal(4001004, Player.CurAvatar);
