@@ -2,11 +2,14 @@
  * The game server stand-in's one player: everything the server keeps for that player (purse,
  * energy, pets, avatars, skills, boosts, shop lists, friends, mails, tasks, ...), loaded from
  * player.json. Field names map to snake_case keys in that file (Coin -> "coin", LastTime -> "last_time").
+ * What the game's own tables in src/Resources hold (boost prices, prizes, ...) is read from them.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace GameServer
@@ -157,7 +160,7 @@ namespace GameServer
         public ShopLists Shop = new ShopLists();
         /// <summary>Avatars for coins: Price, Level = level needed.</summary>
         public List<Goods> AvatarShop = new List<Goods>();
-        /// <summary>Boost entry coins paid by playGame (Price).</summary>
+        /// <summary>Boost entry coins paid by playGame (Price), from BoostItemConfigDataBase.</summary>
         public List<Goods> BoostShop = new List<Goods>();
         /// <summary>Skills: Price = coins per level, Level = max level.</summary>
         public List<Goods> SkillShop = new List<Goods>();
@@ -165,6 +168,7 @@ namespace GameServer
         public List<Goods> EggShop = new List<Goods>();
         /// <summary>Cream to raise a pet from level i+1 to i+2.</summary>
         public List<int> PetUpgradeCream = new List<int>();
+        /// <summary>Achievement id to its diamonds, from AchiConfigDataBase.</summary>
         public Dictionary<string, int> AchievePrize = new Dictionary<string, int>();
         /// <summary>Coins of the login prize for login days 1..7.</summary>
         public List<int> LoginPrize = new List<int>();
@@ -199,9 +203,24 @@ namespace GameServer
             ObjectCreationHandling = ObjectCreationHandling.Replace
         };
 
+        /// <summary>
+        /// The player from the file at path, with the boost prices and achievement prizes of the game's own tables.
+        /// </summary>
         public static PlayerState Load(string path)
         {
-            return JsonConvert.DeserializeObject<PlayerState>(File.ReadAllText(path), s_settings);
+            PlayerState player = JsonConvert.DeserializeObject<PlayerState>(File.ReadAllText(path), s_settings);
+            player.BoostShop = Table("BoostItemConfigDataBase").ToObject<List<Goods>>();
+            player.AchievePrize = Table("AchiConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
+            return player;
+        }
+
+        /// <summary>
+        /// The rows of a table of the game (src/Resources/name.json, found as the engine stand-in finds it).
+        /// </summary>
+        private static JArray Table(string name)
+        {
+            string path = Server.FindFile("Resources", Path.Combine("src", "Resources"), name + ".json");
+            return (JArray)JObject.Parse(File.ReadAllText(path))["_dataTable"];
         }
 
         /// <summary>

@@ -179,20 +179,29 @@ namespace GameServer
 
         private static string FindPlayerJson()
         {
-            string beside = Path.Combine(AppContext.BaseDirectory, "player.json");
+            return FindFile(string.Empty, Path.Combine("stubs", "GameServer"), "player.json");
+        }
+
+        /// <summary>
+        /// A data file: besideFolder/name beside the assembly, else upFolder/name in the current directory
+        /// or the nearest folder above it that has one.
+        /// </summary>
+        internal static string FindFile(string besideFolder, string upFolder, string name)
+        {
+            string beside = Path.Combine(AppContext.BaseDirectory, besideFolder, name);
             if (File.Exists(beside))
             {
                 return beside;
             }
             for (DirectoryInfo dir = new DirectoryInfo(Environment.CurrentDirectory); dir != null; dir = dir.Parent)
             {
-                string path = Path.Combine(dir.FullName, "stubs", "GameServer", "player.json");
+                string path = Path.Combine(dir.FullName, upFolder, name);
                 if (File.Exists(path))
                 {
                     return path;
                 }
             }
-            throw new FileNotFoundException("player.json not found");
+            throw new FileNotFoundException(name + " not found");
         }
     }
 }

@@ -135,16 +135,19 @@ public class ProgressTests : GameTest
     [Fact]
     public void AReachedAchievementIsClaimedOnceForDiamonds()
     {
-        StartGame();
+        StartFresh();
+        Player.Achieve["7001004"] = 1;
+        Engine.Run(3f);
         MainView main = Find<MainView>();
         Assert.True(main.NoticeAchiGetNumItem.activeSelf);
-        Assert.Equal("1", main.NoticeAchiGetNumLable.text);
+        Assert.Equal("2", main.NoticeAchiGetNumLable.text);
         Do("click MainView.MyMissionButton");
         Do("click 7001002");
         Do("click 7001001");
         Do("click 7001001");
-        Assert.Equal("110", Label("MainView/DiamondLable"));
-        Assert.Equal(110, Player.Diamond);
+        Do("click 7001004");
+        Assert.Equal("140", Label("MainView/DiamondLable"));
+        Assert.Equal(140, Player.Diamond);
         Assert.Equal(2, Player.Achieve["7001001"]);
         Assert.Equal(0, Player.Achieve["7001002"]);
         Assert.EndsWith("已领取", Label("AchiTable/7001001"));
