@@ -30,7 +30,9 @@ public class SettleCommand : Command
         args.Coin = coinReward.ToString();
         args.Exp = expReward.ToString();
         args.Level = posLevel.ToString();
-        args.TaskRewardCoinNum = taskPrize;
+        // taskPrize: gameOver's flag that the daily tasks' chest is won; it pays the reward of the task finished in this run
+        TaskData task = ObjectManager.MyTaskModel.TaskChoice;
+        args.TaskRewardCoinNum = taskPrize != 0 && task != null && task.TaskSucess ? task.RewardCoins : 0;
         args.IsCoinDouble = petCoinRate;
         args.IsExpDouble = petExpRate;
         args.NewRecordScore = finalScore > pkg.Score;
@@ -40,9 +42,9 @@ public class SettleCommand : Command
             pkg.LevelHighest = posLevel;
         }
 
-        if (coinReward + taskPrize > 0)
+        if (coinReward + args.TaskRewardCoinNum > 0)
         {
-            pkg.AddCoin(coinReward + taskPrize);
+            pkg.AddCoin(coinReward + args.TaskRewardCoinNum);
         }
         int level = pkg.Level;
         pkg.AddExp(expReward);

@@ -44,6 +44,8 @@ namespace GameServer
         private long m_now;
         /// <summary>A run begun by playGame that no gameOver has ended yet.</summary>
         private bool m_inRun;
+        /// <summary>The daily task finished in the current run (null: none).</summary>
+        private string m_runTask;
 
         public Actions(PlayerState player)
         {
@@ -253,6 +255,7 @@ namespace GameServer
             m_p.SpendEnergy(1, m_now);
             m_p.Coin -= coins;
             m_inRun = true;
+            m_runTask = null;
             return Ok("coin", coins);
         }
 
@@ -293,6 +296,7 @@ namespace GameServer
             {
                 m_p.TaskPrizeTaken = true;
                 taskPrize = 1;
+                m_p.Coin += m_p.TaskReward.GetValueOrDefault(m_runTask ?? string.Empty);
             }
             return Ok("exp", rate, "coin", rate, "taskPrize", taskPrize);
         }
@@ -535,6 +539,7 @@ namespace GameServer
                 return Fail(ERROR_GAME_ITEM_NOT_EXIST);
             }
             m_p.Tasks[id] = 1;
+            m_runTask = id;
             return Ok();
         }
 

@@ -170,6 +170,8 @@ namespace GameServer
         public List<int> PetUpgradeCream = new List<int>();
         /// <summary>Achievement id to its diamonds, from AchiConfigDataBase.</summary>
         public Dictionary<string, int> AchievePrize = new Dictionary<string, int>();
+        /// <summary>Daily task id to its reward coins, from TaskConfigDataBase.</summary>
+        public Dictionary<string, int> TaskReward = new Dictionary<string, int>();
         /// <summary>Coins of the login prize for login days 1..7.</summary>
         public List<int> LoginPrize = new List<int>();
         /// <summary>Exp needed for each level (the client derives level the same way).</summary>
@@ -204,13 +206,14 @@ namespace GameServer
         };
 
         /// <summary>
-        /// The player from the file at path, with the boost prices and achievement prizes of the game's own tables.
+        /// The player from the file at path, with the boost prices, achievement prizes and task rewards of the game's own tables.
         /// </summary>
         public static PlayerState Load(string path)
         {
             PlayerState player = JsonConvert.DeserializeObject<PlayerState>(File.ReadAllText(path), s_settings);
             player.BoostShop = Table("BoostItemConfigDataBase").ToObject<List<Goods>>();
             player.AchievePrize = Table("AchiConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
+            player.TaskReward = Table("TaskConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
             return player;
         }
 

@@ -132,8 +132,14 @@ public class GameOverTests : GameTest
     {
         StartGame();
         Model<LucasModel>("MyLucasModel").Exp = 50;
-        new SettleCommand().Execute(1000, 10, 5, 0, 0, 0.01f, 300);
+        TaskModel tasks = Model<TaskModel>("MyTaskModel");
+        tasks.Init();
+        tasks.AddTask(TaskDataFactory.GetTaskDataByID(8001002));
+        tasks.ChooseTask();
+        tasks.TaskOK(tasks.TaskChoice);
+        new SettleCommand().Execute(1000, 10, 5, 0, 0, 0.01f, 1);
         Engine.Run(1f);
+        Assert.Equal(300, SettleCommand.LastSettle.TaskRewardCoinNum);
         Assert.Equal("5310", Label("MainView/CoinNumLable"));
         Assert.Equal("550", Label("MainView/ExpNumLable"));
         Assert.Equal(5, Model<PackageModel>("MyPkgModel").LevelHighest);

@@ -114,6 +114,9 @@ public class ProgressTests : GameTest
         EndTheRun();
         Assert.Contains("GameOverCounttingView", Screens);
         Assert.Equal(1, Player.Tasks["8001004"]);
+        Assert.Equal(600, SettleCommand.LastSettle.TaskRewardCoinNum);
+        Assert.Equal(5600, ObjectManager.MyPkgModel.Coin);
+        Assert.Equal(5600, Player.Coin);
     }
 
     [Fact]
