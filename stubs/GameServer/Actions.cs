@@ -278,7 +278,12 @@ namespace GameServer
             m_p.GetCoins += coins;
             m_p.FeverTimes += IntArg(p, 3);
             m_p.Clear += IntArg(p, 5);
-            m_p.Challenge.Num++;
+            switch (TodaysChallenge().TaskType)
+            {
+                case "Score": m_p.Challenge.Num += score; break;
+                case "Coin": m_p.Challenge.Num += coins; break;
+                case "Level": m_p.Challenge.Num = Math.Max(m_p.Challenge.Num, IntArg(p, 2)); break;
+            }
             string beaten = Arg(p, 4);
             if (beaten.StartsWith("["))
             {
@@ -555,21 +560,32 @@ namespace GameServer
             return Ok();
         }
 
+        /// <summary>
+        /// The day's row of the challenge table, chosen as the client does: the weekday of the server time in local time.
+        /// </summary>
+        private ChallengeRow TodaysChallenge()
+        {
+            int week = ((int)DateTimeOffset.FromUnixTimeSeconds(m_now).ToLocalTime().DayOfWeek + 6) % 7 + 1;
+            return m_p.ChallengeTable.Find(r => r.Week == week);
+        }
+
         private JObject ChallengeReply()
         {
             Challenge c = m_p.Challenge;
-            int prize = c.Stage < c.Prize.Count ? c.Prize[c.Stage] : 0;
+            List<int> prizes = TodaysChallenge().PrizeCount;
+            int prize = c.Stage < prizes.Count ? prizes[c.Stage] : 0;
             return Ok("server_time", (int)m_now, "status", c.Stage, "prize", prize, "num", c.Num);
         }
 
         private JObject GetChallengePrize(JObject p)
         {
             Challenge c = m_p.Challenge;
-            if (c.Stage >= c.Need.Count || c.Num < c.Need[c.Stage])
+            ChallengeRow row = TodaysChallenge();
+            if (c.Stage >= row.Condition.Count || c.Num < row.Condition[c.Stage])
             {
                 return Fail(ERROR_USER);
             }
-            m_p.Diamond += c.Stage < c.Prize.Count ? c.Prize[c.Stage] : 0;
+            m_p.Diamond += row.PrizeCount[c.Stage];
             c.Stage++;
             return ChallengeReply();
         }

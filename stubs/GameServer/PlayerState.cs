@@ -104,14 +104,24 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The daily challenge: current stage, progress (games played) and each stage's need and prize.
+    /// The daily challenge: current stage and today's progress in what the day's row counts.
     /// </summary>
     public class Challenge
     {
         public int Stage;
         public int Num;
-        public List<int> Need = new List<int>();
-        public List<int> Prize = new List<int>();
+    }
+
+    /// <summary>
+    /// A row of the challenge table: its weekday (1 Monday .. 7 Sunday), what it counts (Score, Coin,
+    /// Level) and each stage's condition and prize (diamonds).
+    /// </summary>
+    public class ChallengeRow
+    {
+        public int Week;
+        public string TaskType;
+        public List<int> Condition = new List<int>();
+        public List<int> PrizeCount = new List<int>();
     }
 
     public class PlayerState
@@ -176,6 +186,8 @@ namespace GameServer
         public List<int> LoginPrize = new List<int>();
         /// <summary>Exp needed for each level (the client derives level the same way).</summary>
         public List<int> LevelExp = new List<int>();
+        /// <summary>The daily challenge of each weekday, from ChallengeTaskConfigDataBase.</summary>
+        public List<ChallengeRow> ChallengeTable = new List<ChallengeRow>();
         #endregion
 
         #region Social and progress
@@ -206,7 +218,7 @@ namespace GameServer
         };
 
         /// <summary>
-        /// The player from the file at path, with the boost prices, achievement prizes and task rewards of the game's own tables.
+        /// The player from the file at path, with the boost prices, prizes, task rewards and challenges of the game's own tables.
         /// </summary>
         public static PlayerState Load(string path)
         {
@@ -214,6 +226,7 @@ namespace GameServer
             player.BoostShop = Table("BoostItemConfigDataBase").ToObject<List<Goods>>();
             player.AchievePrize = Table("AchiConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
             player.TaskReward = Table("TaskConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
+            player.ChallengeTable = Table("ChallengeTaskConfigDataBase").ToObject<List<ChallengeRow>>();
             return player;
         }
 
@@ -261,6 +274,7 @@ namespace GameServer
                 if (Day != 0)
                 {
                     LoginDay = LoginDay % 7 + 1;
+                    Challenge = new Challenge();
                 }
                 Day = today;
                 AskCount = 0;

@@ -184,30 +184,45 @@ public class ProgressTests : GameTest
         ChallengeTaskView view = Find<NoticeView>().ChallengeTaskView;
         Assert.Equal("1/3", view.stageLabel.text);
         Assert.True(view.ComButton.isEnabled);
+        // each stage pays the prize the view shows (the day's row of the challenge table)
+        int diamonds = 100 + int.Parse(view.awardCount.text.Substring(1));
         Do("click ChallengeTaskView.CompleteTask");
         Assert.Equal("2/3", view.stageLabel.text);
-        Assert.Equal("105", Label("MainView/DiamondLable"));
+        Assert.Equal(diamonds.ToString(), Label("MainView/DiamondLable"));
+        Assert.Equal(diamonds, Player.Diamond);
+        diamonds += int.Parse(view.awardCount.text.Substring(1));
         Do("click ChallengeTaskView.CompleteTask");
         Engine.Run(3f);
+        diamonds += int.Parse(view.awardCount.text.Substring(1));
         ShowCount toasts = Find<NoticeView>().toastView.gameObject.AddComponent<ShowCount>();
         Do("click ChallengeTaskView.CompleteTask");
         // the diamonds' toast, then the all-done toast once
         Assert.Equal(2, toasts.Count);
         Assert.Equal("每日挑战任务已全部完成", Label("toastView/lable"));
         Assert.DoesNotContain("ChallengeTaskView", Screens);
-        Assert.Equal(135, Player.Diamond);
-        Assert.Equal("135", Label("MainView/DiamondLable"));
+        Assert.Equal(diamonds, Player.Diamond);
+        Assert.Equal(diamonds.ToString(), Label("MainView/DiamondLable"));
     }
 
     [Fact]
     public void AChallengeStageNotReachedCannotBeClaimed()
     {
         StartFresh();
+        // yesterday's challenge, all done: a new day starts it afresh
+        Player.Day = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 - 1;
+        Player.Challenge.Stage = 3;
         Engine.Run(3f);
+        PlayARun();
+        // what the day's row counts (score, coins or the floor reached) stays below its first stage
+        ObjectManager.MyLucasModel.Score = 9;
+        ObjectManager.MyLucasModel.Coin = 9;
+        ObjectManager.MyLucasModel.PosLevel = 9;
+        EndTheRun();
         SceneManager.UINotice(UINoticeStatus.ChallengeTask, string.Empty, string.Empty);
         Engine.Run(1f);
         ChallengeTaskView view = Find<NoticeView>().ChallengeTaskView;
-        Assert.StartsWith("0/", view.ProgressLable.text);
+        Assert.Equal("1/3", view.stageLabel.text);
+        Assert.StartsWith("9/", view.ProgressLable.text);
         Assert.False(view.ComButton.isEnabled);
         Assert.Equal("未完成", view.ComButton.GetComponentInChildren<UILabel>().text);
         Do("click ChallengeTaskView.CompleteTask");
