@@ -2,11 +2,14 @@
  * The game server stand-in's one player: everything the server keeps for that player (purse,
  * energy, pets, avatars, skills, boosts, shop lists, friends, mails, tasks, ...), loaded from
  * player.json. Field names map to snake_case keys in that file (Coin -> "coin", LastTime -> "last_time").
+ * What the game's own tables in src/Resources hold (boost prices, prizes, ...) is read from them.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace GameServer
@@ -101,14 +104,24 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The daily challenge: current stage, progress (games played) and each stage's need and prize.
+    /// The daily challenge: current stage and today's progress in what the day's row counts.
     /// </summary>
     public class Challenge
     {
         public int Stage;
         public int Num;
-        public List<int> Need = new List<int>();
-        public List<int> Prize = new List<int>();
+    }
+
+    /// <summary>
+    /// A row of the challenge table: its weekday (1 Monday .. 7 Sunday), what it counts (Score, Coin,
+    /// Level) and each stage's condition and prize (diamonds).
+    /// </summary>
+    public class ChallengeRow
+    {
+        public int Week;
+        public string TaskType;
+        public List<int> Condition = new List<int>();
+        public List<int> PrizeCount = new List<int>();
     }
 
     public class PlayerState
@@ -157,7 +170,7 @@ namespace GameServer
         public ShopLists Shop = new ShopLists();
         /// <summary>Avatars for coins: Price, Level = level needed.</summary>
         public List<Goods> AvatarShop = new List<Goods>();
-        /// <summary>Boost entry coins paid by playGame (Price).</summary>
+        /// <summary>Boost entry coins paid by playGame (Price), from BoostItemConfigDataBase.</summary>
         public List<Goods> BoostShop = new List<Goods>();
         /// <summary>Skills: Price = coins per level, Level = max level.</summary>
         public List<Goods> SkillShop = new List<Goods>();
@@ -165,11 +178,16 @@ namespace GameServer
         public List<Goods> EggShop = new List<Goods>();
         /// <summary>Cream to raise a pet from level i+1 to i+2.</summary>
         public List<int> PetUpgradeCream = new List<int>();
+        /// <summary>Achievement id to its diamonds, from AchiConfigDataBase.</summary>
         public Dictionary<string, int> AchievePrize = new Dictionary<string, int>();
+        /// <summary>Daily task id to its reward coins, from TaskConfigDataBase.</summary>
+        public Dictionary<string, int> TaskReward = new Dictionary<string, int>();
         /// <summary>Coins of the login prize for login days 1..7.</summary>
         public List<int> LoginPrize = new List<int>();
         /// <summary>Exp needed for each level (the client derives level the same way).</summary>
         public List<int> LevelExp = new List<int>();
+        /// <summary>The daily challenge of each weekday, from ChallengeTaskConfigDataBase.</summary>
+        public List<ChallengeRow> ChallengeTable = new List<ChallengeRow>();
         #endregion
 
         #region Social and progress
@@ -199,13 +217,30 @@ namespace GameServer
             ObjectCreationHandling = ObjectCreationHandling.Replace
         };
 
+        /// <summary>
+        /// The player from the file at path, with the boost prices, prizes, task rewards and challenges of the game's own tables.
+        /// </summary>
         public static PlayerState Load(string path)
         {
-            return JsonConvert.DeserializeObject<PlayerState>(File.ReadAllText(path), s_settings);
+            PlayerState player = JsonConvert.DeserializeObject<PlayerState>(File.ReadAllText(path), s_settings);
+            player.BoostShop = Table("BoostItemConfigDataBase").ToObject<List<Goods>>();
+            player.AchievePrize = Table("AchiConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
+            player.TaskReward = Table("TaskConfigDataBase").ToDictionary(r => (string)r["ID"], r => (int)r["Reward"]);
+            player.ChallengeTable = Table("ChallengeTaskConfigDataBase").ToObject<List<ChallengeRow>>();
+            return player;
         }
 
         /// <summary>
-        /// Level derived from total exp, as the client does.
+        /// The rows of a table of the game (src/Resources/name.json, found as the engine stand-in finds it).
+        /// </summary>
+        private static JArray Table(string name)
+        {
+            string path = Server.FindFile("Resources", Path.Combine("src", "Resources"), name + ".json");
+            return (JArray)JObject.Parse(File.ReadAllText(path))["_dataTable"];
+        }
+
+        /// <summary>
+        /// Level derived from total exp, counted from 1 as the client's PackageModel.Level is.
         /// </summary>
         public int Level
         {
@@ -218,7 +253,7 @@ namespace GameServer
                     exp -= LevelExp[Math.Min(level, LevelExp.Count - 1)];
                     level++;
                 }
-                return level;
+                return level + 1;
             }
         }
 
@@ -239,6 +274,7 @@ namespace GameServer
                 if (Day != 0)
                 {
                     LoginDay = LoginDay % 7 + 1;
+                    Challenge = new Challenge();
                 }
                 Day = today;
                 AskCount = 0;
