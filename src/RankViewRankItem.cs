@@ -70,7 +70,7 @@ public class RankViewRankItem : View
         }
         else
         {
-            LifeButtonLabel.text = MyData.IsNPCFriend ? string.Empty : "赠送";
+            LifeButtonLabel.text = MyData.IsNPCFriend || MyData.FriendID == PlayerSetting.GameID ? string.Empty : "赠送";
         }
     }
 
@@ -80,7 +80,7 @@ public class RankViewRankItem : View
         {
             ObjectManager.MyPkgModel.RqtReceiveEnergy(MyData.SNSID);
         }
-        else if (!MyData.IHaveSendLifeToHim && !MyData.IsNPCFriend)
+        else if (!MyData.IHaveSendLifeToHim && !MyData.IsNPCFriend && MyData.FriendID != PlayerSetting.GameID)
         {
             ObjectManager.MyPkgModel.RqtSendEnergy(MyData.FriendID, "1", string.Empty);
         }

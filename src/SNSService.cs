@@ -138,6 +138,8 @@ public class SNSService:Service
             {
                 Hashtable UserHashtable = ObjectConvertor<object>.Object2Hashtable(ServiceTool.GetHashtavleObject(responeHashtable, "user"));
                 Service.Uid = UserHashtable["sns_uid"].ToString();
+                PlayerSetting.GameID = UserHashtable["user_id"].ToString();
+                PlayerSetting.UserNickName = Convert.ToString(UserHashtable["nickname"]);
                 Service.Sid = responeHashtable["sns_session_key"].ToString();
                 ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
                 ADeletePlayerEvent.RetType = theType;

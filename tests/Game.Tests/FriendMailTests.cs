@@ -30,6 +30,7 @@ public class FriendMailTests : GameTest
         Assert.Equal("21000", Label(Row + "0000000/ScoreLabel"));
         Assert.Equal("Lucas", Label(Row + "0000002/NameLabel"));
         Assert.Equal("3", Label(Row + "0000002/RankLabel"));
+        Assert.Equal(Player.UserId, ObjectManager.MyFrdModel.FrdList[2].FriendID);
         Assert.False(string.IsNullOrEmpty(Label(Row + "0000004/NameLabel")));
         Assert.Equal(3, ObjectManager.MyFrdModel.GetRank());
     }
@@ -75,6 +76,7 @@ public class FriendMailTests : GameTest
     {
         StartGame();
         Assert.Equal("收取", Label(Row + "0000000/LifeButtonLabel"));
+        Assert.Equal(string.Empty, Label(Row + "0000002/LifeButtonLabel"));
         Do("click 0000000.MyLifeButton");
         Assert.Equal(6, Player.Energy);
         Assert.Equal("赠送", Label(Row + "0000000/LifeButtonLabel"));

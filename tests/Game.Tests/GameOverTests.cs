@@ -108,6 +108,7 @@ public class GameOverTests : GameTest
         Assert.Equal("2", Label("GameOverRankChangeView/UpRankLable"));
         Assert.Equal("Mia", Label("GameOverRankChangeView/DownNameLable"));
         Assert.Equal("15,000", Label("GameOverRankChangeView/DownScoreLable"));
+        Assert.Equal(Player.UserId, SettleCommand.LastRankChange.MyData.FriendID);
         Do("click GameOverRankChangeView.MyDontShare");
         Assert.Equal(new[] { "GameOverLevelUpView" }, Screens.ToArray());
     }
