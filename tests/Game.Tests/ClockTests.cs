@@ -39,6 +39,7 @@ public class ClockTests : GameTest
         NotifyManager.StandardDelegate onOk = e => raised.Add("ok");
         NotifyManager.AddEventHandler(NotifyEventTypes.ActionCheckVersionOK.ToString(), onOk);
         PlayerSetting.ServerTime = 0;
+        Player.NoticeInfo = "维护通知";
         ServiceManager.Instance.Request(ServiceManager.Instance._InitService.CheckVersionAction, PlayerSetting.Version);
         ServiceManager.Instance.Request(ServiceManager.Instance._InitService.getNoticeInfoRequest);
         ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.GetServerTimeAction);
@@ -46,6 +47,7 @@ public class ClockTests : GameTest
         NotifyManager.RemoveEventHandler(NotifyEventTypes.ActionCheckVersionOK.ToString(), onOk);
         Assert.Equal(new[] { "ok" }, raised);
         Assert.InRange(PlayerSetting.ServerTime, Now - 5, Now + 1);
+        Assert.Equal("维护通知", ObjectManager.MyPkgModel.NoticeInfo);
         Assert.DoesNotContain("TwoButtonConfirmView", Screens);
     }
 
