@@ -19,6 +19,7 @@ public class DaylyFeverView : MonoBehaviour
         for (int i = 0; i < m_daylyItemList.Length; i++)
         {
             DaylyItemView item = m_daylyItemList[i];
+            item.SetDay(i + 1);
             if (i < dayly - 1)
             {
                 item.SetHasGot();

@@ -75,6 +75,8 @@ public class ProgressTests : GameTest
         Assert.False(days[1].m_flagSprite.gameObject.activeSelf);
         Assert.Equal("btn_meizhousong_on", days[1].m_bgSprite.spriteName);
         Assert.Equal("btn_meizhousong_off", days[2].m_bgSprite.spriteName);
+        Assert.Equal("第二天", days[1].m_daylyLabel.text);
+        Assert.Equal("800", days[1].m_moneyLabel.text);
         Do("click DaylyFeverView.OnGetButton");
         Assert.Contains("RankView", Screens);
         Assert.Equal("5800", Label("MainView/CoinNumLable"));
