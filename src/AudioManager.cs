@@ -1,5 +1,7 @@
 /*
- * The game's sound player. There is no sound device here: it logs the sound asked for.
+ * The game's sound player. There is no sound device here: it logs the sound asked for, while the
+ * player's sound switch (PlayerSetting.IsSound) is on. Every sound it is asked for is an effect;
+ * nothing asks it for music.
  */
 using UnityEngine;
 
@@ -24,11 +26,17 @@ public class AudioManager
 
     public void Play(UIAudioTypes type)
     {
-        Debug.Log("AudioManager.Play " + type);
+        if (PlayerSetting.IsSound)
+        {
+            Debug.Log("AudioManager.Play " + type);
+        }
     }
 
     public void Play(AudioTypes type)
     {
-        Debug.Log("AudioManager.Play " + type);
+        if (PlayerSetting.IsSound)
+        {
+            Debug.Log("AudioManager.Play " + type);
+        }
     }
 }

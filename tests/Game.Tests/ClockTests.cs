@@ -127,16 +127,19 @@ public class ClockTests : GameTest
     {
         string dir = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        string first = RunExample(dir, "click MainView.MySettingButton\nclick SettingView.MySoundButton\n" +
+        string buy = "click MainView.MyBuyCoinButton\nclick 5001101.BuyButton\nclick BuyCoinView.MyReturnButton\n";
+        string first = RunExample(dir, buy + "click MainView.MySettingButton\nclick SettingView.MySoundButton\n" +
             "click SettingView.MySensitivityUpButton\nclick SettingView.MySensitivityUpButton\nlabels\n");
         Assert.Contains("SoundLabel: 关", first);
         Assert.Contains("MusicLabel: 开", first);
         Assert.Contains("SensitivityLabel: 1.2", first);
+        Assert.Contains("AudioManager.Play CoinAdd", first);
         string id = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
-        string second = RunExample(dir, "click MainView.MySettingButton\nlabels\nclick SettingView.MyMusicButton\n");
+        string second = RunExample(dir, buy + "click MainView.MySettingButton\nlabels\nclick SettingView.MyMusicButton\n");
         Assert.Contains("SoundLabel: 关", second);
         Assert.Contains("MusicLabel: 开", second);
         Assert.Contains("SensitivityLabel: 1.2", second);
+        Assert.DoesNotContain("AudioManager.Play", second);
         string prefs = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
         Assert.Contains("\"IsMusic\":0", prefs);
         Assert.Equal(id.Substring(id.IndexOf("IDKey")), prefs.Substring(prefs.IndexOf("IDKey")));
