@@ -62,6 +62,10 @@ public static class SceneManager
             FromPageStack.Push(CurrentPage);
         }
         CurrentPage = new FromPage() { UIState = state, SubUIState = subState };
+        if (subState != UIMainSubStatus.Shop)
+        {
+            MyShopStatus = ShopStatus.SelectShop;
+        }
         MainState = state;
         SubState = subState;
         m_gameOverSubState = gameOverSubState;

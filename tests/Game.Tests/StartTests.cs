@@ -68,5 +68,14 @@ public class StartTests : GameTest
         Do("click BuyCoinView.MyReturnButton");
         Assert.Contains("RankView", Screens);
         Assert.DoesNotContain("BuyCoinView", Screens);
+        Do("click MainView.MyShopButton");
+        Do("click ShopView.MyPetShopButton");
+        Do("click MainView.MyGoToDiamondShop");
+        Engine.Run(1f);
+        Assert.True(Object.FindObjectOfType<MainView>().CoinObject.activeSelf);
+        Assert.False(Object.FindObjectOfType<MainView>().CreamObject.activeSelf);
+        Do("click DiamondShopView.MyReturnButton");
+        Do("click MainView.MyShopButton");
+        Assert.True(Object.FindObjectOfType<ShopView>().SelectShopGroup.activeSelf);
     }
 }
