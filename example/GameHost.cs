@@ -206,7 +206,9 @@ public static class GameHost
         Engine.RegisterPrefab("DaylyItem", typeof(DaylyItemView));
         Engine.RegisterPrefab(buttons + "BackgroundPoint", typeof(UISprite));
         Engine.RegisterPrefab(buttons + "RankViewRankItem", typeof(RankViewRankItem));
-        Engine.RegisterPrefab(buttons + "PetIconItem", typeof(UISprite), typeof(UIButtonMessage));
+        Engine.RegisterPrefab(buttons + "PetIconItem", typeof(PetIconItemView), typeof(UIButtonMessage));
+        // the grid is the pet page's, handed to each icon by PetmodelView: the prefab carries none
+        UnityEngine.Object.DestroyImmediate(((GameObject)Resources.Load(buttons + "PetIconItem")).GetComponent<PetIconItemView>().Grid.gameObject);
         Engine.RegisterPrefab(buttons + "MessageItem", typeof(UILabel), typeof(UIButtonMessage));
         Engine.RegisterPrefab(buttons + "AchiItem", typeof(UILabel), typeof(UIButtonMessage));
         Engine.RegisterPrefab(buttons + "ReadyBoostItem", typeof(UILabel), typeof(UIButtonMessage));

@@ -60,7 +60,9 @@ public class PetmodelView : View
                 CreateAPetIcon(pets[i]);
             }
             m_pets[i] = pets[i];
-            ThePetList[i].IconObject.GetComponent<UISprite>().spriteName = pets[i].IconName;
+            PetIconItemView icon = ThePetList[i].IconObject.GetComponent<PetIconItemView>();
+            icon.MyData = pets[i];
+            icon.Sedata();
             if (pets[i].IsUsing)
             {
                 CurrentPetIndex = i;
@@ -82,9 +84,8 @@ public class PetmodelView : View
         }
         GameObject icon = NGUITools.AddChild(IconRoot, m_iconPrefab);
         icon.name = data.PetID.ToString();
-        UIButtonMessage message = icon.GetComponent<UIButtonMessage>();
-        message.target = gameObject;
-        message.functionName = "MyPetIconButton";
+        icon.GetComponent<PetIconItemView>().Grid = m_grid;
+        icon.GetComponent<UIButtonMessage>().functionName = "ClickOn2";
         ThePetList.Add(new PetItemData { IconObject = icon });
         m_pets.Add(data);
     }
@@ -101,11 +102,6 @@ public class PetmodelView : View
         PetDetailLable.text = data.PetDetail;
         PetSkillDetailLable.text = data.SkillDetail;
         UseButtonLable.text = data.IsUsing ? "使用中" : "使用";
-    }
-
-    private void MyPetIconButton(GameObject icon)
-    {
-        m_grid.CloserObject = icon;
     }
 
     private void MyUseButton()
@@ -172,5 +168,6 @@ public class PetmodelView : View
     {
         AddEventHandler(NotifyEventTypes.EventUsePet.ToString(), PetChangeHandle);
         AddEventHandler(NotifyEventTypes.ActionGetAPet.ToString(), PetChangeHandle);
+        AddEventHandler(NotifyEventTypes.ActionPetLevelUp.ToString(), PetChangeHandle);
     }
 }

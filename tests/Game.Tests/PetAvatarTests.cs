@@ -24,6 +24,12 @@ public class PetAvatarTests : GameTest
         Do("click ShopView.My" + part + "ShopButton");
     }
 
+    /// <summary>Whether the pet page's icon of that pet shows it in use.</summary>
+    private static bool IconInUse(string petID)
+    {
+        return GameObject.Find(petID).GetComponent<PetIconItemView>().SelectFlag.activeSelf;
+    }
+
     [Fact]
     public void AvatarIsBoughtAndPutOn()
     {
@@ -117,12 +123,16 @@ public class PetAvatarTests : GameTest
         Assert.Equal("小火龙", Label("PetModelData/PetNameLable"));
         Assert.Equal("LV2", Label("PetModelData/PetLevelLable"));
         Assert.Equal("使用中", Label("PetModelData/UseButtonLable"));
+        Assert.True(IconInUse("3001001"));
+        Assert.False(IconInUse("3001002"));
         Do("click MyGrid.LeftTurn");
         Assert.Equal("机器猫", Label("PetModelData/PetNameLable"));
         Assert.Equal("使用", Label("PetModelData/UseButtonLable"));
         Do("click PetmodelView.MyUseButton");
         Assert.Equal(3001002, Player.CurPet);
         Assert.Equal("使用中", Label("PetModelData/UseButtonLable"));
+        Assert.True(IconInUse("3001002"));
+        Assert.False(IconInUse("3001001"));
         Do("click 3001001");
         Assert.Equal("小火龙", Label("PetModelData/PetNameLable"));
         Assert.Equal("使用", Label("PetModelData/UseButtonLable"));
@@ -172,9 +182,13 @@ public class PetAvatarTests : GameTest
         Assert.Contains("ShopView", Screens);
         Do("click PetmodelView.MyBuyEggButton");
         Do("click GetAPetNoticeView.MyCloseButton");
+        Do("click 3001003");
+        Do("click PetmodelView.MyUseButton");
+        Assert.Equal("LV1", Label("PetModelData/PetLevelLable"));
         Do("click PetmodelView.MyBuyEggButton");
         Assert.Contains("PetLevelUpNoticeView", Screens);
         Assert.Equal("LV2", Label("PetLevelUpNoticeView/PetLevelLable"));
+        Assert.Equal("LV2", Label("PetModelData/PetLevelLable"));
         Assert.Equal(2, ObjectManager.MyPkgModel.PetList.Find(p => p.PetID == 3001003).PetLevel);
         Assert.Equal(4, ObjectManager.MyPkgModel.PetList.Count);
         Do("click PetLevelUpNoticeView.MyCloseButton");
