@@ -104,6 +104,7 @@ public class FriendMailTests : GameTest
         Do("click MainView.MyBuyEnergyButton");
         Do("click BuyEnegyView.GetEnergyFromFrd");
         Assert.Contains("GetEnergyFromFrdView", Screens);
+        Assert.Equal("向Tom索要体力", Label("1/m_content"));
         Do("click 1/HideGroup/m_buttonBG/m_clickButton");
         Assert.Equal("已索要", Label("BeAsked/m_clickButtonLabel"));
         Assert.True(Player.Friends.Single(f => f.Nickname == "Tom").Asked);
