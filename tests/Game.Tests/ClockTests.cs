@@ -39,6 +39,7 @@ public class ClockTests : GameTest
         NotifyManager.StandardDelegate onOk = e => raised.Add("ok");
         NotifyManager.AddEventHandler(NotifyEventTypes.ActionCheckVersionOK.ToString(), onOk);
         PlayerSetting.ServerTime = 0;
+        Player.NoticeInfo = "维护通知";
         ServiceManager.Instance.Request(ServiceManager.Instance._InitService.CheckVersionAction, PlayerSetting.Version);
         ServiceManager.Instance.Request(ServiceManager.Instance._InitService.getNoticeInfoRequest);
         ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.GetServerTimeAction);
@@ -46,6 +47,7 @@ public class ClockTests : GameTest
         NotifyManager.RemoveEventHandler(NotifyEventTypes.ActionCheckVersionOK.ToString(), onOk);
         Assert.Equal(new[] { "ok" }, raised);
         Assert.InRange(PlayerSetting.ServerTime, Now - 5, Now + 1);
+        Assert.Equal("维护通知", ObjectManager.MyPkgModel.NoticeInfo);
         Assert.DoesNotContain("TwoButtonConfirmView", Screens);
     }
 
@@ -125,16 +127,19 @@ public class ClockTests : GameTest
     {
         string dir = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        string first = RunExample(dir, "click MainView.MySettingButton\nclick SettingView.MySoundButton\n" +
+        string buy = "click MainView.MyBuyCoinButton\nclick 5001101.BuyButton\nclick BuyCoinView.MyReturnButton\n";
+        string first = RunExample(dir, buy + "click MainView.MySettingButton\nclick SettingView.MySoundButton\n" +
             "click SettingView.MySensitivityUpButton\nclick SettingView.MySensitivityUpButton\nlabels\n");
         Assert.Contains("SoundLabel: 关", first);
         Assert.Contains("MusicLabel: 开", first);
         Assert.Contains("SensitivityLabel: 1.2", first);
+        Assert.Contains("AudioManager.Play CoinAdd", first);
         string id = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
-        string second = RunExample(dir, "click MainView.MySettingButton\nlabels\nclick SettingView.MyMusicButton\n");
+        string second = RunExample(dir, buy + "click MainView.MySettingButton\nlabels\nclick SettingView.MyMusicButton\n");
         Assert.Contains("SoundLabel: 关", second);
         Assert.Contains("MusicLabel: 开", second);
         Assert.Contains("SensitivityLabel: 1.2", second);
+        Assert.DoesNotContain("AudioManager.Play", second);
         string prefs = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
         Assert.Contains("\"IsMusic\":0", prefs);
         Assert.Equal(id.Substring(id.IndexOf("IDKey")), prefs.Substring(prefs.IndexOf("IDKey")));

@@ -30,6 +30,7 @@ public class FriendMailTests : GameTest
         Assert.Equal("21000", Label(Row + "0000000/ScoreLabel"));
         Assert.Equal("Lucas", Label(Row + "0000002/NameLabel"));
         Assert.Equal("3", Label(Row + "0000002/RankLabel"));
+        Assert.Equal(Player.UserId, ObjectManager.MyFrdModel.FrdList[2].FriendID);
         Assert.False(string.IsNullOrEmpty(Label(Row + "0000004/NameLabel")));
         Assert.Equal(3, ObjectManager.MyFrdModel.GetRank());
     }
@@ -75,6 +76,7 @@ public class FriendMailTests : GameTest
     {
         StartGame();
         Assert.Equal("收取", Label(Row + "0000000/LifeButtonLabel"));
+        Assert.Equal(string.Empty, Label(Row + "0000002/LifeButtonLabel"));
         Do("click 0000000.MyLifeButton");
         Assert.Equal(6, Player.Energy);
         Assert.Equal("赠送", Label(Row + "0000000/LifeButtonLabel"));
@@ -102,6 +104,7 @@ public class FriendMailTests : GameTest
         Do("click MainView.MyBuyEnergyButton");
         Do("click BuyEnegyView.GetEnergyFromFrd");
         Assert.Contains("GetEnergyFromFrdView", Screens);
+        Assert.Equal("向Tom索要体力", Label("1/m_content"));
         Do("click 1/HideGroup/m_buttonBG/m_clickButton");
         Assert.Equal("已索要", Label("BeAsked/m_clickButtonLabel"));
         Assert.True(Player.Friends.Single(f => f.Nickname == "Tom").Asked);

@@ -112,6 +112,7 @@ public class GameOverTests : GameTest
         Assert.Equal("15,000", Label("GameOverRankChangeView/DownScoreLable"));
         Assert.NotNull(GameObject.Find("GameOverRankChangeView/UpNormal/BottomAnchor/ConfirmButton"));
         Assert.Null(GameObject.Find("GameOverRankChangeView/UpNormal/BottomAnchor/ShareButton"));
+        Assert.Equal(Player.UserId, SettleCommand.LastRankChange.MyData.FriendID);
         Do("click GameOverRankChangeView.MyDontShare");
         Assert.Equal(new[] { "GameOverLevelUpView" }, Screens.ToArray());
     }

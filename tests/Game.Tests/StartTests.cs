@@ -77,5 +77,14 @@ public class StartTests : GameTest
         Assert.Equal(UIMainSubStatus.Rank, SceneManager.SubState);
         Assert.NotNull(GameObject.Find("MainView/ExpObject"));
         Assert.NotNull(GameObject.Find("MainView/MenuGroup"));
+        Do("click MainView.MyShopButton");
+        Do("click ShopView.MyPetShopButton");
+        Do("click MainView.MyGoToDiamondShop");
+        Engine.Run(1f);
+        Assert.True(Object.FindObjectOfType<MainView>().CoinObject.activeSelf);
+        Assert.False(Object.FindObjectOfType<MainView>().CreamObject.activeSelf);
+        Do("click DiamondShopView.MyReturnButton");
+        Do("click MainView.MyShopButton");
+        Assert.True(Object.FindObjectOfType<ShopView>().SelectShopGroup.activeSelf);
     }
 }
