@@ -175,6 +175,7 @@ public static class GameHost
             {
                 new GameObject("AddFriendButton").transform.parent = subView.RankView.transform;
                 new GameObject("NearByButton").transform.parent = subView.RankView.transform;
+                subView.RankView.DragPanel.gameObject.AddComponent<UIDraggablePanel>();
                 FriendsDrag drag = subView.InvitationView.FriendDragPanel.AddComponent<FriendsDrag>();
                 drag.mGird = new GameObject("mGird").AddComponent<UIGrid>();
                 drag.mGird.transform.parent = drag.transform;

@@ -60,9 +60,11 @@ public class FriendMailTests : GameTest
         }
         Engine.Run(3f);
         RankView rank = Object.FindObjectOfType<RankView>();
+        Vector3 start = rank.DragPanel.transform.localPosition;
         foreach (int expected in new[] { firstPage, secondPage, firstPage })
         {
             Assert.Equal(expected, rank.RankItems.Count(item => item.gameObject.activeSelf));
+            Assert.Equal(start, rank.DragPanel.transform.localPosition);
             rank.DragPanel.transform.localPosition = new Vector3(0, 5000, 0);
             Input.SetMouse(Vector3.zero, true);
             Engine.Step(0.02f);
