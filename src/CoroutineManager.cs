@@ -55,6 +55,7 @@ public class CoroutineManager : View
     {
         if (GameNetThreadServiceManager.Instance.ThreadReturnType_Savety == RET_TYPE.SUSPEND)
         {
+            m_isJobDoing = false;
         }
         else
         {

@@ -67,7 +67,14 @@ public class RequestInvoker
             {
                 foreach (RequestHandlerData theWork in m_works)
                 {
-                    theWork.StartThread(theWork.RequestHandle, theWork.Values);
+                    try
+                    {
+                        theWork.StartThread(theWork.RequestHandle, theWork.Values);
+                    }
+                    catch (System.Exception e)
+                    {
+                        UnityEngine.Debug.Log(e);
+                    }
                 }
                 m_works.Clear();
             }

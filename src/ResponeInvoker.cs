@@ -100,10 +100,17 @@ public class ResponeInvoker
             {
                 foreach (ResponeHandlerData theWork in m_works)
                 {
-                    if (theWork.ResponeHandle != null)
+                    try
                     {
-                        RequestExceptionCommand.ShowException(theWork.NetRET);
-                        theWork.ResponeHandle(theWork.ItemID, theWork.RequestHT, theWork.NetRET);
+                        if (theWork.ResponeHandle != null)
+                        {
+                            RequestExceptionCommand.ShowException(theWork.NetRET);
+                            theWork.ResponeHandle(theWork.ItemID, theWork.RequestHT, theWork.NetRET);
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.Log(e);
                     }
                 }
                 m_works.Clear();

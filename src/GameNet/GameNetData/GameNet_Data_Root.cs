@@ -62,7 +62,7 @@ public enum ERROR_TYPE
 /// </summary>
 public enum RET_TYPE
 {
-    SUSPEND = 0,
+    SUSPEND = -1,
     SUCESS = 0,
     SUCESS_GATE_RET = 1,
 
