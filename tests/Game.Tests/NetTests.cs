@@ -33,6 +33,27 @@ public class NetTests : GameTest
             "{\"service\":\"UserService\",\"action\":\"getLifeNum\",\"params\":\"{}\",\"from\":\"g\"}");
         Assert.Equal(0, reply["ret"]);
         Assert.Equal(0, reply["ask"]);
+
+        // the test request posts its command and waits for its own write, each time
+        for (int i = 0; i < 2; i++)
+        {
+            System.Threading.Tasks.Task<Hashtable> test = System.Threading.Tasks.Task.Run(() => HttpSender<Hashtable>.GetPostServerRequstTestString(
+                "{\"service\":\"InitService\",\"action\":\"serverTime\",\"params\":\"{}\",\"from\":\"g\"}"));
+            Assert.True(test.Wait(10000));
+            Assert.IsType<int>(test.Result["server_time"]);
+        }
+    }
+
+    [Fact]
+    public void UnZipPhpReadsTheWholeZlibText()
+    {
+        string text = new string('a', 300) + "{\"ret\":0}";
+        System.IO.MemoryStream packed = new System.IO.MemoryStream();
+        using (System.IO.Compression.ZLibStream zip = new System.IO.Compression.ZLibStream(packed, System.IO.Compression.CompressionLevel.Optimal))
+        {
+            zip.Write(System.Text.Encoding.ASCII.GetBytes(text));
+        }
+        Assert.Equal(text, HttpSender<Hashtable>.UnZipPhp(System.Text.Encoding.Latin1.GetString(packed.ToArray())));
     }
 
     [Fact]
@@ -61,6 +82,14 @@ public class NetTests : GameTest
         Engine.Step(0.1f);
         Assert.Equal("9:ERROR_NO_DATA", calls[1]);
         Assert.Contains("OneButtonNoticeView", Screens);
+
+        // a handler that throws keeps neither the queue nor the replies after it
+        ResponeInvoker.Instance.Add((id, table, type) => { throw new System.InvalidOperationException(); }, "10", null, RET_TYPE.SUCESS);
+        ResponeInvoker.Instance.Add((id, table, type) => calls.Add(id), "11", null, RET_TYPE.SUCESS);
+        Engine.Step(0.1f);
+        ResponeInvoker.Instance.Add((id, table, type) => calls.Add(id), "12", null, RET_TYPE.SUCESS);
+        Engine.Step(0.1f);
+        Assert.Equal(new[] { "11", "12" }, calls.GetRange(2, calls.Count - 2));
     }
 
     [Fact]
@@ -68,6 +97,7 @@ public class NetTests : GameTest
     {
         StartGame();
         PlayerSetting.ServerTime = 0;
+        RequestInvoker.Instance.Add((handle, values) => { throw new System.InvalidOperationException(); }, null, null);
         RequestInvoker.Instance.Add((handle, values) => handle(values), ServiceManager.Instance._GamePlayService.GetServerTimeAction, null);
         Assert.Equal(0, PlayerSetting.ServerTime);
         Engine.Run(0.5f);

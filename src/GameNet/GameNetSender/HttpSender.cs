@@ -123,7 +123,8 @@ namespace GameNet.GameNetSender
                 myHttpWebRequest.CookieContainer = m_cookieContainer;
                 myHttpWebRequest.ContentLength = postBytes.Length;        //形成Http请求包头
 
-                myHttpWebRequest.BeginGetRequestStream(new AsyncCallback(ReadCallback), myHttpWebRequest);
+                allDone.Reset();
+                myHttpWebRequest.BeginGetRequestStream(asynchronousResult => ReadCallback(asynchronousResult, postBytes), myHttpWebRequest);
 
                 //等待异步写完成
                 allDone.WaitOne();
@@ -147,20 +148,20 @@ namespace GameNet.GameNetSender
             }
         }
 
-        private static void ReadCallback(IAsyncResult asynchronousResult)
+        private static void ReadCallback(IAsyncResult asynchronousResult, byte[] postBytes)
         {
-            HttpWebRequest myHttpWebRequest = (HttpWebRequest)asynchronousResult.AsyncState;
-            Stream myRequestStream = myHttpWebRequest.EndGetRequestStream(asynchronousResult);
-            //write to the request stream.
-            Console.WriteLine("Please enter the input data to be posted:");
-            string inputData = Console.ReadLine();
-
-            // Encode the input data using UTF-8.
-            byte[] postBytes = Encoding.UTF8.GetBytes(inputData);
-
-            myRequestStream.Write(postBytes, 0, postBytes.Length);
-            myRequestStream.Close();
-
+            try
+            {
+                HttpWebRequest myHttpWebRequest = (HttpWebRequest)asynchronousResult.AsyncState;
+                Stream myRequestStream = myHttpWebRequest.EndGetRequestStream(asynchronousResult);
+                //write the command's bytes to the request stream.
+                myRequestStream.Write(postBytes, 0, postBytes.Length);
+                myRequestStream.Close();
+            }
+            catch (Exception err)
+            {
+                Debug.Log(err);
+            }
             allDone.Set();
         }
 
@@ -194,9 +195,11 @@ namespace GameNet.GameNetSender
                 gzBuffer[n++] = (byte)c;
             }
             System.IO.MemoryStream ms = new System.IO.MemoryStream(gzBuffer);
-            System.IO.Compression.GZipStream compressedzipStream = new System.IO.Compression.GZipStream(ms, System.IO.Compression.CompressionMode.Decompress);
-            gzBuffer = new byte[gzBuffer.Length];
-            int count = compressedzipStream.Read(gzBuffer, 0, gzBuffer.Length);
+            System.IO.Compression.ZLibStream compressedzipStream = new System.IO.Compression.ZLibStream(ms, System.IO.Compression.CompressionMode.Decompress);
+            System.IO.MemoryStream unzipped = new System.IO.MemoryStream();
+            compressedzipStream.CopyTo(unzipped);
+            gzBuffer = unzipped.ToArray();
+            int count = gzBuffer.Length;
 
             StringBuilder stringBuilder = new StringBuilder(count);
             for (int i = 0; i < count; i++)
