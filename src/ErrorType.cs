@@ -290,7 +290,7 @@ public static class ErrorType
 
 	/// <summary>
 	/// Returns the RET_TYPE for a server code. For example, 1017 matches
-	/// ERROR_GAME_BUY_LIFE_IS_FULL and returns that member. The values 1006, 1019, 0 and -2, and
+	/// ERROR_GAME_BUY_LIFE_IS_FULL and returns that member. The values 0 and -2, and
 	/// any number not defined above, match no branch and fall through to ERROR_UNKNOW. Codes are
 	/// compared with ==, so a code only maps if it equals a constant exactly.
 	/// </summary>
@@ -414,9 +414,12 @@ public static class ErrorType
 		}
 		else if (ret == ERROR_GAME_USE_AVARTAR_NOT_EXIST)
 		{
-			// The avatar exchange codes 1007 and 1008 map in the next branches. 1006, the exists
-			// case, has no branch and yields ERROR_UNKNOW.
+			// The avatar exchange codes 1006, 1007 and 1008 map in the next branches.
 			return RET_TYPE.ERROR_GAME_USE_AVARTAR_NOT_EXIST;
+		}
+		else if (ret == ERROR_GAME_EXCHANGE_AVARTAR_EXIST)
+		{
+			return RET_TYPE.ERROR_GAME_EXCHANGE_AVARTAR_EXIST;
 		}
 		else if (ret == ERROR_GAME_EXCHANGE_AVATAR_NOT_ENOUGHT)
 		{
@@ -465,9 +468,12 @@ public static class ErrorType
 		}
 		else if (ret == ERROR_GAME_BUY_COIN_NOT_EXIST)
 		{
-			// 1018 maps to its own member. The neighbouring 1019, star shortage when buying coins,
-			// has no branch and yields ERROR_UNKNOW.
+			// 1018 maps to its own member, as does the neighbouring 1019, star shortage when buying coins.
 			return RET_TYPE.ERROR_GAME_BUY_COIN_NOT_EXIST;
+		}
+		else if (ret == ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR)
+		{
+			return RET_TYPE.ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR;
 		}
 		else if (ret == ERROR_GAME_OVER_ADD_ITEM_FAIL)
 		{

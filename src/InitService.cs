@@ -103,6 +103,8 @@ public class InitService : Service
             catch (Exception e)
             {
                 UnityEngine.Debug.Log(e);
+                SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(new LoginCommand().Login), new CancelButton(UnityEngine.Application.Quit),
+                    CommonTools.LanguageEnumToContentString(LanguageType.LoginErrorContent), string.Empty);
             }
         }
         else

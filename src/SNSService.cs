@@ -141,6 +141,7 @@ public class SNSService:Service
                 PlayerSetting.GameID = UserHashtable["user_id"].ToString();
                 PlayerSetting.UserNickName = Convert.ToString(UserHashtable["nickname"]);
                 Service.Sid = responeHashtable["sns_session_key"].ToString();
+                Service.LoginFailedTime = 0;
                 ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
                 ADeletePlayerEvent.RetType = theType;
                 RaiseEvent(NotifyEventTypes.ActionLoginGateServer.ToString(), ADeletePlayerEvent);

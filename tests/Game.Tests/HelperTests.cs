@@ -16,10 +16,11 @@ public class HelperTests : GameTest
         Assert.Equal(RET_TYPE.ERROR_GAME_LIVE, ErrorType.CheckRetType(1001));
         Assert.Equal(RET_TYPE.ERROR_GAME_PLAY_GAEM_NOT_ENOUGHT_COIN, ErrorType.CheckRetType(1015));
         Assert.Equal(RET_TYPE.ERROR_TIME_OUT, ErrorType.CheckRetType(-10));
-        Assert.Equal(RET_TYPE.ERROR_UNKNOW, ErrorType.CheckRetType(1006));
+        Assert.Equal(RET_TYPE.ERROR_GAME_EXCHANGE_AVARTAR_EXIST, ErrorType.CheckRetType(1006));
         Assert.Equal(RET_TYPE.ERROR_UNKNOW, ErrorType.CheckRetType(0));
         Assert.Equal("体力不足.", RET_TYPE.ERROR_GAME_LIVE.Message());
         Assert.Equal(0, (int)RET_TYPE.SUCESS);
+        Assert.NotEqual(RET_TYPE.SUSPEND, RET_TYPE.SUCESS);
     }
 
     [Fact]

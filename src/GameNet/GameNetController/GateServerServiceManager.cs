@@ -51,7 +51,7 @@ namespace GameNet.GameNetController
             byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str); //默认是System.Text.Encoding.Default.GetBytes(str)
             for (int i = 0; i < byStr.Length; i++)
             {
-                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+                sb.Append(@"%" + byStr[i].ToString("x2"));
             }
 
             return (sb.ToString());
