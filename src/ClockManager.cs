@@ -118,12 +118,12 @@ public class ClockManager : View
     {
         ActionClockArgs actionClockArgs = e as ActionClockArgs;
 
-        // Catches up on time passed since energy was last below full: 1450 seconds adds 1450 / 600
-        // = 2 Energy and leaves 600 - 250 = 350 on the clock, while exactly 600 adds nothing and
-        // sets 600.
-        if (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull > 600)
+        // Catches up on time passed since energy was last below full, up to 5: 1450 seconds adds
+        // 1450 / 600 = 2 Energy and leaves 600 - 250 = 350 on the clock, while exactly 600 adds
+        // nothing and sets 600.
+        if (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull > 600 && ObjectManager.MyPkgModel.Energy < 5)
         {
-            ObjectManager.MyPkgModel.Energy += (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) / 600;
+            ObjectManager.MyPkgModel.Energy = Mathf.Min(5, ObjectManager.MyPkgModel.Energy + (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) / 600);
         }
 
         if (ObjectManager.MyPkgModel.Energy < 5)

@@ -120,6 +120,10 @@ public class ClockTests : GameTest
         Assert.Equal("05:50", Label("MainView/TimeCountLable"));
         Engine.Run(1f);
         Assert.Equal("2_3", EnergySprite);
+        // Hours away fill energy up to 5, no further.
+        NotifyManager.RaiseEvent(NotifyEventTypes.ActionClockStart.ToString(),
+            new ActionClockArgs { TimeCurrent = 30000, TimeLastNotFull = 1000 });
+        Assert.Equal(5, ObjectManager.MyPkgModel.Energy);
     }
 
     [Fact]
