@@ -155,7 +155,7 @@ public class XMLHandler
                 {
                 }
             }
-            else if (CreateConfigXMLFile(ConfigFileName))
+            else if (!File.Exists(Path + ConfigFileName + ".xml") && CreateConfigXMLFile(ConfigFileName))
             {
             }
         }

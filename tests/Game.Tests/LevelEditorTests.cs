@@ -45,6 +45,15 @@ public class LevelEditorTests : GameTest
     }
 
     [Fact]
+    public void AConfigThatCantBeReadIsNotOverwritten()
+    {
+        string config = Levels(Prepare()) + "Config.xml";
+        File.WriteAllText(config, "<root><SceneFileDataRoot><FileData FileName=\"1\"");
+        new XMLHandler(true);
+        Assert.EndsWith("FileName=\"1\"", File.ReadAllText(config));
+    }
+
+    [Fact]
     public void DesignerCreatesFiltersDescribesCountsAndDeletesLevels()
     {
         string levels = StartEditor(Prepare());
