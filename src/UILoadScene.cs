@@ -98,9 +98,9 @@ public class UILoadScene : MonoBehaviour {
                         ChoosedLevelFile = XMLFileCommand.Instance.configXML.AllGameLevelFiles[i];
                     }
                     // The field text is parsed and passed to SetLevelDifficulty on every pass for
-                    // every drawn row, edited or not, so typing a number sets that level's
-                    // difficulty at once.
-                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, (LevelDifficulty)(int.Parse(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (i + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()))));
+                    // every drawn row, edited or not, so typing a number from 1 to 23 sets that
+                    // level's difficulty at once; other text keeps it (see TypedDifficulty).
+                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, TypedDifficulty(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (i + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty));
                 }
                 else if ((int)(XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty) == choosedDifficultyType + 1)
                 {
@@ -109,7 +109,7 @@ public class UILoadScene : MonoBehaviour {
                     {
                         ChoosedLevelFile = XMLFileCommand.Instance.configXML.AllGameLevelFiles[i];
                     }
-                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, (LevelDifficulty)(int.Parse(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (sum + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()))));
+                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, TypedDifficulty(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (sum + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty));
                     // Only matching rows advance the counter, so matches at indices 2, 7 and 9
                     // appear on rows 1, 2 and 3.
                     sum++;
@@ -242,5 +242,13 @@ public class UILoadScene : MonoBehaviour {
         }
     }
 
-
+    /// <summary>
+    /// The difficulty typed into a row's field when it is a whole number from 1 to 23; a cleared
+    /// field or any other text keeps the row's current difficulty.
+    /// </summary>
+    LevelDifficulty TypedDifficulty(string text, LevelDifficulty current)
+    {
+        int value;
+        return int.TryParse(text, out value) && value >= 1 && value <= 23 ? (LevelDifficulty)value : current;
+    }
 }

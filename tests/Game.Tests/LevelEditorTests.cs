@@ -72,6 +72,7 @@ public class LevelEditorTests : GameTest
         Assert.False(Drawn("1"));
         Do("select 0 4");
         Assert.True(Drawn("1"));
+        KeepsDifficultyOnBadText(created);
         // The row's difficulty field sets the level's difficulty at once.
         Do("type 0 7");
         Assert.Equal(LevelDifficulty.D7, created.LevelDifficulty);
@@ -82,6 +83,7 @@ public class LevelEditorTests : GameTest
         Assert.True(Drawn("2") && File.Exists(levels + "2.xml"));
         Do("select 0 0");
         Do("select 0 23");
+        KeepsDifficultyOnBadText(created);
         Do("button 选中该平台");
         Assert.True(Drawn("平台序号:1"));
         Do("type 3 新描述");
@@ -167,6 +169,22 @@ public class LevelEditorTests : GameTest
         GameObject placed = new GameObject("item");
         placed.transform.position = new Vector3(x, y, 0);
         return placed;
+    }
+
+    /// <summary>
+    /// A cleared, mistyped or out-of-range row difficulty (field 0) keeps the level's difficulty,
+    /// and the pass goes on to draw the right panel.
+    /// </summary>
+    private static void KeepsDifficultyOnBadText(MyXMLConfigFileData level)
+    {
+        LevelDifficulty kept = level.LevelDifficulty;
+        foreach (string typed in new[] { "", "x", "30" })
+        {
+            GUI.Type(0, typed);
+            Engine.Step(0.1f);
+            Assert.True(Drawn("创建新的平台"));
+        }
+        Assert.Equal(kept, level.LevelDifficulty);
     }
 
     /// <summary>
