@@ -14,6 +14,7 @@ using System.Collections.Generic;
 public class RandomManager<T>
 {
     private List<RandomElement<T>> m_randomElements = new List<RandomElement<T>>();
+    private static Random m_random = new Random();
 
     public void FillInRandomElement(RandomElement<T> randomElement)
     {
@@ -35,9 +36,8 @@ public class RandomManager<T>
 
     public T SysRandomGetTaget(int size)
     {
-        // A new generator is created on every call, seeded from the low 16 bits of the current
-        // tick count.
-        Random random = new Random((int)DateTime.Now.Ticks & 65535);
+        // One generator serves every call, so picks made within one clock tick still differ.
+        Random random = m_random;
         int value;
         int index = 0;
         int count = m_randomElements.Count;
