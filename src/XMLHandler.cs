@@ -528,6 +528,7 @@ public class XMLHandler
         catch (Exception ex)
         {
             Debug.Log(ex);
+            m_physicalItemData = null;
             return false;
         }
     }
@@ -816,7 +817,7 @@ public class XMLHandler
             //获得部分
             XmlElement UniversalData = (XmlElement)XMLDoc.SelectSingleNode(XMLHandler.DataRoot);
             //私有部分
-            if (m_coinGroupItemDataRootNode == null)
+            if (CoinGroupItemDataRootNode == null)
             {
                 XmlElement coinGroupItemDataRootNode = m_XMLDoc.CreateElement(ItemDataCoinGroupItemDataRoot);
                 ItemDataRootNode.AppendChild(coinGroupItemDataRootNode);
