@@ -58,8 +58,8 @@ public class AvatarmodelView : View
             m_hasInitShopData = true;
          }
          SetData();
+         ShowSelectButton();
       }
-      ShowSelectButton();
    }
 
    private void Update()

@@ -58,6 +58,25 @@ public class PetAvatarTests : GameTest
     }
 
     [Fact]
+    public void AvatarPageShownBeforeTheDataLoadsRaisesNoError()
+    {
+        StartGame();
+        Service.HasLoadNetData = false;
+        System.IO.TextWriter console = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            OpenShop("Avatar");
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Exception:", log.ToString());
+    }
+
+    [Fact]
     public void AvatarAboveTheLevelOrPriceIsRefused()
     {
         StartGame();
