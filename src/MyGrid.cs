@@ -46,7 +46,10 @@ public class MyGrid : MonoBehaviour
 
    private void Update()
    {
-      CountSize();
+      if (MyPetModelView.ThePetList != null)
+      {
+         CountSize();
+      }
       if (RepositionNow)
       {
          if (MyPetModelView.ThePetList != null)
