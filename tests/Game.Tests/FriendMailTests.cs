@@ -126,6 +126,20 @@ public class FriendMailTests : GameTest
     }
 
     [Fact]
+    public void AskRowReusedForAnotherFriendLoadsThatFriendsPicture()
+    {
+        StartGame();
+        Do("click MainView.MyBuyEnergyButton");
+        Do("click BuyEnegyView.GetEnergyFromFrd");
+        Player.Friends.Reverse();
+        Do("click GetEnergyFromFrdView.MyReturnButton");
+        Do("click BuyEnegyView.GetEnergyFromFrd");
+        GetEnergyFromFrdItemView row = GameObject.Find("0").GetComponent<GetEnergyFromFrdItemView>();
+        Assert.Equal("Ann", row.m_friendName.text);
+        Assert.Equal("http://img.example/10004.png", row.m_playerIcon.mainTexture.name);
+    }
+
+    [Fact]
     public void InvitationListsSdkFriendsPageByPageAndInvites()
     {
         StartGame();
