@@ -75,6 +75,7 @@ public class FriendsDrag : View {
     void OnGetIAroundFriendSucess(NotifyArgs e)
     {
         SDKReturnEventArgs msg = e as SDKReturnEventArgs;
+        SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
         //解析 json
         Friends RankData = JsonConvertor<Friends>.Json2Object(msg.JsonResult);
         // On a parse failure the page counter is not advanced, so the next ItemEnd requests the

@@ -146,6 +146,7 @@ public class FriendMailTests : GameTest
         SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Friends, UIGameOverSubStatus.Countting);
         Engine.Run(2f);
         Assert.Contains("InvitationView", Screens);
+        Assert.DoesNotContain("LoadingView", Screens);
         Assert.Equal("Mia", Label("mGird/0/m_nameLabel"));
         Assert.False(GameObject.Find("0").GetComponent<invitationViewItem>().button.isEnabled);
         Assert.True(GameObject.Find("1").GetComponent<invitationViewItem>().button.isEnabled);
