@@ -31,6 +31,8 @@ public class GetEnergyFromFrdItemView : View
         m_clickButtonLabel.effectColor = new Color(43 / 255.0f, 110 / 255.0f, 15 / 255.0f, 255 / 255.0f);
 
         m_bLoadPicture = false;
+        m_SNSID = string.Empty;
+        m_iconAdress = string.Empty;
         FriendData frd = ObjectManager.MyFrdModel.FrdList.Find(userId => userId.FriendID == m_myData.friendID.ToString());
         if (frd != null)
         {
