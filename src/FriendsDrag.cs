@@ -86,8 +86,8 @@ public class FriendsDrag : View {
             Debug.Log("解析失败" + msg.JsonResult);
             return;
         }
-        //TotalPageCount = 总页数 = 记录数 / 每页记录数 + 1 
-        TotalPageCount = RankData.amount / RankData.pagesize + 1;
+        //TotalPageCount = 总页数 = (记录数 + 每页记录数 - 1) / 每页记录数
+        TotalPageCount = (RankData.amount + RankData.pagesize - 1) / RankData.pagesize;
         currentPage++;
 
         int l_Count = RankData.users.Count;
