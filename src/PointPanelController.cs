@@ -45,6 +45,13 @@ public class PointPanelController : MonoBehaviour
             }
             m_grid.transform.localPosition = new Vector3(-30 * (count - 1) / 2, 0, 0);
         }
+        else
+        {
+            for (int i = 0; i < m_backpointList.Count; i++)
+            {
+                m_backpointList[i].SetActive(false);
+            }
+        }
     }
 
     public void SetIndex(int index)
