@@ -42,6 +42,7 @@ public class invitationView : MonoBehaviour
     {
         bg_FriendsButton.spriteName = "bg_lanse";
         bg_FriendsButton.depth = 13;
+        bg_FriendsButton.transform.eulerAngles = Vector3.zero;
         FriendDragPanel.SetActive(true);
         NearDragPanel.SetActive(false);
         bg_NearUsersButton.spriteName = "huise";
