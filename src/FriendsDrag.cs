@@ -75,6 +75,7 @@ public class FriendsDrag : View {
     void OnGetIAroundFriendSucess(NotifyArgs e)
     {
         SDKReturnEventArgs msg = e as SDKReturnEventArgs;
+        SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
         //解析 json
         Friends RankData = JsonConvertor<Friends>.Json2Object(msg.JsonResult);
         // On a parse failure the page counter is not advanced, so the next ItemEnd requests the
@@ -85,8 +86,8 @@ public class FriendsDrag : View {
             Debug.Log("解析失败" + msg.JsonResult);
             return;
         }
-        //TotalPageCount = 总页数 = 记录数 / 每页记录数 + 1 
-        TotalPageCount = RankData.amount / RankData.pagesize + 1;
+        //TotalPageCount = 总页数 = (记录数 + 每页记录数 - 1) / 每页记录数
+        TotalPageCount = (RankData.amount + RankData.pagesize - 1) / RankData.pagesize;
         currentPage++;
 
         int l_Count = RankData.users.Count;

@@ -126,12 +126,27 @@ public class FriendMailTests : GameTest
     }
 
     [Fact]
+    public void AskRowReusedForAnotherFriendLoadsThatFriendsPicture()
+    {
+        StartGame();
+        Do("click MainView.MyBuyEnergyButton");
+        Do("click BuyEnegyView.GetEnergyFromFrd");
+        Player.Friends.Reverse();
+        Do("click GetEnergyFromFrdView.MyReturnButton");
+        Do("click BuyEnegyView.GetEnergyFromFrd");
+        GetEnergyFromFrdItemView row = GameObject.Find("0").GetComponent<GetEnergyFromFrdItemView>();
+        Assert.Equal("Ann", row.m_friendName.text);
+        Assert.Equal("http://img.example/10004.png", row.m_playerIcon.mainTexture.name);
+    }
+
+    [Fact]
     public void InvitationListsSdkFriendsPageByPageAndInvites()
     {
         StartGame();
         SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Friends, UIGameOverSubStatus.Countting);
         Engine.Run(2f);
         Assert.Contains("InvitationView", Screens);
+        Assert.DoesNotContain("LoadingView", Screens);
         Assert.Equal("Mia", Label("mGird/0/m_nameLabel"));
         Assert.False(GameObject.Find("0").GetComponent<invitationViewItem>().button.isEnabled);
         Assert.True(GameObject.Find("1").GetComponent<invitationViewItem>().button.isEnabled);
