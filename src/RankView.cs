@@ -301,6 +301,11 @@ public class RankView : View
                     ReSetAnRankTableItem(i, ObjectManager.MyFrdModel.FrdList[i]);
                 }
             }
+            for (int i = RankItems.Count - 1; i >= ObjectManager.MyFrdModel.FrdList.Count; i--)
+            {
+                GameObject.Destroy(RankItems[i].gameObject);
+                RankItems.RemoveAt(i);
+            }
             RankGrid.repositionNow = true;
         }
         else
