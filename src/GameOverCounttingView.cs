@@ -275,13 +275,14 @@ public class GameOverCounttingView : View
         Vector3 currentPositon = ButtonGroup.transform.localPosition;
         ButtonGroup.transform.localPosition = new Vector3(0, 0, 10000);
         Application.CaptureScreenshot("Screenshot.png");
-        ButtonGroup.transform.localPosition = currentPositon;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(currentPositon));
     }
 
-    IEnumerator ShowShare()
+    IEnumerator ShowShare(Vector3 buttonPosition)
     {
         yield return new WaitForSeconds(0.1f);
+        // The screenshot is taken at the end of the click's frame, so the buttons come back only now.
+        ButtonGroup.transform.localPosition = buttonPosition;
         SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.Countting),
             string.Empty);
     }

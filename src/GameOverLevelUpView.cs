@@ -153,13 +153,14 @@ public class GameOverRankChangeView : View
         Vector3 currentPositon = ButtonGroup.transform.localPosition;
         ButtonGroup.transform.localPosition = new Vector3(0, 0, 10000);
         Application.CaptureScreenshot("Screenshot.png");
-        ButtonGroup.transform.localPosition = currentPositon;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(currentPositon));
     }
 
-    IEnumerator ShowShare()
+    IEnumerator ShowShare(Vector3 buttonPosition)
     {
         yield return new WaitForSeconds(0.1f);
+        // The screenshot is taken at the end of the click's frame, so the buttons come back only now.
+        ButtonGroup.transform.localPosition = buttonPosition;
         if (ToBeNumber1.activeSelf)
         {
             SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.BeFirst),
@@ -273,13 +274,14 @@ public class GameOverLevelUpView : MonoBehaviour
         Vector3 currentPositon = ButtonGroup.transform.localPosition;
         ButtonGroup.transform.localPosition = new Vector3(0, 0, 10000);
         Application.CaptureScreenshot("Screenshot.png");
-        ButtonGroup.transform.localPosition = currentPositon;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(currentPositon));
     }
 
-    IEnumerator ShowShare()
+    IEnumerator ShowShare(Vector3 buttonPosition)
     {
         yield return new WaitForSeconds(0.1f);
+        // The screenshot is taken at the end of the click's frame, so the buttons come back only now.
+        ButtonGroup.transform.localPosition = buttonPosition;
         SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.LevelUp),
             string.Empty);
     }
