@@ -41,8 +41,7 @@ public class GamingViewItems : View {
         {
             m_myItems.Add(go);
             // Position comes from the count after adding: the first icon sits at x 70, the second
-            // at 0, the third at -70. Positions are set only on adding, so a removal leaves the
-            // others where they were.
+            // at 0, the third at -70. LoseItem closes the gap a removal leaves, so that slot is free.
             m_itemPos.x = 140 - 70 * m_myItems.Count;
             go.transform.localPosition = m_itemPos;
             go.SetActive(true);
@@ -68,6 +67,11 @@ public class GamingViewItems : View {
         {
             m_myItems.Remove(go);
             go.SetActive(false);
+            for (int i = 0; i < m_myItems.Count; i++)
+            {
+                m_itemPos.x = 70 - 70 * i;
+                m_myItems[i].transform.localPosition = m_itemPos;
+            }
         }
     }
     #endregion
