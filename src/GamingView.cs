@@ -438,6 +438,7 @@ public class GamingView : View
         AddEventHandler(NotifyEventTypes.EventFeverIn.ToString(), EnterFeverHandler);
         AddEventHandler(NotifyEventTypes.EventShowWarning.ToString(), ShowWarmingEvent);
         AddEventHandler(NotifyEventTypes.EventHideWarning.ToString(), HideWarmingEvent);
+        AddEventHandler(NotifyEventTypes.EventChangeWarning.ToString(), ChangeWarmingEvent);
         AddEventHandler(NotifyEventTypes.FirstJumpInGame.ToString(), FirstJumpEvent);
         AddEventHandler(NotifyEventTypes.EventWarningUnavailable.ToString(), HideWarmingItemsEvent);
         AddEventHandler(NotifyEventTypes.EventWarningAvailable.ToString(), ShowWarmingItemsEvent);

@@ -47,6 +47,7 @@ public enum NotifyEventTypes
 	EventBuyAvatar,                     // 购买形象
 	EventShowWarning,                   // 显示告示
 	EventHideWarning,                   // 隐藏告示
+	EventChangeWarning,                 // 变更告示
 	EventWarningUnavailable,            // 告示不可用
 	EventWarningAvailable,              // 告示可用
 	EventEndRescue,

@@ -146,8 +146,11 @@ public class RunTests : GameTest, System.IDisposable
         Engine.Run(8f);
         Assert.False(hud.BonusBarGroup.activeSelf);
 
+        new GameObject("Flag").AddComponent<UISprite>().transform.parent = hud.WarmingTag.transform;
         Raise(NotifyEventTypes.EventShowWarning, new EventWarningArgs { PosX = 30 });
         Assert.Equal(1, hud.WarmingGroup.transform.childCount);
+        Raise(NotifyEventTypes.EventChangeWarning, new EventWarningArgs { PosX = 30 });
+        Assert.Equal("icon_zaj", hud.WarmingGroup.transform.GetChild(0).FindChild("Flag").GetComponent<UISprite>().spriteName);
         Raise(NotifyEventTypes.EventWarningUnavailable);
         Assert.False(hud.WarmingGroup.activeSelf);
         Raise(NotifyEventTypes.EventHideWarning, new EventWarningArgs { PosX = 30 });
@@ -158,6 +161,7 @@ public class RunTests : GameTest, System.IDisposable
         Raise(NotifyEventTypes.EventItemGet, new ItemGetWarnLoseArgs { Type = ItemTypes.Magnet });
         Raise(NotifyEventTypes.EventItemGet, new ItemGetWarnLoseArgs { Type = ItemTypes.Shield });
         Raise(NotifyEventTypes.EventItemGet, new ItemGetWarnLoseArgs { Type = ItemTypes.AntiMagnet });
+        Assert.Equal(new[] { 0f, 70f }, new[] { "AntiMagnet", "Shield" }.Select(n => items.Items.Find(i => i.name == n).transform.localPosition.x));
         Raise(NotifyEventTypes.EventItemLose, new ItemGetWarnLoseArgs { Type = ItemTypes.Shield });
         Assert.Equal(new[] { "AntiMagnet" }, items.Items.Where(i => i.activeSelf).Select(i => i.name));
     }
