@@ -317,7 +317,8 @@ public class GamingView : View
     /// <param name="e"></param>
     void EnterFeverHandler(NotifyArgs e)
     {
-        StartCoroutine(BeginCountFever(e));
+        StopCoroutine("BeginCountFever");
+        StartCoroutine("BeginCountFever", e);
     }
 
     IEnumerator BeginCountFever(NotifyArgs e)
