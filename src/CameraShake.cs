@@ -62,7 +62,7 @@ public class CameraShake : MonoBehaviour
 
         m_speed = m_lastSpeed * Attenuate + m_distance * K * Time.deltaTime;
         Vector3 a = m_myTrf.position;
-        a.y += m_speed * Time.fixedDeltaTime;
+        a.y += m_speed * Time.deltaTime;
         m_myTrf.position = a;
 
         float sum = m_speed * m_lastSpeed;
