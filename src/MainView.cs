@@ -106,8 +106,8 @@ public class MainView : View
 						EnergyNumSprite.transform.localScale *= 0.5f;
 						ExtraEnergyLable.gameObject.SetActive (false);
 				}
-		TimeCountLable.gameObject.SetActive (false);
-		EnergyFullSprite.gameObject.SetActive (true);
+		TimeCountLable.gameObject.SetActive (ObjectManager.MyPkgModel.Energy < 5);
+		EnergyFullSprite.gameObject.SetActive (ObjectManager.MyPkgModel.Energy >= 5);
 	}
 
 
@@ -435,7 +435,9 @@ public class MainView : View
 
 	void ExpChangeHandle(NotifyArgs e)
 	{
-		ExpNumLable.text = ObjectManager.MyPkgModel.Exp.ToString();
+		ExpNumLable.text = ((int)(((float)ObjectManager.MyPkgModel.Exp) / ((float)ObjectManager.MyPkgModel.ExpNeed) * 100)).ToString () + "%";
+		Transform barTransform = GetExpBarSprite.transform;
+		barTransform.localScale=new Vector3(258f*((float)ObjectManager.MyPkgModel.Exp)/((float)ObjectManager.MyPkgModel.ExpNeed), barTransform.localScale.y, barTransform.localScale.z);
 	}
 	
 	void CoinChangeHandle (NotifyArgs e)

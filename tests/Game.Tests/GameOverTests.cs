@@ -148,7 +148,7 @@ public class GameOverTests : GameTest
         Engine.Run(1f);
         Assert.Equal(300, SettleCommand.LastSettle.TaskRewardCoinNum);
         Assert.Equal("5310", Label("MainView/CoinNumLable"));
-        Assert.Equal("550", Label("MainView/ExpNumLable"));
+        Assert.Equal("91%", Label("MainView/ExpNumLable"));
         Assert.Equal(5, Model<PackageModel>("MyPkgModel").LevelHighest);
         Assert.False(SettleCommand.LastSettle.NewRecordScore);
     }
