@@ -317,7 +317,8 @@ public class GamingView : View
     /// <param name="e"></param>
     void EnterFeverHandler(NotifyArgs e)
     {
-        StartCoroutine(BeginCountFever(e));
+        StopCoroutine("BeginCountFever");
+        StartCoroutine("BeginCountFever", e);
     }
 
     IEnumerator BeginCountFever(NotifyArgs e)
@@ -438,6 +439,7 @@ public class GamingView : View
         AddEventHandler(NotifyEventTypes.EventFeverIn.ToString(), EnterFeverHandler);
         AddEventHandler(NotifyEventTypes.EventShowWarning.ToString(), ShowWarmingEvent);
         AddEventHandler(NotifyEventTypes.EventHideWarning.ToString(), HideWarmingEvent);
+        AddEventHandler(NotifyEventTypes.EventChangeWarning.ToString(), ChangeWarmingEvent);
         AddEventHandler(NotifyEventTypes.FirstJumpInGame.ToString(), FirstJumpEvent);
         AddEventHandler(NotifyEventTypes.EventWarningUnavailable.ToString(), HideWarmingItemsEvent);
         AddEventHandler(NotifyEventTypes.EventWarningAvailable.ToString(), ShowWarmingItemsEvent);
