@@ -9,14 +9,14 @@ public class AskedFriendListDataCommand : Command
     public void Execute(System.Collections.Hashtable tableInfo)
     {
         friendList.Clear();
-        object[] item = ObjectConvertor<object>.Object2ListObject(HashHelper.GetHashtableObject(tableInfo, "userList"));
-        if (item != null)
+        object[] userList = ObjectConvertor<object>.Object2ListObject(HashHelper.GetHashtableObject(tableInfo, "userList"));
+        if (userList != null)
         {
-            for (int i = 0; i < item.Length; i++)
+            for (int i = 0; i < userList.Length; i++)
             {
                 try
                 {
-                    object[] friendItem = ObjectConvertor<object>.Object2ListObject(item[i]);
+                    object[] friendItem = ObjectConvertor<object>.Object2ListObject(userList[i]);
                     AskFriendData friendData = new AskFriendData();
                     friendData.friendName = (string)friendItem[0];
                     friendData.IconAdrs = (string)friendItem[1];

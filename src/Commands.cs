@@ -507,9 +507,9 @@ public class GetMapCommand
     {
     }
 
-    public void Excute(string D)
+    public void Excute(string difficulty)
     {
-        ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.GetMapAction, D, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+        ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.GetMapAction, difficulty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
     }
 }
 public class InitLucasCommand : Command
@@ -611,14 +611,14 @@ class AddScoreCommand : Command
         FriendData myData = ObjectManager.MyPkgModel.SetScore(scoreValue);
 		if(myData != null)
 		{
-			var temp = ObjectManager.MyFrdModel.FrdList.FirstOrDefault(item => item.FriendID == PlayerSetting.GameID);
+			var myFrdData = ObjectManager.MyFrdModel.FrdList.FirstOrDefault(item => item.FriendID == PlayerSetting.GameID);
         
 			m_rankChangeArgs.CurrentRank = ObjectManager.MyFrdModel.GetRank();
 			m_rankChangeArgs.FriendData = myData;
 			//直接拷贝原来的好友数据，因为名字.分数等都有可能被改变
-			if (temp != null)
+			if (myFrdData != null)
 			{
-				m_rankChangeArgs.MyData = temp;
+				m_rankChangeArgs.MyData = myFrdData;
 				m_rankChangeArgs.MyData.Score = scoreValue;
 			}
 			else

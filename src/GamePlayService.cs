@@ -33,11 +33,11 @@ public class GamePlayService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         List<int> items = new List<int>();
-        object items2 = JsonConvertor<object>.Json2Object(parameters["0"].ToString());
-        int[] items3 = ObjectConvertor<object>.Object2ListInt(items2);
-        for (int index = 0; index < items3.Length; index++)
+        object parsedItems = JsonConvertor<object>.Json2Object(parameters["0"].ToString());
+        int[] itemIDs = ObjectConvertor<object>.Object2ListInt(parsedItems);
+        for (int index = 0; index < itemIDs.Length; index++)
         {
-            items.Add(items3[index]);
+            items.Add(itemIDs[index]);
         }
         request.Add(0, items);
         AddToResponeInvoker((ResponeHandle)GamePrepareRespone, parameters["0"].ToString());

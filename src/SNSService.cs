@@ -96,9 +96,9 @@ public class SNSService:Service
     {
         if (theType == RET_TYPE.SUCESS)
         {
-            ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-            ADeletePlayerEvent.RetType = theType;
-            RaiseEvent(NotifyEventTypes.ActionSubmitScore.ToString(), ADeletePlayerEvent);
+            ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+            args.RetType = theType;
+            RaiseEvent(NotifyEventTypes.ActionSubmitScore.ToString(), args);
         }
     }
 
@@ -107,9 +107,9 @@ public class SNSService:Service
         if (theType == RET_TYPE.SUCESS)
         {
             UnityEngine.Debug.Log("获取排行榜资料网络回调函数");
-            ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-            ADeletePlayerEvent.RetType = theType;
-            RaiseEvent(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString(), ADeletePlayerEvent);
+            ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+            args.RetType = theType;
+            RaiseEvent(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString(), args);
         }
     }
 
@@ -142,9 +142,9 @@ public class SNSService:Service
                 PlayerSetting.UserNickName = Convert.ToString(UserHashtable["nickname"]);
                 Service.Sid = responeHashtable["sns_session_key"].ToString();
                 Service.LoginFailedTime = 0;
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionLoginGateServer.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionLoginGateServer.ToString(), args);
             }
             else
             {
@@ -169,8 +169,8 @@ public class SNSService:Service
         SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
         if (theType==RET_TYPE.SUCESS)
         {
-            UpdateNearByFrdListCommand theUpdateFrdListCommand = new UpdateNearByFrdListCommand();
-            theUpdateFrdListCommand.Execute(responeHashtable);
+            UpdateNearByFrdListCommand theUpdateNearByFrdListCommand = new UpdateNearByFrdListCommand();
+            theUpdateNearByFrdListCommand.Execute(responeHashtable);
         }
         SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.NearBy, UIGameOverSubStatus.Countting);
     }

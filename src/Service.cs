@@ -81,8 +81,8 @@ public abstract class Service : Notifier
         form.AddField("service", Service);
         form.AddField("action", actionName);
         form.AddField("key", PlayerSetting.UserKey);
-        string temp = JsonConvertor<Hashtable>.Object2Json(paramTable);
-        Debug.Log("参数" + temp + "Service" + Service + "actionName" + actionName);
+        string paramJson = JsonConvertor<Hashtable>.Object2Json(paramTable);
+        Debug.Log("参数" + paramJson + "Service" + Service + "actionName" + actionName);
         form.AddField("params", JsonConvertor<Hashtable>.Object2Json(paramTable));
         form.AddField("from","android");
 

@@ -148,8 +148,8 @@ public class SocialService:Service
             {
                 try
                 {
-                    object theOK = HashHelper.GetHashtableObject(responeHashtable, "list");
-                    var idList = ObjectConvertor<object>.Object2ListString(theOK).ToList();
+                    object theList = HashHelper.GetHashtableObject(responeHashtable, "list");
+                    var idList = ObjectConvertor<object>.Object2ListString(theList).ToList();
                     CommonTools.ApplyAllItem<FriendData>(ObjectManager.MyFrdModel.FrdList,
                         item =>
                         {
@@ -162,9 +162,9 @@ public class SocialService:Service
                         }
                         );
                     RaiseEvent(NotifyEventTypes.RankViewLifeRefresh.ToString(), null);
-                    ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                    ADeletePlayerEvent.RetType = theType;
-                    RaiseEvent(NotifyEventTypes.ActionLoadRecieveLifeList.ToString(), ADeletePlayerEvent);
+                    ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                    args.RetType = theType;
+                    RaiseEvent(NotifyEventTypes.ActionLoadRecieveLifeList.ToString(), args);
                 }
                 catch (Exception ex)
                 {
@@ -186,9 +186,9 @@ public class SocialService:Service
                 try
                 {
                     NetWorkInvoker.Instance.Works.Add(new NetRETWorks() { Service = SERVNAME, Action = "loadSender", ItemID = string.Empty, RequestTable = responeHashtable });
-                    ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                    ADeletePlayerEvent.RetType = theType;
-                    RaiseEvent(NotifyEventTypes.ActionLoadIHaveSendPlayerList.ToString(), ADeletePlayerEvent);
+                    ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                    args.RetType = theType;
+                    RaiseEvent(NotifyEventTypes.ActionLoadIHaveSendPlayerList.ToString(), args);
                 }
                 catch (Exception ex)
                 {
@@ -207,9 +207,9 @@ public class SocialService:Service
                 currentFrd.SendCountTime = 7200;
                 SceneManager.ShowToast(string.Empty, CommonTools.LanguageEnumToContentString(LanguageType.SendEnergySucess));
                 RaiseEvent(NotifyEventTypes.RankViewLifeRefresh.ToString(), null);
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionSendLife.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionSendLife.ToString(), args);
             }
             else
             {
@@ -247,23 +247,23 @@ public class SocialService:Service
         {
             if (theType == RET_TYPE.SUCESS)
             {
-                object theOK = HashHelper.GetHashtableObject(responeHashtable, "msgs");
-                object[] theTask = ObjectConvertor<object>.Object2ListObject(theOK);
-                for (int i = 0; i < theTask.Length; i++)
+                object theMsgs = HashHelper.GetHashtableObject(responeHashtable, "msgs");
+                object[] theMsgList = ObjectConvertor<object>.Object2ListObject(theMsgs);
+                for (int i = 0; i < theMsgList.Length; i++)
                 {
-                    Hashtable theTaskItem = ObjectConvertor<object>.Object2Hashtable(theTask[i]);
+                    Hashtable theMsgItem = ObjectConvertor<object>.Object2Hashtable(theMsgList[i]);
 
                     MessageStruct theMessage = new MessageStruct();
-                    theMessage.Content = HashHelper.GetHashtableObject(theTaskItem, "content").ToString();
-                    theMessage.FromPlayerID = HashHelper.GetHashtableObject(theTaskItem, "from_id").ToString();
-                    theMessage.SendTime = HashHelper.GetHashtableObject(theTaskItem, "created").ToString();
-                    theMessage.IsRead = HashHelper.GetHashtableObject(theTaskItem, "is_read").ToString();
+                    theMessage.Content = HashHelper.GetHashtableObject(theMsgItem, "content").ToString();
+                    theMessage.FromPlayerID = HashHelper.GetHashtableObject(theMsgItem, "from_id").ToString();
+                    theMessage.SendTime = HashHelper.GetHashtableObject(theMsgItem, "created").ToString();
+                    theMessage.IsRead = HashHelper.GetHashtableObject(theMsgItem, "is_read").ToString();
                     theMessage.ID = i.ToString();
                 }
 
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionRecieveMsg.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionRecieveMsg.ToString(), args);
             }
         }
 
@@ -275,9 +275,9 @@ public class SocialService:Service
                 currentFrd.HasSendLifeToMe = false;
                 ObjectManager.MyPkgModel.AddEnergy(1);
                 RaiseEvent(NotifyEventTypes.RankViewLifeRefresh.ToString(), null);
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionRecieveLife.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionRecieveLife.ToString(), args);
             }
         }
 
@@ -286,9 +286,9 @@ public class SocialService:Service
             if (theType == RET_TYPE.SUCESS)
             {
                 NetWorkInvoker.Instance.Works.Add(new NetRETWorks() { Service = SERVNAME, Action = "sendMsg", ItemID = string.Empty, RequestTable = responeHashtable });
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionSendMsg.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionSendMsg.ToString(), args);
             }
         }
 
@@ -297,9 +297,9 @@ public class SocialService:Service
             if (theType == RET_TYPE.SUCESS)
             {
                 NetWorkInvoker.Instance.Works.Add(new NetRETWorks() { Service = SERVNAME, Action = "clearMsg", ItemID = string.Empty, RequestTable = responeHashtable });
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionClearMsg.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionClearMsg.ToString(), args);
             }
         }
 

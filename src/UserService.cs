@@ -34,9 +34,9 @@ public class UserService : Service
             if (theType == RET_TYPE.SUCESS)
             {
 
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionCheckOrder.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionCheckOrder.ToString(), args);
             }
         }
 
@@ -49,9 +49,9 @@ public class UserService : Service
                 CommonTools.ApplyAllItem<AvatarData>(ObjectManager.MyPkgModel.AvatarList, item => item.IsUsing = false);
                 ObjectManager.MyPkgModel.GetAvatarDataByID(int.Parse( ItemID)).IsUsing = true;
 
-                ReturnRetErrorEventArgs ADeletePlayerEvent = new ReturnRetErrorEventArgs();
-                ADeletePlayerEvent.RetType = theType;
-                RaiseEvent(NotifyEventTypes.ActionUseAvatar.ToString(), ADeletePlayerEvent);
+                ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();
+                args.RetType = theType;
+                RaiseEvent(NotifyEventTypes.ActionUseAvatar.ToString(), args);
             }
         }
 
