@@ -80,7 +80,7 @@ public class CoroutineManager : View
         args.RetType = theType;
         switch (actionName)
         {
-            case 26:
+            case GameNetThreadServiceManager.ACTION_GET_GATE_SERVER_WORLD_RANK_PLAYER_LIST:
                 RaiseEvent(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString(), args);
                 break;
         }

@@ -204,7 +204,7 @@ public class SocialService:Service
             {
                 FriendData currentFrd = ObjectManager.MyFrdModel.FrdList.SingleOrDefault(item => item.FriendID == ItemID);
                 currentFrd.IHaveSendLifeToHim = true;
-                currentFrd.SendCountTime = 7200;
+                currentFrd.SendCountTime = Configs.SendEnergyRecoverTime;
                 SceneManager.ShowToast(string.Empty, CommonTools.LanguageEnumToContentString(LanguageType.SendEnergySucess));
                 RaiseEvent(NotifyEventTypes.RankViewLifeRefresh.ToString(), null);
                 ReturnRetErrorEventArgs args = new ReturnRetErrorEventArgs();

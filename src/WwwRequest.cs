@@ -36,7 +36,7 @@ public class WwwRequest : MonoBehaviour
             if (responseHashtable.ContainsKey("ret"))
             {
                 int ret = int.Parse(responseHashtable["ret"].ToString());
-                if (ret == 0)
+                if (ret == ErrorType.SUCESS_RET)
                 {
                     RET = RET_TYPE.SUCESS;
                 }
