@@ -20,7 +20,7 @@ public class AchiService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)CompleteAchiRespone, parameters["0"].ToString());
+        AddToResponeInvoker(CompleteAchiRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "finishAchieve", request, out responeHashtable);
     }
@@ -33,7 +33,7 @@ public class AchiService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)FinishTaskRespone, parameters["0"].ToString());
+        AddToResponeInvoker(FinishTaskRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "finishTask", request, out responeHashtable);
     }
@@ -46,7 +46,7 @@ public class AchiService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)RecieveAchiGiftRespone, parameters["0"].ToString());
+        AddToResponeInvoker(RecieveAchiGiftRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "getAchievePrize", request, out responeHashtable);
     }
@@ -59,7 +59,7 @@ public class AchiService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)DelTaskRespone, parameters["0"].ToString());
+        AddToResponeInvoker(DelTaskRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "delUnfinishedTask", request, out responeHashtable);
     }

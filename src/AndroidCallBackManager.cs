@@ -65,7 +65,7 @@ public class AndroidCallBackManager : View
     // Android 获取地区排行榜
     private void GetNearTopUserListSucessCallBack(string result)
     {
-        RaiseEvent(NotifyEventTypes.ActionGetNearTopUserListSucess.ToString(), new SDKReturnEventArgs() { JsonResult = result }); ;
+        RaiseEvent(NotifyEventTypes.ActionGetNearTopUserListSucess.ToString(), new SDKReturnEventArgs() { JsonResult = result });
     }
     /// <summary>
     /// 上传点数成功回调

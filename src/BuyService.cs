@@ -19,7 +19,7 @@ public class BuyService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)BuyAndUseItemRespone, parameters["0"].ToString());
+        AddToResponeInvoker(BuyAndUseItemRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "buyAndUseItem", request, out responeHashtable);
     }
@@ -32,7 +32,7 @@ public class BuyService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)BuyAvatarrRespone, parameters["0"].ToString());
+        AddToResponeInvoker(BuyAvatarrRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "buyAvatar", request, out responeHashtable);
     }
@@ -46,7 +46,7 @@ public class BuyService : Service
         Hashtable request = new Hashtable();
         int goodsType = int.Parse(parameters["0"].ToString());
         request.Add(0, goodsType);
-        AddToResponeInvoker((ResponeHandle)BuyCoinRespone, parameters["0"].ToString());
+        AddToResponeInvoker(BuyCoinRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "buyCoin", request, out responeHashtable);
     }
@@ -61,7 +61,7 @@ public class BuyService : Service
         int itemID = int.Parse(parameters["0"].ToString());
         request.Add(0, itemID);
         request.Add(1, parameters["1"]);
-        AddToResponeInvoker((ResponeHandle)BuyDiamondRespone, parameters["0"].ToString());
+        AddToResponeInvoker(BuyDiamondRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RequestAction("UserService", "buyDiamond", request, out responeHashtable);
     }
@@ -77,7 +77,7 @@ public class BuyService : Service
             Hashtable request = new Hashtable();
             request.Add(0, parameters["0"].ToString());
             request.Add(1, parameters["1"].ToString());
-            AddToResponeInvoker((ResponeHandle)BuyItemRespone, parameters["0"].ToString());
+            AddToResponeInvoker(BuyItemRespone, parameters["0"].ToString());
             Hashtable responeHashtable;
             RET_TYPE theType = RequestAction("UserService", "buyItem", request, out responeHashtable);
         }
@@ -97,7 +97,7 @@ public class BuyService : Service
         DiamondShopItemData data = PackageFactory.GetDiamondShopItemData(int.Parse(parameters["0"].ToString()));
         int itemID = data.GoodsBuyNum;
         request.Add(0, itemID);
-        AddToResponeInvoker((ResponeHandle)BuyLifeRespone, parameters["0"].ToString());
+        AddToResponeInvoker(BuyLifeRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "buyLife", request, out responeHashtable);
     }
@@ -110,7 +110,7 @@ public class BuyService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)ExchangeAvatarRespone, parameters["0"].ToString());
+        AddToResponeInvoker(ExchangeAvatarRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "exchangeAvatar", request, out responeHashtable);
     }
@@ -123,7 +123,7 @@ public class BuyService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)ChargeStarRespone, string.Empty);
+        AddToResponeInvoker(ChargeStarRespone, string.Empty);
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "chargeStar", request, out responeHashtable);
     }

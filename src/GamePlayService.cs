@@ -20,7 +20,7 @@ public class GamePlayService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)GetMapRespone, parameters["0"].ToString());
+        AddToResponeInvoker(GetMapRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "getMap", request, out responeHashtable);
     }
@@ -40,7 +40,7 @@ public class GamePlayService : Service
             items.Add(itemIDs[index]);
         }
         request.Add(0, items);
-        AddToResponeInvoker((ResponeHandle)GamePrepareRespone, parameters["0"].ToString());
+        AddToResponeInvoker(GamePrepareRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "playGame", request, out responeHashtable);
     }
@@ -58,7 +58,7 @@ public class GamePlayService : Service
         request.Add(3, parameters["3"].ToString());
         request.Add(4, parameters["4"].ToString());
         request.Add(5, parameters["5"].ToString());
-        AddToResponeInvoker((ResponeHandle)GameOverRespone, string.Empty);
+        AddToResponeInvoker(GameOverRespone, string.Empty);
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "gameOver", request, out responeHashtable);
     }
@@ -71,7 +71,7 @@ public class GamePlayService : Service
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
-        AddToResponeInvoker((ResponeHandle)UsePetRespone, parameters["0"].ToString());
+        AddToResponeInvoker(UsePetRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "usePet", request, out responeHashtable);
     }
@@ -83,7 +83,7 @@ public class GamePlayService : Service
     {
         Hashtable parameters = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable request = new Hashtable();
-        AddToResponeInvoker((ResponeHandle)NewGuideEndRespone,parameters["0"].ToString());
+        AddToResponeInvoker(NewGuideEndRespone,parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "newGuideEnd", request, out responeHashtable);
     }
@@ -94,7 +94,7 @@ public class GamePlayService : Service
     public void GetServerTimeAction(object obj)
     {
         Hashtable request = new Hashtable();
-        AddToResponeInvoker((ResponeHandle)GetServerTimeRespone, string.Empty);
+        AddToResponeInvoker(GetServerTimeRespone, string.Empty);
         UnityEngine.Debug.Log("发送 ServerTime 请求");
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("InitService", "serverTime", request, out responeHashtable);
@@ -109,7 +109,7 @@ public class GamePlayService : Service
         Hashtable request = new Hashtable();
         request.Add(0, parameters["0"].ToString());
         request.Add(1, parameters["1"].ToString());
-        AddToResponeInvoker((ResponeHandle)UpgradePropertyRespone, parameters["0"].ToString());
+        AddToResponeInvoker(UpgradePropertyRespone, parameters["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE theType = RequestAction("UserService", "upgradeProperty", request, out responeHashtable);
     }

@@ -22,7 +22,7 @@ public class InitService : Service
         {
             Hashtable responeHashtable = new Hashtable();
             Hashtable request = new Hashtable();
-            AddToResponeInvoker((ResponeHandle)LoginRespone, "a");
+            AddToResponeInvoker(LoginRespone, "a");
             RET_TYPE theType = RequestAction("InitService", "loginGame", request, out responeHashtable);
         }
         catch (Exception ex)
@@ -41,7 +41,7 @@ public class InitService : Service
         {
             Hashtable responeHashtable = new Hashtable();
             Hashtable request = new Hashtable();
-            AddToResponeInvoker((ResponeHandle)getNoticeInfoRespone, "a");
+            AddToResponeInvoker(getNoticeInfoRespone, "a");
             RET_TYPE theType = RequestAction("InitService", "getNoticeInfo", request, out responeHashtable);
         }
         catch (Exception ex)
@@ -62,7 +62,7 @@ public class InitService : Service
             Hashtable responeHashtable = new Hashtable();
             Hashtable request = new Hashtable();
             request.Add(0, parameters["0"].ToString());
-            AddToResponeInvoker((ResponeHandle)CheckVersionRespone, "a");
+            AddToResponeInvoker(CheckVersionRespone, "a");
             RET_TYPE theType = RequestAction("InitService", "checkVersion", request, out responeHashtable);
         }
         catch (Exception ex)

@@ -38,7 +38,7 @@ using UnityEngine;
                 JsonReaderSettings jsonReaderSettings = new JsonReaderSettings();
                 jsonReaderSettings.AllowNullValueTypes = true;
                 JsonDataReader jsonDataReader = new JsonDataReader(jsonReaderSettings);
-                result = (T)((object)jsonDataReader.Deserialize(jsonStream, typeof(T)));
+                result = (T)jsonDataReader.Deserialize(jsonStream, typeof(T));
             }
             catch (Exception ex)
             {

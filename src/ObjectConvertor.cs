@@ -14,10 +14,8 @@ public class ObjectConvertor<T>
         {
             return null;
         }
-        Hashtable result;
         string json = JsonConvertor<T>.Object2Json(obj);
-        result = JsonConvertor<Hashtable>.Json2Object(json);
-        return result;
+        return JsonConvertor<Hashtable>.Json2Object(json);
     }
 
     public static string[] Object2ListString(T obj)
@@ -26,10 +24,8 @@ public class ObjectConvertor<T>
         {
             return null;
         }
-        string[] result;
         string json = JsonConvertor<T>.Object2Json(obj);
-        result = JsonConvertor<string[]>.Json2Object(json);
-        return result;
+        return JsonConvertor<string[]>.Json2Object(json);
     }
 
     public static int[] Object2ListInt(T obj)
@@ -38,10 +34,8 @@ public class ObjectConvertor<T>
         {
             return null;
         }
-        int[] result;
         string json = JsonConvertor<T>.Object2Json(obj);
-        result = JsonConvertor<int[]>.Json2Object(json);
-        return result;
+        return JsonConvertor<int[]>.Json2Object(json);
     }
 
     public static object[] Object2ListObject(T obj)
@@ -50,9 +44,7 @@ public class ObjectConvertor<T>
         {
             return null;
         }
-        object[] result;
         string json = JsonConvertor<T>.Object2Json(obj);
-        result = JsonConvertor<object[]>.Json2Object(json);
-        return result;
+        return JsonConvertor<object[]>.Json2Object(json);
     }
 }
