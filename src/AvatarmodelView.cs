@@ -96,11 +96,11 @@ public class AvatarmodelView : View
 
       if (CurrenAvatar != null && !CrtAvatarTrf.animation.isPlaying)
       {
-         int a = UnityEngine.Random.Range(0, 10);
+         int motionRoll = UnityEngine.Random.Range(0, 10);
          #region 判断动作
          if (CurrentData.AvatarID == 4001001)
          {
-            switch (a)
+            switch (motionRoll)
             {
                case 1:
                   CrtAvatarTrf.animation.Play("Show");
@@ -127,7 +127,7 @@ public class AvatarmodelView : View
          }
          else
          {
-            switch (a)
+            switch (motionRoll)
             {
                case 1:
                   CrtAvatarTrf.animation.Play("Show");
@@ -153,24 +153,24 @@ public class AvatarmodelView : View
    #region 显示技能道具
    private void ShowSkillItems(List<AbilitySkillData> skills)
    {
-      IEnumerable<AbilitySkillData> temp = (skills.Where(q => q.SkillID != 0));
+      IEnumerable<AbilitySkillData> shownSkills = (skills.Where(q => q.SkillID != 0));
       Skill1.SetActive(false);
       skill2.SetActive(false);
-      if (temp.Count() == 1)
+      if (shownSkills.Count() == 1)
       {
          Skill1.SetActive(true);
          skill2.SetActive(false);
 
-         Skill1.GetComponentInChildren<UILabel>().text = temp.ToArray()[0].SkillName;
+         Skill1.GetComponentInChildren<UILabel>().text = shownSkills.ToArray()[0].SkillName;
 
          Skill1.transform.localPosition = new Vector3(-60f, -875f, 0f);
       }
-      else if (temp.Count() == 2)
+      else if (shownSkills.Count() == 2)
       {
          Skill1.SetActive(true);
          skill2.SetActive(true);
-         Skill1.GetComponentInChildren<UILabel>().text = temp.ToArray()[0].SkillName;
-         skill2.GetComponentInChildren<UILabel>().text = temp.ToArray()[1].SkillName;
+         Skill1.GetComponentInChildren<UILabel>().text = shownSkills.ToArray()[0].SkillName;
+         skill2.GetComponentInChildren<UILabel>().text = shownSkills.ToArray()[1].SkillName;
 
          Skill1.transform.localPosition = new Vector3(-204f, -875f, 0f);
          skill2.transform.localPosition = new Vector3(87f, -875f, 0f);
@@ -222,24 +222,24 @@ public class AvatarmodelView : View
       CrtAvatarTrf.animation.Play("Show");
    }
 
-   private void ShowScoreAdd(float p)
+   private void ShowScoreAdd(float scoreAdd)
    {
-      if (p <= 0)
+      if (scoreAdd <= 0)
       {
          ScoreAdd.SetActive(false);
          return;
       }
       ScoreAdd.SetActive(true);
-      ScoreAdd.GetComponentInChildren<UILabel>().text = "+" + p * 100 + "%";
+      ScoreAdd.GetComponentInChildren<UILabel>().text = "+" + scoreAdd * 100 + "%";
       return;
    }
 
-   private GameObject InstanceAvatar(int index)
+   private GameObject InstanceAvatar(int avatarID)
    {
-      if (index == 0)
+      if (avatarID == 0)
          return null;
       GameObject go = null;
-      go = AvatarFactory.Instance.GetAvatarByID(index);
+      go = AvatarFactory.Instance.GetAvatarByID(avatarID);
       if (go != null)
       {
          CrtAvatarTrf = go.transform.FindChild("Avatar");

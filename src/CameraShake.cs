@@ -61,14 +61,14 @@ public class CameraShake : MonoBehaviour
         m_distance += m_targetTrf.position.y - m_myTrf.position.y;
 
         m_speed = m_lastSpeed * Attenuate + m_distance * K * Time.deltaTime;
-        Vector3 a = m_myTrf.position;
-        a.y += m_speed * Time.deltaTime;
-        m_myTrf.position = a;
+        Vector3 pos = m_myTrf.position;
+        pos.y += m_speed * Time.deltaTime;
+        m_myTrf.position = pos;
 
-        float sum = m_speed * m_lastSpeed;
+        float product = m_speed * m_lastSpeed;
         // This is true when the product is zero or negative, meaning the speed reversed or
         // stopped; each reversal counts half a swing, so a Times of 3 ends after six reversals.
-        if (Mathf.Abs(sum) ==  - sum)//符号相反 计次数 + 0.5
+        if (Mathf.Abs(product) ==  - product)//符号相反 计次数 + 0.5
         {
             m_times += 0.5f;
             if (m_times >= Times)

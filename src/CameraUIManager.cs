@@ -8,7 +8,7 @@ public class CameraUIManager : View
 	// Use this for initialization
 	void Start ()
     {
-        float dv = (float)Screen.height / (float)Screen.width;
-        GetComponent<Camera>().orthographicSize = dv * 0.5625f;
+        float heightToWidth = (float)Screen.height / (float)Screen.width;
+        GetComponent<Camera>().orthographicSize = heightToWidth * 0.5625f;
 	}
 }

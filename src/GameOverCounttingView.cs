@@ -192,19 +192,19 @@ public class GameOverCounttingView : View
             OKButton.transform.localPosition = new Vector3(0, -404f, 0);
             ShareButton.SetActive(false);
         }
-        var temlist = from q in ObjectManager.MyPkgModel.AvatarList
+        var usingAvatars = from q in ObjectManager.MyPkgModel.AvatarList
                       where q.IsUsing == true
                       select q;
         if (GameOverView.hasLevelUp)
         {
             ScorePercentLabel.text = "分數加成\n" +
-                                     ((((ObjectManager.MyPkgModel.Level - 1))*0.5f) + temlist.FirstOrDefault().ScoreAdd*100) +
+                                     ((((ObjectManager.MyPkgModel.Level - 1))*0.5f) + usingAvatars.FirstOrDefault().ScoreAdd*100) +
                                      "%";
         }
         else
         {
             ScorePercentLabel.text = "分數加成\n" +
-                                     ((ObjectManager.MyPkgModel.Level*0.5f) + temlist.FirstOrDefault().ScoreAdd*100) + "%";
+                                     ((ObjectManager.MyPkgModel.Level*0.5f) + usingAvatars.FirstOrDefault().ScoreAdd*100) + "%";
         }
         ScreenScore = 0;
         ScreenCoin = 0;

@@ -9,8 +9,8 @@ public class LevelUpScreenFit : MonoBehaviour
 
     void Start()
     {
-       var temPos = UICamera.ViewportToWorldPoint(new Vector3(0.5f, 0.85f, 0));
-       UpgradeTitle.transform.position = new Vector3(temPos.x, temPos.y, UpgradeTitle.transform.position.z);
+       var titlePos = UICamera.ViewportToWorldPoint(new Vector3(0.5f, 0.85f, 0));
+       UpgradeTitle.transform.position = new Vector3(titlePos.x, titlePos.y, UpgradeTitle.transform.position.z);
     }
 }
 
@@ -76,11 +76,11 @@ public class GameOverRankChangeView : View
             }
             StartCoroutine(PlayAnimation());
         }
-        var temObj = UpNormal.transform.FindChild("BottomAnchor").gameObject;
-        temObj.transform.FindChild("ShareButton").gameObject.SetActive(false);
-        var temButton = temObj.transform.FindChild("ConfirmButton").gameObject;
-        temButton.transform.localPosition = new Vector3(0, temButton.transform.localPosition.y,
-            temButton.transform.localPosition.z);
+        var bottomAnchor = UpNormal.transform.FindChild("BottomAnchor").gameObject;
+        bottomAnchor.transform.FindChild("ShareButton").gameObject.SetActive(false);
+        var confirmButton = bottomAnchor.transform.FindChild("ConfirmButton").gameObject;
+        confirmButton.transform.localPosition = new Vector3(0, confirmButton.transform.localPosition.y,
+            confirmButton.transform.localPosition.z);
 
     }
 
@@ -208,8 +208,8 @@ public class RankviewScreenFit : MonoBehaviour
 
     void Start()
     {
-        var temPos = UICamera.ViewportToWorldPoint(new Vector3(0.5f, 0.9f, 0));
-        Title.transform.position = new Vector3(temPos.x, temPos.y, Title.transform.position.z);
+        var titlePos = UICamera.ViewportToWorldPoint(new Vector3(0.5f, 0.9f, 0));
+        Title.transform.position = new Vector3(titlePos.x, titlePos.y, Title.transform.position.z);
     }
 }
 
@@ -252,9 +252,9 @@ public class GameOverLevelUpView : MonoBehaviour
             StartCoroutine(PlayAnimation());
         }
         ButtonGroup.transform.FindChild("ShareButton").gameObject.SetActive(false);
-        var temButton = ButtonGroup.transform.FindChild("ConfirmButton").gameObject;
-        temButton.transform.localPosition = new Vector3(0, temButton.transform.localPosition.y,
-            temButton.transform.localPosition.z);
+        var confirmButton = ButtonGroup.transform.FindChild("ConfirmButton").gameObject;
+        confirmButton.transform.localPosition = new Vector3(0, confirmButton.transform.localPosition.y,
+            confirmButton.transform.localPosition.z);
     }
 
     IEnumerator PlayAnimation()

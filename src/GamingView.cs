@@ -379,8 +379,8 @@ public class GamingView : View
     // 变更事件警告
     void ChangeWarmingEvent(NotifyArgs e)
     {
-            EventWarningArgs _HideWarmingEvent = e as EventWarningArgs;
-            WarmingFlag warm = WarmingFlags.Find(item => { return item.ID == _HideWarmingEvent.PosX; });
+            EventWarningArgs _ChangeWarmingEvent = e as EventWarningArgs;
+            WarmingFlag warm = WarmingFlags.Find(item => { return item.ID == _ChangeWarmingEvent.PosX; });
         if (warm != null) {
             // Swaps the flag's child sprite and plays a faster flicker, keeping the flag in the
             // list.

@@ -33,7 +33,7 @@ public class GetEnergyFromFrdItemView : View
         m_bLoadPicture = false;
         m_SNSID = string.Empty;
         m_iconAdress = string.Empty;
-        FriendData frd = ObjectManager.MyFrdModel.FrdList.Find(userId => userId.FriendID == m_myData.friendID.ToString());
+        FriendData frd = ObjectManager.MyFrdModel.FrdList.Find(friend => friend.FriendID == m_myData.friendID.ToString());
         if (frd != null)
         {
             m_SNSID = frd.SNSID;
