@@ -20,7 +20,7 @@ public class BuyCreamView : View
         {
             for (int i = 0; i < ObjectManager.MyPkgModel.CreamItemList.Count; i++)
             {
-                CreateAnCoinShopItem(ObjectManager.MyPkgModel.CreamItemList[i]);
+                CreateAnCreamShopItem(ObjectManager.MyPkgModel.CreamItemList[i]);
             }
 
             Table.repositionNow = true;
@@ -29,22 +29,22 @@ public class BuyCreamView : View
 
     }
 
-    void CreateAnCoinShopItem(DiamondShopItemData data)
+    void CreateAnCreamShopItem(DiamondShopItemData data)
     {
         if (data.GoodsShopType == (int)BuyItemType.Cream)
         {
-            if (BuyCoinItem == null)
+            if (BuyCreamItem == null)
             {
-                BuyCoinItem = Resources.Load("Prefabs/UIPrefabs/Buttons/BuyEnegyItem") as GameObject;
+                BuyCreamItem = Resources.Load("Prefabs/UIPrefabs/Buttons/BuyEnegyItem") as GameObject;
             }
 
-            GameObject BuyCoinItemGameObject = Instantiate(BuyCoinItem) as GameObject;
-            BuyCoinItemGameObject.transform.parent = Table.transform;
-            BuyCoinItemGameObject.transform.localPosition = new Vector3(133.44f, 0, 0);
-            BuyCoinItemGameObject.transform.localScale = new Vector3(1, 1, 1);
-            BuyCoinItemGameObject.name = data.ItemID.ToString();
+            GameObject BuyCreamItemGameObject = Instantiate(BuyCreamItem) as GameObject;
+            BuyCreamItemGameObject.transform.parent = Table.transform;
+            BuyCreamItemGameObject.transform.localPosition = new Vector3(133.44f, 0, 0);
+            BuyCreamItemGameObject.transform.localScale = new Vector3(1, 1, 1);
+            BuyCreamItemGameObject.name = data.ItemID.ToString();
 
-            DiamondShopItemView curItemView = BuyCoinItemGameObject.GetComponent<DiamondShopItemView>();
+            DiamondShopItemView curItemView = BuyCreamItemGameObject.GetComponent<DiamondShopItemView>();
             curItemView.MyData = data;
             CoinItems.Add(curItemView);
             curItemView.SetData();
@@ -56,5 +56,5 @@ public class BuyCreamView : View
         SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Rank, UIGameOverSubStatus.Countting);
     }
 
-    private GameObject BuyCoinItem;
+    private GameObject BuyCreamItem;
 }

@@ -12,13 +12,13 @@ public class EFPlay : MonoBehaviour {
     public float waitTime = 2f;
 	// Use this for initialization
 	void Start () {
-        StartCoroutine(WaitAndPrint(waitTime));
+        StartCoroutine(WaitAndCreate(waitTime));
 		
 		
 	}
 
 
-    IEnumerator WaitAndPrint(float waitTime)
+    IEnumerator WaitAndCreate(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         createPrefab();
