@@ -39,8 +39,7 @@ public class CameraBGManager : MonoBehaviour
         // levels 0, 10, 30 give 0.1875, 0.09375 and 0.0625, replacing any inspector values.
         for (int i = 0; i < ChangeLevels.Count - 1; i++)
         {
-            float temp = 1.875f / (ChangeLevels[i + 1] - ChangeLevels[i]);
-            m_scales.Add(temp);
+            m_scales.Add(1.875f / (ChangeLevels[i + 1] - ChangeLevels[i]));
         }
         m_scales.Add(0.0625f);
     }

@@ -16,8 +16,7 @@ public class DiamondShopItemView : MonoBehaviour
         PriceLble.text = MyData.GoodsPrice.ToString();
         GoodsDescription.text = MyData.GoodsDesciption;
         ItemNameLable.text = MyData.GoodsName;
-        int tempBuyNum = MyData.GoodsBuyNum;
-        NumberLabel.text = tempBuyNum.ToString();
+        NumberLabel.text = MyData.GoodsBuyNum.ToString();
 
         if (MyData.GoodsShopType == (int)ShopItemTypes.Money)
         {

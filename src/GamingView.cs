@@ -261,8 +261,7 @@ public class GamingView : View
 
     void MyStopButton()
     {
-        PauseJumpingCommand l_MyPauseJumpingCommand = new PauseJumpingCommand();
-        l_MyPauseJumpingCommand.Execute();
+        new PauseJumpingCommand().Execute();
     }
 
     #region 类成员方法
