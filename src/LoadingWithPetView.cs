@@ -11,7 +11,7 @@ public class LoadingWithPetView : MonoBehaviour
 
     private float m_deltaTime = 0.3f;
     private float m_time = 0.3f;
-    private int m_codeCount = 3;
+    private int m_dotCount = 3;
 
     void OnEnable()
     {
@@ -34,15 +34,15 @@ public class LoadingWithPetView : MonoBehaviour
             m_time -= Time.deltaTime;
         else
         {
-            if (m_codeCount <= 3)
-                m_codeCount++;
+            if (m_dotCount <= 3)
+                m_dotCount++;
             else
-                m_codeCount = 1;
+                m_dotCount = 1;
 
             m_time = m_deltaTime;
         }
 
-        switch (m_codeCount)
+        switch (m_dotCount)
         {
             case 1: LoadingWords.text = "正在拼命加载中."; break;
             case 2: LoadingWords.text = "正在拼命加载中.."; break;

@@ -597,9 +597,9 @@ public class MainView : View
 	}
 	void RankReadyViewChangeEvent(NotifyArgs e)
 	{		
-		UITipsPopArgs testString = e as UITipsPopArgs;
+		UITipsPopArgs stateArgs = e as UITipsPopArgs;
 		
-		StartCoroutine(RankChange(testString.Text));
+		StartCoroutine(RankChange(stateArgs.Text));
 	}
 	
 	private IEnumerator RankChange(string state)

@@ -84,19 +84,19 @@ public class MyGrid : MonoBehaviour
          {
             if (MyPetModelView.ThePetList.Count > 0)
             {
-               float t = 100000000f;
-               GameObject tempObj = CurrentCloserObj;
+               float nearestDistance = 100000000f;
+               GameObject nearestObj = CurrentCloserObj;
                for (int i = 0; i < MyPetModelView.ThePetList.Count; i++)
                {
-                  if (t > Mathf.Abs(MyPetModelView.ThePetList[i].IconObject.transform.localPosition.x + MoveObject.transform.localPosition.x))
+                  if (nearestDistance > Mathf.Abs(MyPetModelView.ThePetList[i].IconObject.transform.localPosition.x + MoveObject.transform.localPosition.x))
                   {
-                     t = Mathf.Abs(MyPetModelView.ThePetList[i].IconObject.transform.localPosition.x + MoveObject.transform.localPosition.x);
-                     tempObj = MyPetModelView.ThePetList[i].IconObject;
+                     nearestDistance = Mathf.Abs(MyPetModelView.ThePetList[i].IconObject.transform.localPosition.x + MoveObject.transform.localPosition.x);
+                     nearestObj = MyPetModelView.ThePetList[i].IconObject;
                   }
                }
                if (Mathf.Abs(StartPoint.x - Input.mousePosition.x) > 0)
                {
-                  CloserObject = tempObj;
+                  CloserObject = nearestObj;
                }
             }
          }
@@ -142,15 +142,15 @@ public class MyGrid : MonoBehaviour
    {
       for (int i = 0; i < MyPetModelView.ThePetList.Count; i++)
       {
-         GameObject tempgo = MyPetModelView.ThePetList[i].IconObject;
-         float disx = Mathf.Abs(tempgo.transform.localPosition.x + MoveObject.transform.localPosition.x);
+         GameObject iconObj = MyPetModelView.ThePetList[i].IconObject;
+         float disx = Mathf.Abs(iconObj.transform.localPosition.x + MoveObject.transform.localPosition.x);
          if (disx > m_disLimit)
          {
-            tempgo.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+            iconObj.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
          }
          else
          {
-            tempgo.transform.localScale = ((1f - disx / m_disLimit) * 0.2f + 0.8f) * new Vector3(1f, 1f, 1f);
+            iconObj.transform.localScale = ((1f - disx / m_disLimit) * 0.2f + 0.8f) * new Vector3(1f, 1f, 1f);
          }
 
       }

@@ -16,13 +16,13 @@ public class NumChangeAnim : MonoBehaviour
 	
 	public void ChangeCount(int numEnd, int countChange)
 	{
-		string tmp;
+		string addText;
 		if(countChange > 0)
-			tmp = "+" + countChange.ToString();
+			addText = "+" + countChange.ToString();
 		else
-			tmp = countChange.ToString();
+			addText = countChange.ToString();
 		
-		AddCount.text = tmp;
+		AddCount.text = addText;
 		m_numStart = numEnd - countChange;
 		m_numEnd = numEnd;
 		

@@ -134,8 +134,8 @@ public class RankAndReadyTouchView : View
             if (args.Text=="0")
             {
                 CloserObject = ChildObjects[0];
-                Vector3 v=new Vector3(-CloserObject.localPosition.x,MoveObject.gameObject.transform.localPosition.y,MoveObject.gameObject.transform.localPosition.z);
-                MoveObject.gameObject.transform.localPosition = v; 
+                Vector3 newPos=new Vector3(-CloserObject.localPosition.x,MoveObject.gameObject.transform.localPosition.y,MoveObject.gameObject.transform.localPosition.z);
+                MoveObject.gameObject.transform.localPosition = newPos; 
                 RootPanelManager.MyBGObject.transform.localPosition = new Vector3(0, 730, 90);
                 CloserObject = null;
                 this.ChildObjects[1].transform.localScale = new Vector3(1,1,1);
@@ -144,8 +144,8 @@ public class RankAndReadyTouchView : View
             else if (args.Text=="1")
             {
                 CloserObject = ChildObjects[1];
-                Vector3 v = new Vector3(-CloserObject.localPosition.x, MoveObject.gameObject.transform.localPosition.y, MoveObject.gameObject.transform.localPosition.z);
-                MoveObject.gameObject.transform.localPosition = v;
+                Vector3 newPos = new Vector3(-CloserObject.localPosition.x, MoveObject.gameObject.transform.localPosition.y, MoveObject.gameObject.transform.localPosition.z);
+                MoveObject.gameObject.transform.localPosition = newPos;
                 RootPanelManager.MyBGObject.transform.localPosition = new Vector3(0, 1045, 90);
                 CloserObject = null;
                 this.ChildObjects[0].transform.localScale = new Vector3(1, 1, 1);

@@ -322,7 +322,7 @@ public class RankView : View
 
     #region 修改
 
-    private void CreateAnRankTableItem(string name, FriendData myData)
+    private void CreateAnRankTableItem(string index, FriendData myData)
     {
         if (ItemPrefab == null)
         {
@@ -337,7 +337,7 @@ public class RankView : View
         script.MyData = myData;
         script.RootPanel = DragPanel;
         RankItems.Add(script);
-        script.SetData(int.Parse(name));
+        script.SetData(int.Parse(index));
     }
 
     private void SetPage(int page)
