@@ -24,8 +24,6 @@ public class HelpView : View
     {
         m_dataList = new List<HelpConfigData>();
         m_helpItemViewList = new List<HelpItemView>();
-        int len = ConfigManager.Instance.HelpDB._dataTable.Length;
-        m_helpConfigDataList = new HelpConfigData[len];
         m_helpConfigDataList = ConfigManager.Instance.HelpDB._dataTable;
 
         m_dragPanel = DragPanel.GetComponent<UIDraggablePanel>();

@@ -73,7 +73,6 @@ public class RankView : View
     void Start()
     {
         m_upLimit = DragPanel.transform.localPosition.y;
-        m_upLimit = m_upLimit;
         m_downLimit = DragPanel.transform.localPosition.y;
         m_downLimit += -751;
         m_downLimit += -194;
