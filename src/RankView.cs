@@ -73,7 +73,6 @@ public class RankView : View
     void Start()
     {
         m_upLimit = DragPanel.transform.localPosition.y;
-        m_upLimit = m_upLimit;
         m_downLimit = DragPanel.transform.localPosition.y;
         m_downLimit += -751;
         m_downLimit += -194;
@@ -322,7 +321,7 @@ public class RankView : View
 
     #region 修改
 
-    private void CreateAnRankTableItem(string name, FriendData myData)
+    private void CreateAnRankTableItem(string index, FriendData myData)
     {
         if (ItemPrefab == null)
         {
@@ -337,7 +336,7 @@ public class RankView : View
         script.MyData = myData;
         script.RootPanel = DragPanel;
         RankItems.Add(script);
-        script.SetData(int.Parse(name));
+        script.SetData(int.Parse(index));
     }
 
     private void SetPage(int page)
