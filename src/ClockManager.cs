@@ -121,14 +121,14 @@ public class ClockManager : View
         // Catches up on time passed since energy was last below full, up to 5: 1450 seconds adds
         // 1450 / 600 = 2 Energy and leaves 600 - 250 = 350 on the clock, while exactly 600 adds
         // nothing and sets 600.
-        if (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull > 600 && ObjectManager.MyPkgModel.Energy < 5)
+        if (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull > Configs.EnergyRecoverTime && ObjectManager.MyPkgModel.Energy < Configs.EnergyMax)
         {
-            ObjectManager.MyPkgModel.Energy = Mathf.Min(5, ObjectManager.MyPkgModel.Energy + (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) / 600);
+            ObjectManager.MyPkgModel.Energy = Mathf.Min(Configs.EnergyMax, ObjectManager.MyPkgModel.Energy + (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) / Configs.EnergyRecoverTime);
         }
 
-        if (ObjectManager.MyPkgModel.Energy < 5)
+        if (ObjectManager.MyPkgModel.Energy < Configs.EnergyMax)
         {
-            ClockTime = 600 - (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) % 600;
+            ClockTime = Configs.EnergyRecoverTime - (actionClockArgs.TimeCurrent - actionClockArgs.TimeLastNotFull) % Configs.EnergyRecoverTime;
             FirstRealTime = Time.realtimeSinceStartup;
             CurrentRealTime = 0;
             IsClocking = true;
@@ -139,10 +139,10 @@ public class ClockManager : View
     {
         // At 5 or more the countdown stops and a full 600 is shown; below 5 a running countdown is
         // kept, so spending energy does not restart it.
-        if (ObjectManager.MyPkgModel.Energy >= 5)
+        if (ObjectManager.MyPkgModel.Energy >= Configs.EnergyMax)
         {
             IsClocking = false;
-            ClockTime = 600;
+            ClockTime = Configs.EnergyRecoverTime;
             m_UIEnergyCountClickArgs.Time = ClockTime;
             RaiseEvent(NotifyEventTypes.UIEnergyTimeClick.ToString(), m_UIEnergyCountClickArgs);
         }
@@ -150,7 +150,7 @@ public class ClockManager : View
         {
             if (!IsClocking)
             {
-                ClockTime = 600;
+                ClockTime = Configs.EnergyRecoverTime;
                 FirstRealTime = Time.realtimeSinceStartup;
                 CurrentRealTime = 0;
                 IsClocking = true;
