@@ -11,7 +11,7 @@ public class AppSetting : MonoBehaviour
 
     private void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     // Update is called once per frame
@@ -32,6 +32,6 @@ public class AppSetting : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+        Screen.sleepTimeout = SleepTimeout.SystemSetting;
     }
 }

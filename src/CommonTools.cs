@@ -157,8 +157,7 @@ public static class CommonTools
 		byte[] gb = gb2312.GetBytes(words);
 		// Characters with no Big5 mapping come out as the encoding's replacement character.
 		byte[] mybig = Encoding.Convert(gb2312, big5, gb);
-		string gbstr = big5.GetString(mybig);
-		return gbstr;
+		return big5.GetString(mybig);
 	}
 	
 	/// <summary>
@@ -166,8 +165,7 @@ public static class CommonTools
 	/// </summary>
 	public static string LanguageEnumToContentString(LanguageType type)
 	{
-		string contentString = PackageFactory.GetContentByID(((int)type).ToString());
-		return contentString;
+		return PackageFactory.GetContentByID(((int)type).ToString());
 	}
 	
 	public static int[] StringArrayToInArray(string[] theData)
