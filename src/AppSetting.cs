@@ -17,7 +17,7 @@ public class AppSetting : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int num = Galobaldata.Instance.lasttimeUsedTime + (int)Time.realtimeSinceStartup;
+        int todayUsedTime = Galobaldata.Instance.lasttimeUsedTime + (int)Time.realtimeSinceStartup;
         // The pet notice takes priority, so an Escape press in that same frame is ignored.
         if (SceneManager.NoticeState == UINoticeStatus.GetAPet)
         {

@@ -92,9 +92,9 @@ public class ClockManager : View
     {
         // Counts whole real seconds since FirstRealTime and applies only the new ones; at 3.4 s
         // with CurrentRealTime at 2, one second comes off ClockTime.
-        int tempCRT = Mathf.FloorToInt(Time.realtimeSinceStartup - FirstRealTime);
+        int elapsedSeconds = Mathf.FloorToInt(Time.realtimeSinceStartup - FirstRealTime);
 
-        int deltaSec = tempCRT - CurrentRealTime;
+        int deltaSec = elapsedSeconds - CurrentRealTime;
         if (deltaSec > 0)
         {
             CurrentRealTime += deltaSec;

@@ -134,15 +134,15 @@ public static class CommonTools
 		return resultString;
 	}
 	
-	public static void ChangeGameObjectAndItsChildLayer(GameObject OBJ, string layerName)
+	public static void ChangeGameObjectAndItsChildLayer(GameObject target, string layerName)
 	{
 		// Children are changed before the object itself, so the whole hierarchy ends up on the
 		// same layer.
-		for (int i = 0; i < OBJ.transform.childCount; ++i)
+		for (int i = 0; i < target.transform.childCount; ++i)
 		{
-			ChangeGameObjectAndItsChildLayer(OBJ.transform.GetChild(i).gameObject, layerName);
+			ChangeGameObjectAndItsChildLayer(target.transform.GetChild(i).gameObject, layerName);
 		}
-		OBJ.layer = LayerMask.NameToLayer(layerName);
+		target.layer = LayerMask.NameToLayer(layerName);
 	}
 	
 	/// <summary>
@@ -154,10 +154,10 @@ public static class CommonTools
 		Encoding gb2312 = Encoding.GetEncoding("gb2312");
 		
 		//将字符串中的简体转为big5
-		byte[] gb = gb2312.GetBytes(words);
+		byte[] gbBytes = gb2312.GetBytes(words);
 		// Characters with no Big5 mapping come out as the encoding's replacement character.
-		byte[] mybig = Encoding.Convert(gb2312, big5, gb);
-		return big5.GetString(mybig);
+		byte[] big5Bytes = Encoding.Convert(gb2312, big5, gbBytes);
+		return big5.GetString(big5Bytes);
 	}
 	
 	/// <summary>
@@ -170,14 +170,14 @@ public static class CommonTools
 	
 	public static int[] StringArrayToInArray(string[] theData)
 	{
-		int[] a = new int[theData.Length];
+		int[] result = new int[theData.Length];
 		for (int i = 0; i < theData.Length; i++)
 		{
 			// int.Parse throws on a non-numeric, out-of-range or null entry, so one bad entry
 			// aborts the whole conversion.
-			a[i] = int.Parse(theData[i]);
+			result[i] = int.Parse(theData[i]);
 		}
-		return a;
+		return result;
 	}
 	
 	/// <summary>

@@ -22,7 +22,7 @@ public class EquipItems : MonoBehaviour
 			if (eq == null) eq = gameObject.AddComponent<InvEquipment>();
 
 			// Integer Random.Range excludes the upper bound, so quality runs from 0 to 11.
-			int itemLevel = 12;
+			int qualityLevels = 12;
 	
 			// Run through all ancient items and assign them to this equipment
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
@@ -36,7 +36,7 @@ public class EquipItems : MonoBehaviour
 					InvGameItem item = new InvGameItem(id, ancientItem);
 	
 					// Random quality (you can assign it any way you like)
-					item.quality = (InvGameItem.Quality)Random.Range(0, itemLevel);
+					item.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 	
 					// Random level requirement (you can assign it any way you like)
 					item.itemLevel = NGUITools.RandomRange(ancientItem.minItemLevel, ancientItem.maxItemLevel);

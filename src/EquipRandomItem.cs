@@ -23,7 +23,7 @@ public class EquipRandomItem : MonoBehaviour
 	
 		if (list.Count == 0) return;
 	
-		int itemLevel = 12;
+		int qualityLevels = 12;
 	
 		// Pick a random item
 		int id = Random.Range(0, list.Count);
@@ -34,7 +34,7 @@ public class EquipRandomItem : MonoBehaviour
 		InvGameItem item = new InvGameItem(id, baseItem);
 	
 		// Random quality (you can assign it any way you like)
-		item.quality = (InvGameItem.Quality)Random.Range(0, itemLevel);
+		item.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 	
 		// Random level requirement (you can assign it any way you like)
 		item.itemLevel = NGUITools.RandomRange(baseItem.minItemLevel, baseItem.maxItemLevel);

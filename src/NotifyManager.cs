@@ -15,23 +15,23 @@ public class NotifyManager
 
     private static Dictionary<string, StandardDelegate> m_eventMap = new Dictionary<string, StandardDelegate>();
 
-    public static void AddEventHandler(string eventName, StandardDelegate d)
+    public static void AddEventHandler(string eventName, StandardDelegate handler)
     {
         if (!m_eventMap.ContainsKey(eventName))
         {
-            m_eventMap[eventName] = d;
+            m_eventMap[eventName] = handler;
         }
         else
         {
-            m_eventMap[eventName] += d;
+            m_eventMap[eventName] += handler;
         }
     }
 
-    public static void RemoveEventHandler(string eventName, StandardDelegate d)
+    public static void RemoveEventHandler(string eventName, StandardDelegate handler)
     {
         if (m_eventMap.ContainsKey(eventName) && m_eventMap[eventName] != null)
         {
-            m_eventMap[eventName] -= d;
+            m_eventMap[eventName] -= handler;
         }
     }
 

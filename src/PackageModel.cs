@@ -397,11 +397,11 @@ public class PackageModel : Model
     }
 
 
-    public void AddPetEgg(PetEggData petData)
+    public void AddPetEgg(PetEggData eggData)
     {
-        if (m_eggList.Contains(petData))
+        if (m_eggList.Contains(eggData))
         {
-            petData.OwnedNum++;
+            eggData.OwnedNum++;
         }
     }
 
@@ -819,18 +819,18 @@ public class PackageModel : Model
         {
             CommonTools.ApplyAllItem(creamItemList, delegate(DiamondShopItemData item)
             {
-                DiamondShopItemData coinItem = m_creamItemList.Find(delegate(DiamondShopItemData coinShopItem)
+                DiamondShopItemData creamItem = m_creamItemList.Find(delegate(DiamondShopItemData creamShopItem)
                 {
-                    return coinShopItem.ItemID == item.ItemID;
+                    return creamShopItem.ItemID == item.ItemID;
                 });
 
-                if (coinItem == null)
+                if (creamItem == null)
                 {
                     m_creamItemList.Add(item);
                 }
                 else
                 {
-                    coinItem.Update(item);
+                    creamItem.Update(item);
                 }
             });
         }
