@@ -11,13 +11,13 @@ public class AppSetting : MonoBehaviour
 
     private void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     // Update is called once per frame
     void Update()
     {
-        int num = Galobaldata.Instance.lasttimeUsedTime + (int)Time.realtimeSinceStartup;
+        int todayUsedTime = Galobaldata.Instance.lasttimeUsedTime + (int)Time.realtimeSinceStartup;
         // The pet notice takes priority, so an Escape press in that same frame is ignored.
         if (SceneManager.NoticeState == UINoticeStatus.GetAPet)
         {
@@ -32,6 +32,6 @@ public class AppSetting : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+        Screen.sleepTimeout = SleepTimeout.SystemSetting;
     }
 }
