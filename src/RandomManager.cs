@@ -14,6 +14,7 @@ using System.Collections.Generic;
 public class RandomManager<T>
 {
     private List<RandomElement<T>> m_randomElements = new List<RandomElement<T>>();
+    // One generator serves every call, so picks made within one clock tick still differ.
     private static Random m_random = new Random();
 
     public void FillInRandomElement(RandomElement<T> randomElement)
@@ -36,8 +37,6 @@ public class RandomManager<T>
 
     public T SysRandomGetTaget(int size)
     {
-        // One generator serves every call, so picks made within one clock tick still differ.
-        Random random = m_random;
         int value;
         int index = 0;
         int count = m_randomElements.Count;
@@ -51,7 +50,7 @@ public class RandomManager<T>
             bounds[i] = (int)(total * size);
         }
         // Next(1, size) draws from 1 to size-1; with size 100, the value 100 never occurs.
-        value = random.Next(1, size);
+        value = m_random.Next(1, size);
         for (int i = 0; i < count; i++)
         {
             if (bounds[i] >= value)

@@ -50,7 +50,7 @@ public class UILoadScene : MonoBehaviour {
     /// Row counter for the filtered list, kept as a field across GUI passes and reset after the
     /// last entry, so matching levels fill consecutive rows whatever their index in the full list.
     /// </summary>
-    int sum = 0;
+    int matchedRows = 0;
     float LevelDetailYOffset = 200;
     void Start()
     {
@@ -104,20 +104,20 @@ public class UILoadScene : MonoBehaviour {
                 }
                 else if ((int)(XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty) == choosedDifficultyType + 1)
                 {
-                    GUI.Label(new Rect(LevelViewX, LevelViewY + 20 * (sum + 1), 200, 20), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].FileName);
-                    if (GUI.Button(new Rect(LevelViewX + 100, LevelViewY + 20 * (sum + 1), 150, 20), "选中该平台"))
+                    GUI.Label(new Rect(LevelViewX, LevelViewY + 20 * (matchedRows + 1), 200, 20), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].FileName);
+                    if (GUI.Button(new Rect(LevelViewX + 100, LevelViewY + 20 * (matchedRows + 1), 150, 20), "选中该平台"))
                     {
                         ChoosedLevelFile = XMLFileCommand.Instance.configXML.AllGameLevelFiles[i];
                     }
-                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, TypedDifficulty(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (sum + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty));
+                    XMLFileCommand.Instance.configXML.SetLevelDifficulty(i, TypedDifficulty(GUI.TextField(new Rect(LevelViewX + 270, LevelViewY + 20 * (matchedRows + 1), 30, 20), ((int)XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty).ToString()), XMLFileCommand.Instance.configXML.AllGameLevelFiles[i].LevelDifficulty));
                     // Only matching rows advance the counter, so matches at indices 2, 7 and 9
                     // appear on rows 1, 2 and 3.
-                    sum++;
+                    matchedRows++;
                 }
                 // The reset runs at the last index whether or not that entry matched.
                 if (i >= XMLFileCommand.Instance.configXML.AllGameLevelFiles.Count - 1)
                 {
-                    sum = 0;
+                    matchedRows = 0;
                 }
             }
             GUI.EndScrollView();
@@ -183,7 +183,7 @@ public class UILoadScene : MonoBehaviour {
                 // saving an empty field stores an empty description.
                 if (GUI.Button(new Rect(300, LevelDetailYOffset + 30, 60, 20), "保存"))
                 {
-                    (ChoosedLevelFile as MyXMLConfigFileData).FileDetail = SetLevelDetail;
+                    ChoosedLevelFile.FileDetail = SetLevelDetail;
                     SetLevelDetail = string.Empty;
                     XMLFileCommand.Instance.configXML.SaveConfigMsg();
                 }

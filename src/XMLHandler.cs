@@ -433,7 +433,7 @@ public class XMLHandler
                 BonusTimeRootNode.AppendChild(node);
 
             }
-            m_XMLDoc.Save(Path + "Config.xml");
+            m_XMLDoc.Save(Path + ConfigFileName + ".xml");
             return true;
         }
         catch (Exception ex)
