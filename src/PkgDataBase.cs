@@ -10,11 +10,11 @@ public class PkgDataBase
 
     public void Update(PkgDataBase pkgData) 
     { 
-        FieldInfo[] info= pkgData.GetType().GetFields();//获取实例的类型对象  
+        FieldInfo[] fields= pkgData.GetType().GetFields();//获取实例的类型对象  
 
-        foreach (FieldInfo pty in info)  
+        foreach (FieldInfo field in fields)  
         {
-            pty.SetValue(this, pty.GetValue(pkgData));  
+            field.SetValue(this, field.GetValue(pkgData));  
         }  
     }
 }
