@@ -849,81 +849,81 @@ public class XMLHandler
             NonTransfigurationItemsDatas.CopyTo(NonTransfigurationItemHoleDatas);
             for (int i = 0; i < NonTransfigurationItemHoleDatas.Length; i++)
             {
-                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataNonTransfigurationItemData);
-                TransfigurationItemData.SetAttribute(ItemAttributeID, NonTransfigurationItemHoleDatas[i].ID.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeX, NonTransfigurationItemHoleDatas[i].Object.transform.position.x.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeY, NonTransfigurationItemHoleDatas[i].Object.transform.position.y.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, NonTransfigurationItemHoleDatas[i].GroupNum.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, NonTransfigurationItemHoleDatas[i].GroupInnerID.ToString());
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShield, NonTransfigurationItemHoleDatas[i].ShieldOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShoes, NonTransfigurationItemHoleDatas[i].ShoesOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddRocket, NonTransfigurationItemHoleDatas[i].RocketOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddSteelBall, NonTransfigurationItemHoleDatas[i].SteelBallOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddParachute, NonTransfigurationItemHoleDatas[i].ParachuteOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddMagnet, NonTransfigurationItemHoleDatas[i].MagnetOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats, NonTransfigurationItemHoleDatas[i].LimitationCivetCatsOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet, NonTransfigurationItemHoleDatas[i].AntiMagnetOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom, NonTransfigurationItemHoleDatas[i].AgingSuperMushroomOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves, NonTransfigurationItemHoleDatas[i].AgingLeavesOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters, NonTransfigurationItemHoleDatas[i].AgingHelicoptersOdd);
-                TransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingBananas, NonTransfigurationItemHoleDatas[i].AgingBananasOdd);
-                NonTransfigurationItemDataRootNode.AppendChild(TransfigurationItemData);
+                XmlElement NonTransfigurationItemData = XMLDoc.CreateElement(ItemDataNonTransfigurationItemData);
+                NonTransfigurationItemData.SetAttribute(ItemAttributeID, NonTransfigurationItemHoleDatas[i].ID.ToString());
+                NonTransfigurationItemData.SetAttribute(ItemAttributeX, NonTransfigurationItemHoleDatas[i].Object.transform.position.x.ToString());
+                NonTransfigurationItemData.SetAttribute(ItemAttributeY, NonTransfigurationItemHoleDatas[i].Object.transform.position.y.ToString());
+                NonTransfigurationItemData.SetAttribute(ItemAttributeGroupNum, NonTransfigurationItemHoleDatas[i].GroupNum.ToString());
+                NonTransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, NonTransfigurationItemHoleDatas[i].GroupInnerID.ToString());
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShield, NonTransfigurationItemHoleDatas[i].ShieldOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddShoes, NonTransfigurationItemHoleDatas[i].ShoesOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddRocket, NonTransfigurationItemHoleDatas[i].RocketOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddSteelBall, NonTransfigurationItemHoleDatas[i].SteelBallOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddParachute, NonTransfigurationItemHoleDatas[i].ParachuteOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddMagnet, NonTransfigurationItemHoleDatas[i].MagnetOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats, NonTransfigurationItemHoleDatas[i].LimitationCivetCatsOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet, NonTransfigurationItemHoleDatas[i].AntiMagnetOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom, NonTransfigurationItemHoleDatas[i].AgingSuperMushroomOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves, NonTransfigurationItemHoleDatas[i].AgingLeavesOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters, NonTransfigurationItemHoleDatas[i].AgingHelicoptersOdd);
+                NonTransfigurationItemData.SetAttribute(ItemDataNonTransfigurationItemOddAgingBananas, NonTransfigurationItemHoleDatas[i].AgingBananasOdd);
+                NonTransfigurationItemDataRootNode.AppendChild(NonTransfigurationItemData);
             }
             LetterItemDataRootNode.RemoveAll();
             LetterItemHoleData[] letterItemHoleDatas = new LetterItemHoleData[LetterItemHoleDatas.Count];
             LetterItemHoleDatas.CopyTo(letterItemHoleDatas);
             for (int i = 0; i < letterItemHoleDatas.Length; i++)
             {
-                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataLetterItemData);
-                TransfigurationItemData.SetAttribute(ItemAttributeID, letterItemHoleDatas[i].ID.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeX, letterItemHoleDatas[i].Object.transform.position.x.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeY, letterItemHoleDatas[i].Object.transform.position.y.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, letterItemHoleDatas[i].GroupNum.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, letterItemHoleDatas[i].GroupInnerID.ToString());
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddB, letterItemHoleDatas[i].BOdd);
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddO, letterItemHoleDatas[i].OOdd);
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddN, letterItemHoleDatas[i].NOdd);
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddU, letterItemHoleDatas[i].UOdd);
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddS, letterItemHoleDatas[i].SOdd);
-                TransfigurationItemData.SetAttribute(ItemDataLetterItemOddBonus, letterItemHoleDatas[i].BonusOdd);
-                LetterItemDataRootNode.AppendChild(TransfigurationItemData);
+                XmlElement LetterItemData = XMLDoc.CreateElement(ItemDataLetterItemData);
+                LetterItemData.SetAttribute(ItemAttributeID, letterItemHoleDatas[i].ID.ToString());
+                LetterItemData.SetAttribute(ItemAttributeX, letterItemHoleDatas[i].Object.transform.position.x.ToString());
+                LetterItemData.SetAttribute(ItemAttributeY, letterItemHoleDatas[i].Object.transform.position.y.ToString());
+                LetterItemData.SetAttribute(ItemAttributeGroupNum, letterItemHoleDatas[i].GroupNum.ToString());
+                LetterItemData.SetAttribute(ItemAttributeGroupInnerID, letterItemHoleDatas[i].GroupInnerID.ToString());
+                LetterItemData.SetAttribute(ItemDataLetterItemOddB, letterItemHoleDatas[i].BOdd);
+                LetterItemData.SetAttribute(ItemDataLetterItemOddO, letterItemHoleDatas[i].OOdd);
+                LetterItemData.SetAttribute(ItemDataLetterItemOddN, letterItemHoleDatas[i].NOdd);
+                LetterItemData.SetAttribute(ItemDataLetterItemOddU, letterItemHoleDatas[i].UOdd);
+                LetterItemData.SetAttribute(ItemDataLetterItemOddS, letterItemHoleDatas[i].SOdd);
+                LetterItemData.SetAttribute(ItemDataLetterItemOddBonus, letterItemHoleDatas[i].BonusOdd);
+                LetterItemDataRootNode.AppendChild(LetterItemData);
             }
             GainItemDataRootNode.RemoveAll();
             GainItemHoleData[] gainItemHoleDatas = new GainItemHoleData[GainItemHoleDatas.Count];
             GainItemHoleDatas.CopyTo(gainItemHoleDatas);
             for (int i = 0; i < gainItemHoleDatas.Length; i++)
             {
-                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataGainItemData);
-                TransfigurationItemData.SetAttribute(ItemAttributeID, gainItemHoleDatas[i].ID.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeX, gainItemHoleDatas[i].Object.transform.position.x.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeY, gainItemHoleDatas[i].Object.transform.position.y.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupNum, gainItemHoleDatas[i].GroupNum.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeGroupInnerID, gainItemHoleDatas[i].GroupInnerID.ToString());
-                TransfigurationItemData.SetAttribute(ItemDataGainItemOddScore, gainItemHoleDatas[i].ScoreOdd);
-                TransfigurationItemData.SetAttribute(ItemDataGainItemOddCoin, gainItemHoleDatas[i].CoinOdd);
-                TransfigurationItemData.SetAttribute(ItemDataGainItemOddExp, gainItemHoleDatas[i].ExpOdd);
+                XmlElement GainItemData = XMLDoc.CreateElement(ItemDataGainItemData);
+                GainItemData.SetAttribute(ItemAttributeID, gainItemHoleDatas[i].ID.ToString());
+                GainItemData.SetAttribute(ItemAttributeX, gainItemHoleDatas[i].Object.transform.position.x.ToString());
+                GainItemData.SetAttribute(ItemAttributeY, gainItemHoleDatas[i].Object.transform.position.y.ToString());
+                GainItemData.SetAttribute(ItemAttributeGroupNum, gainItemHoleDatas[i].GroupNum.ToString());
+                GainItemData.SetAttribute(ItemAttributeGroupInnerID, gainItemHoleDatas[i].GroupInnerID.ToString());
+                GainItemData.SetAttribute(ItemDataGainItemOddScore, gainItemHoleDatas[i].ScoreOdd);
+                GainItemData.SetAttribute(ItemDataGainItemOddCoin, gainItemHoleDatas[i].CoinOdd);
+                GainItemData.SetAttribute(ItemDataGainItemOddExp, gainItemHoleDatas[i].ExpOdd);
 
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd5, gainItemHoleDatas[i].ScoreOdds.OddScore5);
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd10, gainItemHoleDatas[i].ScoreOdds.OddScore10);
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd25, gainItemHoleDatas[i].ScoreOdds.OddScore25);
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd35, gainItemHoleDatas[i].ScoreOdds.OddScore35);
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd50, gainItemHoleDatas[i].ScoreOdds.OddScore50);
-                TransfigurationItemData.SetAttribute(ItemDataGainScoreItemOdd100, gainItemHoleDatas[i].ScoreOdds.OddScore100);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd5, gainItemHoleDatas[i].ScoreOdds.OddScore5);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd10, gainItemHoleDatas[i].ScoreOdds.OddScore10);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd25, gainItemHoleDatas[i].ScoreOdds.OddScore25);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd35, gainItemHoleDatas[i].ScoreOdds.OddScore35);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd50, gainItemHoleDatas[i].ScoreOdds.OddScore50);
+                GainItemData.SetAttribute(ItemDataGainScoreItemOdd100, gainItemHoleDatas[i].ScoreOdds.OddScore100);
 
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd5, gainItemHoleDatas[i].CoinOdds.OddCoin5);
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd10, gainItemHoleDatas[i].CoinOdds.OddCoin10);
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd25, gainItemHoleDatas[i].CoinOdds.OddCoin25);
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd35, gainItemHoleDatas[i].CoinOdds.OddCoin35);
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd50, gainItemHoleDatas[i].CoinOdds.OddCoin50);
-                TransfigurationItemData.SetAttribute(ItemDataGainCoinItemOdd100, gainItemHoleDatas[i].CoinOdds.OddCoin100);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd5, gainItemHoleDatas[i].CoinOdds.OddCoin5);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd10, gainItemHoleDatas[i].CoinOdds.OddCoin10);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd25, gainItemHoleDatas[i].CoinOdds.OddCoin25);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd35, gainItemHoleDatas[i].CoinOdds.OddCoin35);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd50, gainItemHoleDatas[i].CoinOdds.OddCoin50);
+                GainItemData.SetAttribute(ItemDataGainCoinItemOdd100, gainItemHoleDatas[i].CoinOdds.OddCoin100);
 
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd5, gainItemHoleDatas[i].ExpOdds.OddExp5);
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd10, gainItemHoleDatas[i].ExpOdds.OddExp10);
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd25, gainItemHoleDatas[i].ExpOdds.OddExp25);
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd35, gainItemHoleDatas[i].ExpOdds.OddExp35);
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd50, gainItemHoleDatas[i].ExpOdds.OddExp50);
-                TransfigurationItemData.SetAttribute(ItemDataGainExpItemOdd100, gainItemHoleDatas[i].ExpOdds.OddExp100);
-                GainItemDataRootNode.AppendChild(TransfigurationItemData);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd5, gainItemHoleDatas[i].ExpOdds.OddExp5);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd10, gainItemHoleDatas[i].ExpOdds.OddExp10);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd25, gainItemHoleDatas[i].ExpOdds.OddExp25);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd35, gainItemHoleDatas[i].ExpOdds.OddExp35);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd50, gainItemHoleDatas[i].ExpOdds.OddExp50);
+                GainItemData.SetAttribute(ItemDataGainExpItemOdd100, gainItemHoleDatas[i].ExpOdds.OddExp100);
+                GainItemDataRootNode.AppendChild(GainItemData);
             }
             /////金币集合
             CoinGroupItemDataRootNode.RemoveAll();
@@ -931,11 +931,11 @@ public class XMLHandler
             CoinGroupItemHoleDatas.CopyTo(itemGroupHoleDatas);
             for (int i = 0; i < itemGroupHoleDatas.Length; i++)
             {
-                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataCoinGroupItemData);
-                TransfigurationItemData.SetAttribute(ItemAttributeID, itemGroupHoleDatas[i].ID.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeX, itemGroupHoleDatas[i].Object.transform.position.x.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeY, itemGroupHoleDatas[i].Object.transform.position.y.ToString());
-                CoinGroupItemDataRootNode.AppendChild(TransfigurationItemData);
+                XmlElement CoinGroupItem = XMLDoc.CreateElement(ItemDataCoinGroupItemData);
+                CoinGroupItem.SetAttribute(ItemAttributeID, itemGroupHoleDatas[i].ID.ToString());
+                CoinGroupItem.SetAttribute(ItemAttributeX, itemGroupHoleDatas[i].Object.transform.position.x.ToString());
+                CoinGroupItem.SetAttribute(ItemAttributeY, itemGroupHoleDatas[i].Object.transform.position.y.ToString());
+                CoinGroupItemDataRootNode.AppendChild(CoinGroupItem);
             }
             //引导标志
             GuideItemDataRootNode.RemoveAll();
@@ -943,11 +943,11 @@ public class XMLHandler
             GuideItemHoleDatas.CopyTo(itemGuideHoleDatas);
             for (int i = 0; i < itemGuideHoleDatas.Length; i++)
             {
-                XmlElement TransfigurationItemData = XMLDoc.CreateElement(ItemDataGuideItemData);
-                TransfigurationItemData.SetAttribute(ItemAttributeID, itemGuideHoleDatas[i].ID.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeX, itemGuideHoleDatas[i].Object.transform.position.x.ToString());
-                TransfigurationItemData.SetAttribute(ItemAttributeY, itemGuideHoleDatas[i].Object.transform.position.y.ToString());
-                GuideItemDataRootNode.AppendChild(TransfigurationItemData);
+                XmlElement GuideItem = XMLDoc.CreateElement(ItemDataGuideItemData);
+                GuideItem.SetAttribute(ItemAttributeID, itemGuideHoleDatas[i].ID.ToString());
+                GuideItem.SetAttribute(ItemAttributeX, itemGuideHoleDatas[i].Object.transform.position.x.ToString());
+                GuideItem.SetAttribute(ItemAttributeY, itemGuideHoleDatas[i].Object.transform.position.y.ToString());
+                GuideItemDataRootNode.AppendChild(GuideItem);
             }
             XMLDoc.Save(Path + MyFileName + ".xml");
             return true;
@@ -1080,10 +1080,10 @@ public class XMLHandler
                 for (int i = 0; i < CoinGroupItemDataRootNode.ChildNodes.Count; i++)
                 {
                     tempGoup = new ItemGroupData();
-                    XmlElement TransfigurationItemData = (XmlElement)CoinGroupItemDataRootNode.ChildNodes[i];
-                    tempGoup.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
-                    tempGoup.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
-                    tempGoup.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                    XmlElement CoinGroupItem = (XmlElement)CoinGroupItemDataRootNode.ChildNodes[i];
+                    tempGoup.ID = int.Parse(CoinGroupItem.GetAttribute(ItemAttributeID));
+                    tempGoup.PosX = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeX));
+                    tempGoup.PosY = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeY));
                     CoinGroupItemData.Add(tempGoup);
                 }
             }
@@ -1096,10 +1096,10 @@ public class XMLHandler
                 for (int i = 0; i < GuideItemDataRootNode.ChildNodes.Count; i++)
                 {
                     tempGuide = new ItemGuideData();
-                    XmlElement TransfigurationItemData = (XmlElement)GuideItemDataRootNode.ChildNodes[i];
-                    tempGuide.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
-                    tempGuide.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
-                    tempGuide.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                    XmlElement GuideItem = (XmlElement)GuideItemDataRootNode.ChildNodes[i];
+                    tempGuide.ID = int.Parse(GuideItem.GetAttribute(ItemAttributeID));
+                    tempGuide.PosX = float.Parse(GuideItem.GetAttribute(ItemAttributeX));
+                    tempGuide.PosY = float.Parse(GuideItem.GetAttribute(ItemAttributeY));
                     GuideItemData.Add(tempGuide);
                 }
             }
