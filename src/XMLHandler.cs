@@ -509,18 +509,18 @@ public class XMLHandler
         try
         {
             m_physicalItemData = new List<PhysicalItemData>();
-            PhysicalItemData temp;
+            PhysicalItemData physicalItemData;
             List<PhysicalItemData> physicalItemsData = new List<PhysicalItemData>();
             for (int i = 0; i < LandDataRootNode.ChildNodes.Count; i++)
             {
-                temp = new PhysicalItemData();
+                physicalItemData = new PhysicalItemData();
                 XmlElement landData = (XmlElement)LandDataRootNode.ChildNodes[i];
-                temp.ID = int.Parse(landData.GetAttribute(PhysicalItemAttributeID));
-                temp.PosX = float.Parse(landData.GetAttribute(PhysicalItemAttributeX));
-                temp.PosY = float.Parse(landData.GetAttribute(PhysicalItemAttributeY));
-                temp.GroupNum = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupNum));
-                temp.GroupInnerID = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupInnerID));
-                physicalItemsData.Add(temp);
+                physicalItemData.ID = int.Parse(landData.GetAttribute(PhysicalItemAttributeID));
+                physicalItemData.PosX = float.Parse(landData.GetAttribute(PhysicalItemAttributeX));
+                physicalItemData.PosY = float.Parse(landData.GetAttribute(PhysicalItemAttributeY));
+                physicalItemData.GroupNum = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupNum));
+                physicalItemData.GroupInnerID = int.Parse(landData.GetAttribute(PhysicalItemAttributeGroupInnerID));
+                physicalItemsData.Add(physicalItemData);
             }
             PhysicalItemsData = physicalItemsData;
             return true;
@@ -963,144 +963,144 @@ public class XMLHandler
         try
         {
             //变身道具
-            TransfigurationItemHoleData temp1;
+            TransfigurationItemHoleData transfigurationItemHoleData;
             List<TransfigurationItemHoleData> TransfigurationItemsData = new List<TransfigurationItemHoleData>();
             for (int i = 0; i < TransfigurationItemDataRootNode.ChildNodes.Count; i++)
             {
-                temp1 = new TransfigurationItemHoleData();
+                transfigurationItemHoleData = new TransfigurationItemHoleData();
                 XmlElement TransfigurationItemData = (XmlElement)TransfigurationItemDataRootNode.ChildNodes[i];
-                temp1.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
-                temp1.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
-                temp1.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
-                temp1.GroupNum = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
-                temp1.GroupInnerID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
-                temp1.SuperMushRoomOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddSuperMushRoom);
-                temp1.LeopardCatOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeopardCat);
-                temp1.BananaOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddBanana);
-                temp1.LeafOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeaf);
-                temp1.DragonFlayOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddDragonFlay);
-                TransfigurationItemsData.Add(temp1);
+                transfigurationItemHoleData.ID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeID));
+                transfigurationItemHoleData.PosX = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeX));
+                transfigurationItemHoleData.PosY = float.Parse(TransfigurationItemData.GetAttribute(ItemAttributeY));
+                transfigurationItemHoleData.GroupNum = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
+                transfigurationItemHoleData.GroupInnerID = int.Parse(TransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
+                transfigurationItemHoleData.SuperMushRoomOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddSuperMushRoom);
+                transfigurationItemHoleData.LeopardCatOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeopardCat);
+                transfigurationItemHoleData.BananaOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddBanana);
+                transfigurationItemHoleData.LeafOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddLeaf);
+                transfigurationItemHoleData.DragonFlayOdd = TransfigurationItemData.GetAttribute(ItemDataTransfigurationItemOddDragonFlay);
+                TransfigurationItemsData.Add(transfigurationItemHoleData);
             }
             m_transfigurationItemsData = TransfigurationItemsData;
             //非变身部分
-            NonTransfigurationItemHoleData temp2;
+            NonTransfigurationItemHoleData nonTransfigurationItemHoleData;
             List<NonTransfigurationItemHoleData> NonTransfigurationItemsData = new List<NonTransfigurationItemHoleData>();
             for (int i = 0; i < NonTransfigurationItemDataRootNode.ChildNodes.Count; i++)
             {
-                temp2 = new NonTransfigurationItemHoleData();
+                nonTransfigurationItemHoleData = new NonTransfigurationItemHoleData();
                 XmlElement NonTransfigurationItemData = (XmlElement)NonTransfigurationItemDataRootNode.ChildNodes[i];
-                temp2.ID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeID));
-                temp2.PosX = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeX));
-                temp2.PosY = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeY));
-                temp2.GroupNum = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
-                temp2.GroupInnerID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
-                temp2.ShieldOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShield);
-                temp2.ShoesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShoes);
-                temp2.RocketOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddRocket);
-                temp2.SteelBallOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddSteelBall);
-                temp2.ParachuteOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddParachute);
-                temp2.MagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddMagnet);
-                temp2.LimitationCivetCatsOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats);
-                temp2.AntiMagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet);
-                temp2.AgingSuperMushroomOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom);
-                temp2.AgingLeavesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves);
-                temp2.AgingHelicoptersOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters);
-                temp2.AgingBananasOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingBananas);
-                NonTransfigurationItemsData.Add(temp2);
+                nonTransfigurationItemHoleData.ID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeID));
+                nonTransfigurationItemHoleData.PosX = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeX));
+                nonTransfigurationItemHoleData.PosY = float.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeY));
+                nonTransfigurationItemHoleData.GroupNum = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupNum));
+                nonTransfigurationItemHoleData.GroupInnerID = int.Parse(NonTransfigurationItemData.GetAttribute(ItemAttributeGroupInnerID));
+                nonTransfigurationItemHoleData.ShieldOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShield);
+                nonTransfigurationItemHoleData.ShoesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddShoes);
+                nonTransfigurationItemHoleData.RocketOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddRocket);
+                nonTransfigurationItemHoleData.SteelBallOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddSteelBall);
+                nonTransfigurationItemHoleData.ParachuteOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddParachute);
+                nonTransfigurationItemHoleData.MagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddMagnet);
+                nonTransfigurationItemHoleData.LimitationCivetCatsOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddLimitationCivetCats);
+                nonTransfigurationItemHoleData.AntiMagnetOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAntiMagnet);
+                nonTransfigurationItemHoleData.AgingSuperMushroomOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingSuperMushroom);
+                nonTransfigurationItemHoleData.AgingLeavesOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingLeaves);
+                nonTransfigurationItemHoleData.AgingHelicoptersOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingHelicopters);
+                nonTransfigurationItemHoleData.AgingBananasOdd = NonTransfigurationItemData.GetAttribute(ItemDataNonTransfigurationItemOddAgingBananas);
+                NonTransfigurationItemsData.Add(nonTransfigurationItemHoleData);
             }
             m_nonTransfigurationItemsData = NonTransfigurationItemsData;
             //letter
-            LetterItemHoleData temp3;
+            LetterItemHoleData letterItemHoleData;
             List<LetterItemHoleData> LetterItemDatas = new List<LetterItemHoleData>();
             for (int i = 0; i < LetterItemDataRootNode.ChildNodes.Count; i++)
             {
-                temp3 = new LetterItemHoleData();
+                letterItemHoleData = new LetterItemHoleData();
                 XmlElement LetterItemData = (XmlElement)LetterItemDataRootNode.ChildNodes[i];
-                temp3.ID = int.Parse(LetterItemData.GetAttribute(ItemAttributeID));
-                temp3.PosX = float.Parse(LetterItemData.GetAttribute(ItemAttributeX));
-                temp3.PosY = float.Parse(LetterItemData.GetAttribute(ItemAttributeY));
-                temp3.GroupNum = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupNum));
-                temp3.GroupInnerID = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupInnerID));
-                temp3.BOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddB);
-                temp3.OOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddO);
-                temp3.NOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddN);
-                temp3.UOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddU);
-                temp3.SOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddS);
-                temp3.BonusOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddBonus);
-                LetterItemDatas.Add(temp3);
+                letterItemHoleData.ID = int.Parse(LetterItemData.GetAttribute(ItemAttributeID));
+                letterItemHoleData.PosX = float.Parse(LetterItemData.GetAttribute(ItemAttributeX));
+                letterItemHoleData.PosY = float.Parse(LetterItemData.GetAttribute(ItemAttributeY));
+                letterItemHoleData.GroupNum = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupNum));
+                letterItemHoleData.GroupInnerID = int.Parse(LetterItemData.GetAttribute(ItemAttributeGroupInnerID));
+                letterItemHoleData.BOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddB);
+                letterItemHoleData.OOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddO);
+                letterItemHoleData.NOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddN);
+                letterItemHoleData.UOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddU);
+                letterItemHoleData.SOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddS);
+                letterItemHoleData.BonusOdd = LetterItemData.GetAttribute(ItemDataLetterItemOddBonus);
+                LetterItemDatas.Add(letterItemHoleData);
             }
             m_letterItemsData = LetterItemDatas;
             //offerItem
-            GainItemHoleData temp4;
+            GainItemHoleData gainItemHoleData;
             List<GainItemHoleData> GainItemDatas = new List<GainItemHoleData>();
             for (int i = 0; i < GainItemDataRootNode.ChildNodes.Count; i++)
             {
-                temp4 = new GainItemHoleData();
-                temp4.CoinOdds = new CoinOddData();
-                temp4.ExpOdds = new ExpOddData();
-                temp4.ScoreOdds = new ScoreOddData();
+                gainItemHoleData = new GainItemHoleData();
+                gainItemHoleData.CoinOdds = new CoinOddData();
+                gainItemHoleData.ExpOdds = new ExpOddData();
+                gainItemHoleData.ScoreOdds = new ScoreOddData();
                 XmlElement GainItemData = (XmlElement)GainItemDataRootNode.ChildNodes[i];
-                temp4.ID = int.Parse(GainItemData.GetAttribute(ItemAttributeID));
-                temp4.PosX = float.Parse(GainItemData.GetAttribute(ItemAttributeX));
-                temp4.PosY = float.Parse(GainItemData.GetAttribute(ItemAttributeY));
-                temp4.GroupNum = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupNum));
-                temp4.GroupInnerID = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupInnerID));
-                temp4.ScoreOdd = GainItemData.GetAttribute(ItemDataGainItemOddScore);
-                temp4.CoinOdd = GainItemData.GetAttribute(ItemDataGainItemOddCoin);
-                temp4.ExpOdd = GainItemData.GetAttribute(ItemDataGainItemOddExp);
+                gainItemHoleData.ID = int.Parse(GainItemData.GetAttribute(ItemAttributeID));
+                gainItemHoleData.PosX = float.Parse(GainItemData.GetAttribute(ItemAttributeX));
+                gainItemHoleData.PosY = float.Parse(GainItemData.GetAttribute(ItemAttributeY));
+                gainItemHoleData.GroupNum = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupNum));
+                gainItemHoleData.GroupInnerID = int.Parse(GainItemData.GetAttribute(ItemAttributeGroupInnerID));
+                gainItemHoleData.ScoreOdd = GainItemData.GetAttribute(ItemDataGainItemOddScore);
+                gainItemHoleData.CoinOdd = GainItemData.GetAttribute(ItemDataGainItemOddCoin);
+                gainItemHoleData.ExpOdd = GainItemData.GetAttribute(ItemDataGainItemOddExp);
 
-                temp4.ScoreOdds.OddScore5 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd5);
-                temp4.ScoreOdds.OddScore10 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd10);
-                temp4.ScoreOdds.OddScore25 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd25);
-                temp4.ScoreOdds.OddScore35 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd35);
-                temp4.ScoreOdds.OddScore50 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd50);
-                temp4.ScoreOdds.OddScore100 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd100);
+                gainItemHoleData.ScoreOdds.OddScore5 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd5);
+                gainItemHoleData.ScoreOdds.OddScore10 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd10);
+                gainItemHoleData.ScoreOdds.OddScore25 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd25);
+                gainItemHoleData.ScoreOdds.OddScore35 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd35);
+                gainItemHoleData.ScoreOdds.OddScore50 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd50);
+                gainItemHoleData.ScoreOdds.OddScore100 = GainItemData.GetAttribute(ItemDataGainScoreItemOdd100);
 
-                temp4.CoinOdds.OddCoin5 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd5);
-                temp4.CoinOdds.OddCoin10 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd10);
-                temp4.CoinOdds.OddCoin25 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd25);
-                temp4.CoinOdds.OddCoin35 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd35);
-                temp4.CoinOdds.OddCoin50 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd50);
-                temp4.CoinOdds.OddCoin100 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd100);
+                gainItemHoleData.CoinOdds.OddCoin5 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd5);
+                gainItemHoleData.CoinOdds.OddCoin10 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd10);
+                gainItemHoleData.CoinOdds.OddCoin25 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd25);
+                gainItemHoleData.CoinOdds.OddCoin35 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd35);
+                gainItemHoleData.CoinOdds.OddCoin50 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd50);
+                gainItemHoleData.CoinOdds.OddCoin100 = GainItemData.GetAttribute(ItemDataGainCoinItemOdd100);
 
-                temp4.ExpOdds.OddExp5 = GainItemData.GetAttribute(ItemDataGainExpItemOdd5);
-                temp4.ExpOdds.OddExp10 = GainItemData.GetAttribute(ItemDataGainExpItemOdd10);
-                temp4.ExpOdds.OddExp25 = GainItemData.GetAttribute(ItemDataGainExpItemOdd25);
-                temp4.ExpOdds.OddExp35 = GainItemData.GetAttribute(ItemDataGainExpItemOdd35);
-                temp4.ExpOdds.OddExp50 = GainItemData.GetAttribute(ItemDataGainExpItemOdd50);
-                temp4.ExpOdds.OddExp100 = GainItemData.GetAttribute(ItemDataGainExpItemOdd100);
-                GainItemDatas.Add(temp4);
+                gainItemHoleData.ExpOdds.OddExp5 = GainItemData.GetAttribute(ItemDataGainExpItemOdd5);
+                gainItemHoleData.ExpOdds.OddExp10 = GainItemData.GetAttribute(ItemDataGainExpItemOdd10);
+                gainItemHoleData.ExpOdds.OddExp25 = GainItemData.GetAttribute(ItemDataGainExpItemOdd25);
+                gainItemHoleData.ExpOdds.OddExp35 = GainItemData.GetAttribute(ItemDataGainExpItemOdd35);
+                gainItemHoleData.ExpOdds.OddExp50 = GainItemData.GetAttribute(ItemDataGainExpItemOdd50);
+                gainItemHoleData.ExpOdds.OddExp100 = GainItemData.GetAttribute(ItemDataGainExpItemOdd100);
+                GainItemDatas.Add(gainItemHoleData);
             }
             m_gainItemsData = GainItemDatas;
             //金币集合
-            ItemGroupData tempGoup;
+            ItemGroupData itemGroupData;
             List<ItemGroupData> CoinGroupItemData = new List<ItemGroupData>();
             if (CoinGroupItemDataRootNode != null)
             {
                 for (int i = 0; i < CoinGroupItemDataRootNode.ChildNodes.Count; i++)
                 {
-                    tempGoup = new ItemGroupData();
+                    itemGroupData = new ItemGroupData();
                     XmlElement CoinGroupItem = (XmlElement)CoinGroupItemDataRootNode.ChildNodes[i];
-                    tempGoup.ID = int.Parse(CoinGroupItem.GetAttribute(ItemAttributeID));
-                    tempGoup.PosX = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeX));
-                    tempGoup.PosY = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeY));
-                    CoinGroupItemData.Add(tempGoup);
+                    itemGroupData.ID = int.Parse(CoinGroupItem.GetAttribute(ItemAttributeID));
+                    itemGroupData.PosX = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeX));
+                    itemGroupData.PosY = float.Parse(CoinGroupItem.GetAttribute(ItemAttributeY));
+                    CoinGroupItemData.Add(itemGroupData);
                 }
             }
             m_coinGroupItemsData = CoinGroupItemData;
             //引导标志
-            ItemGuideData tempGuide;
+            ItemGuideData itemGuideData;
             List<ItemGuideData> GuideItemData = new List<ItemGuideData>();
             if (GuideItemDataRootNode != null)
             {
                 for (int i = 0; i < GuideItemDataRootNode.ChildNodes.Count; i++)
                 {
-                    tempGuide = new ItemGuideData();
+                    itemGuideData = new ItemGuideData();
                     XmlElement GuideItem = (XmlElement)GuideItemDataRootNode.ChildNodes[i];
-                    tempGuide.ID = int.Parse(GuideItem.GetAttribute(ItemAttributeID));
-                    tempGuide.PosX = float.Parse(GuideItem.GetAttribute(ItemAttributeX));
-                    tempGuide.PosY = float.Parse(GuideItem.GetAttribute(ItemAttributeY));
-                    GuideItemData.Add(tempGuide);
+                    itemGuideData.ID = int.Parse(GuideItem.GetAttribute(ItemAttributeID));
+                    itemGuideData.PosX = float.Parse(GuideItem.GetAttribute(ItemAttributeX));
+                    itemGuideData.PosY = float.Parse(GuideItem.GetAttribute(ItemAttributeY));
+                    GuideItemData.Add(itemGuideData);
                 }
             }
             m_guideItemsData = GuideItemData;
