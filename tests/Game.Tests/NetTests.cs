@@ -4,6 +4,7 @@
  */
 using System.Collections;
 using System.Collections.Generic;
+using GameNet.GameNetController;
 using GameNet.GameNetData;
 using GameNet.GameNetSender;
 using UnityEngine;
@@ -18,9 +19,9 @@ public class NetTests : GameTest
         List<RET_TYPE> results = new List<RET_TYPE>();
         NotifyManager.StandardDelegate onList = e => results.Add(((ReturnRetErrorEventArgs)e).RetType);
         NotifyManager.AddEventHandler(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString(), onList);
-        CoroutineManager.Instance.MyStartCoroutine(26);
-        CoroutineManager.Instance.MyStartCoroutine(26, false, "a");
-        CoroutineManager.Instance.MyStartCoroutine(25);
+        CoroutineManager.Instance.MyStartCoroutine(GameNetThreadServiceManager.ACTION_GET_GATE_SERVER_WORLD_RANK_PLAYER_LIST);
+        CoroutineManager.Instance.MyStartCoroutine(GameNetThreadServiceManager.ACTION_GET_GATE_SERVER_WORLD_RANK_PLAYER_LIST, false, "a");
+        CoroutineManager.Instance.MyStartCoroutine(GameNetThreadServiceManager.ACTION_GET_GATE_SERVER_FRIEND_LIST);
         Engine.Run(1f);
         NotifyManager.RemoveEventHandler(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString(), onList);
         Assert.Equal(new[] { RET_TYPE.ERROR_UNKNOW, RET_TYPE.ERROR_UNKNOW }, results);
