@@ -83,7 +83,7 @@ public abstract class Service : Notifier
         form.AddField("key", PlayerSetting.UserKey);
         string paramJson = JsonConvertor<Hashtable>.Object2Json(paramTable);
         Debug.Log("参数" + paramJson + "Service" + Service + "actionName" + actionName);
-        form.AddField("params", JsonConvertor<Hashtable>.Object2Json(paramTable));
+        form.AddField("params", paramJson);
         form.AddField("from","android");
 
         //发Request
